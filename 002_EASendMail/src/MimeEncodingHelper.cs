@@ -1101,7 +1101,7 @@ namespace EASendMail
         protected static bool NeedsQuotedPrintable(byte ch, QuotedPrintableEncodingType encodingType)
         {
 
-            if (encodingType == QuotedPrintableEncodingType.EncodingBody)
+            if (encodingType == QuotedPrintableEncodingType.EncodingText)
             {
                 //if encoding body, only encode '=', little than 32, and great than 126.
                 return

@@ -2858,7 +2858,7 @@ namespace EASendMail
                         sent = m_no_ipv6?
                               SecurityNativeMethods.EncryptMessage(ref m_ctxhandle, 0, ref pDesc, 0)
                               :
-                              SecurityNativeMethods.EncryptMessageFN(ref m_ctxhandle, 0, ref pDesc, 0);
+                              SecurityNativeMethods.EncryptMessageNative(ref m_ctxhandle, 0, ref pDesc, 0);
                     }
                     catch (Exception ep)
                     {
@@ -2970,7 +2970,7 @@ namespace EASendMail
                     sent = m_no_ipv6?
                            SecurityNativeMethods.DecryptMessage(ref m_ctxhandle, ref pDesc, 0, ref qop)
                            :
-                           SecurityNativeMethods.DecryptMessageFN(ref m_ctxhandle, ref pDesc, 0, ref qop);
+                           SecurityNativeMethods.DecryptMessageNative(ref m_ctxhandle, ref pDesc, 0, ref qop);
                 }
                 catch (Exception ep)
                 {
