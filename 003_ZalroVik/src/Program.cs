@@ -193,7 +193,7 @@ namespace ZalroVik
                                                 "font-weight:bold;text-decoration:none;text-transform:none;color:#0;background-color:white;\">" +
                                                 TUtils.HTMLEncodeSpecialChars(TUtils.Lang("ALARMLAR", "ALARMS")) + "</span></p>" +
                                                 "<p style=\"font-family:arial,sans-serif;font-size:10px;\"></h2>");
-                    Result.AppendLine("<table border=\"1\"; bordercolor=\"#BDB76B\"; width=\"800\";bgcolor=\"#ffffff\"; cellspacing=1;");
+                    Result.AppendLine("<table border=\"1\"; bordercolor=\"#BDB76B\"; width=\"800\";bgcolor=\"#ffffff\"; cellspacing=1;>");
                     Result.AppendLine("<tr>");
                     Result.AppendLine("<th style=\"text-align:center;\" bgcolor=\"#BDB76B\"; width=\"100\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("No", "No")) + "</FONT></th>");
                     Result.AppendLine("<th style=\"text-align:center;\" bgcolor=\"#BDB76B\"; width=\"500\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Tanım", "Definition")) + "</FONT></th>");
@@ -214,7 +214,7 @@ namespace ZalroVik
                                                 "<p style=\"font-family:arial,sans-serif;font-size:10px;\"></h2>");
                 }
 
-                Result.AppendLine("<table border=\"1\"; bordercolor=\"#BDB76B\"; bgcolor=\"#ffffff\"; cellspacing=1;");
+                Result.AppendLine("<table border=\"1\"; bordercolor=\"#BDB76B\"; bgcolor=\"#ffffff\"; cellspacing=1;>");
 
                 for (Int32 y = 0; y < SourceGroups.GetLength(1); y++)
                 {

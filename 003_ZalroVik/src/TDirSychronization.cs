@@ -106,9 +106,9 @@ namespace ZalroVik
             if (Exists(SourceDir + Name, Dirs))
             {
                 int StartMonth, EndMonth;
-                string Dir = SourceDir + Name + "\\";
-                string IndexDir = SourceDir + Name + "\\" + "Index" + "\\";
-                string DataDir = SourceDir + Name + "\\" + "Data" + "\\";
+                string Dir = SourceDir + Name + "/";
+                string IndexDir = SourceDir + Name + "/" + "Index" + "/";
+                string DataDir = SourceDir + Name + "/" + "Data" + "/";
                 string[] IndexFiles = GetFiles(IndexDir);
                 for (int Year = Start.Year; Year <= End.Year; Year++)
                 {
@@ -180,7 +180,7 @@ namespace ZalroVik
         public void SycnhronizeTrend(DateTime Start, DateTime End)
         {
             int StartMonth, EndMonth;
-            string dir = SourceDir + "TREND\\";
+            string dir = SourceDir + "TREND/";
             string[] Dirs = GetDirectories(dir);
             for (int Year = Start.Year; Year <= End.Year; Year++)
             {

@@ -1,12 +1,6 @@
 using System.Windows.Forms;
 namespace ZalroVik
 {
-    public enum TSourceGroup
-    {
-        srgGROUP=0, 
-        srgLINE=1
-    }
-
     /// <summary>
     /// These values are stored or compared as plain integers, so the numbers must not be
     /// renumbered.

@@ -596,11 +596,11 @@ namespace ZalroVik
         }
         public string DataMainDirectory()
         {
-            return FileName + "\\Data\\";
+            return FileName + "/Data/";
         }
         public string DataDirectoryName(int No)
         {
-            return DataMainDirectory() + DirNo(No).ToString("000") + "\\";
+            return DataMainDirectory() + DirNo(No).ToString("000") + "/";
         }
         public string DataFileName(int No)
         {
@@ -740,7 +740,7 @@ namespace ZalroVik
 //--------------------------------- Index Procedures------------------
         public string IndexDirectoryName()
         {
-            return FileName + "\\Index\\";
+            return FileName + "/Index/";
         }
         public static string DateIndexFileName(int Year, int Month)
         {

@@ -23,11 +23,6 @@ namespace ZalroVik
         /// </summary>
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 30)]
         public string Def;
-        /// <summary>
-        /// Stored as an OLE Automation date (days since 1899-12-30 as a double) so it marshals as a
-        /// plain 8-byte value.
-        /// </summary>
-        public double Date;
         public TOLog()
             : base()
         {

@@ -69,12 +69,12 @@ namespace ZalroVik
 
         public static string ErrorLoggerFileName(DateTime D)
         {
-            return "ErrorLogs\\";
+            return "ErrorLogs/";
         }
 
         public static string ErrorLoggerFileName2(DateTime D)
         {
-            return "ErrorLogs2\\";
+            return "ErrorLogs2/";
         }
 
         public static void WriteResetDate()
@@ -506,7 +506,7 @@ namespace ZalroVik
                     {
                         DiskInf++;
 
-                        String archive_path = TUtils.ArchivePath() + "TREND\\";
+                        String archive_path = TUtils.ArchivePath() + "TREND/";
                         String[] fa = Directory.GetDirectories(archive_path);
                         if (fa.Length > 0)
                         {
@@ -541,7 +541,7 @@ namespace ZalroVik
                                 // deleted.
                                 if (BackupType == TBackupType.buFlood && BackupPath != "")
                                 {
-                                    String BackupArchivePath = BackupPath + "\\Archive\\";
+                                    String BackupArchivePath = BackupPath + "/Archive/";
                                     if (!Directory.Exists(Path.GetDirectoryName(BackupArchivePath)))
                                         Directory.CreateDirectory(Path.GetDirectoryName(BackupArchivePath));
                                     Directory.Move(fa[min_index], BackupArchivePath);
@@ -866,7 +866,7 @@ namespace ZalroVik
             if (S.Type == TSourceType.srcDIN)
                 i = 0;
 
-            return MainPath + "TREND\\" + DateDirectory(T.Year, T.Month) + "\\" + S.SNo.ToString("0") + S.DirName() + i.ToString("00") + "\\";
+            return MainPath + "TREND/" + DateDirectory(T.Year, T.Month) + "/" + S.SNo.ToString("0") + S.DirName() + i.ToString("00") + "/";
         }
         public static string FileName(string MainPath, ESource S, DateTime T)
         {
@@ -1113,7 +1113,7 @@ namespace ZalroVik
 
         public static bool FindOldestRecordDate(ESource S, ref DateTime D)
         {
-            String archive_path = TUtils.ArchivePath() + "TREND\\";
+            String archive_path = TUtils.ArchivePath() + "TREND/";
 
             if (Directory.Exists(archive_path))
             {
@@ -1134,7 +1134,7 @@ namespace ZalroVik
                             CNo = 0;
                         }
 
-                        String SearchPath = R[i] + "\\" + S.SNo.ToString("0") + S.DirName() + CNo.ToString("00") + "\\";
+                        String SearchPath = R[i] + "/" + S.SNo.ToString("0") + S.DirName() + CNo.ToString("00") + "/";
                         if (Directory.Exists(SearchPath))
                         {
                             List<String> F = new List<String>(Directory.GetFiles(SearchPath));

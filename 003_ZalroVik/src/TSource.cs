@@ -397,7 +397,7 @@ namespace ZalroVik
                 case TRegisterType.regInteger: return 2;
                 case TRegisterType.regUnsignedInteger: return 2;
                 case TRegisterType.regLong: return 4;
-                case TRegisterType.regUnsignedLong: return 1;
+                case TRegisterType.regUnsignedLong: return 4;
                 default: return 1;
             }
         }

@@ -88,13 +88,13 @@ namespace ZalroVik
         /// </summary>
         public static string RunPath()
         {
-            return MainPath() + "Archive\\";
+            return MainPath() + "Archive/";
         }
 
 
         public static string ArchivePath()
         {
-            return MainPath() + "Archive\\";
+            return MainPath() + "Archive/";
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace ZalroVik
         public static string BackupFileNameEx(string FileName)
         {
             return Path.GetDirectoryName(FileName) +
-                        "\\BU_" +
+                        "/BU_" +
                         Path.GetFileName(FileName);
         }
         /// <summary>

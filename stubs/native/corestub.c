@@ -1,0 +1,70 @@
+/*
+ * Stand-in for the recorder's native libraries: the board library io.dll, Windows CE's
+ * coredll.dll, and the kernel32 entry GetDiskFreeSpaceEx that mono lacks. Mono maps these names
+ * to this library through <dllmap> in the assemblies' .config files. Hardware calls answer
+ * plainly (success, no touch, no wireless adapter, fixed temperatures) and change nothing on this
+ * machine; GetDiskFreeSpaceEx reports the real free space of the disk that holds the path.
+ */
+#include <string.h>
+#include <stdint.h>
+#include <sys/statvfs.h>
+
+/* kernel32: free space of the nearest existing folder on the path; backslashes are separators. */
+int GetDiskFreeSpaceEx(const char *dir, uint64_t *avail, uint64_t *total, uint64_t *free_bytes)
+{
+    char path[4096];
+    struct statvfs st;
+    size_t i;
+    strncpy(path, (dir && *dir) ? dir : ".", sizeof(path) - 1);
+    path[sizeof(path) - 1] = 0;
+    for (i = 0; path[i]; i++)
+        if (path[i] == '\\') path[i] = '/';
+    while (statvfs(path, &st) != 0) {
+        char *slash = strrchr(path, '/');
+        if (!slash) { strcpy(path, "."); continue; }
+        if (slash == path) { if (path[1] == 0) return 0; path[1] = 0; }
+        else *slash = 0;
+    }
+    *avail = (uint64_t)st.f_bavail * st.f_frsize;
+    *total = (uint64_t)st.f_blocks * st.f_frsize;
+    *free_bytes = (uint64_t)st.f_bfree * st.f_frsize;
+    return 1;
+}
+
+/* io.dll: board functions. */
+void EnableWifi(int state) { }
+int ReadTPD(int address, int count, unsigned char *buffer) { memset(buffer, 0, count > 0 ? count : 0); return 1; }
+int GetCPUType(void) { return 0x200; }
+void DisplayPort(int state) { }
+int Tus(void) { return 0; }
+void WSet(void) { }
+void WClear(void) { }
+void PWMData(int state) { }
+void SetCOM2(void) { }
+int LoadDriver(const char *key) { return 0; }
+int UnloadDriver(const char *key) { return 0; }
+int LoadTempModule(void **proc) { *proc = 0; return 1; }
+int GetTemp(void *proc, int *module, int *core) { *module = 40; *core = 45; return 1; }
+void *InitTouchScreen(int *i) { *i = 0; return 0; }
+int DeInitTouchScreen(int i) { return 0; }
+int ReadTouchScreen(void *h, int i, int *x, int *y, int *op) { *op = 0; return 0; }
+int InitGT9110(void *h, int *i) { *i = 0; return 0; }
+int DeInitGT9110(int i) { return 0; }
+int ReadGT9110(void *h, int i, int *x, int *y, int *op) { *op = 0; return 0; }
+int AddUser(const char *user, const char *password) { return 1; }
+int InitWatchdog(void) { return 1; }
+int RefreshWatchdog(int ms) { return 1; }
+int SelectNativeColor(int *color, void *hwnd) { return 0; }
+void ReStart(int cold) { }
+int CreateConnection(const char *name, const char *ssid, const char *password) { return 1; }
+int DeleteConnection(void) { return 1; }
+int GetStatus(int *iface, unsigned char *ssid, int *connected, int *rssi) { *iface = 0; *connected = 0; *rssi = 0; return 1; }
+int Test(const char *name, void *connection) { return 1; }
+
+/* coredll.dll: Windows CE system calls. */
+void keybd_event(unsigned char vk, unsigned char scan, int flags, int extra) { }
+void mouse_event(int flags, int dx, int dy, int data, int extra) { }
+int SetCursorPos(int x, int y) { return 1; }
+int RegFlushKey(int key) { return 0; }
+int GetSystemMemoryDivision(int *store, int *ram, int *page) { *store = 0; *ram = 0; *page = 4096; return 1; }
+int SetSystemMemoryDivision(int store) { return 1; }
