@@ -46,7 +46,7 @@ namespace ZalroVik
         langEnglish=1
     }
 
-    internal enum TDirection
+    public enum TDirection
     {
         Left=0,Right=1, Up=2, Down=3
     }

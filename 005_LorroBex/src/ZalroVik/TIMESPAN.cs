@@ -198,7 +198,7 @@ namespace ZalroVik
             this.Text = TUtils.Lang("SÜRE", "TIME SPAN");
             lblDay.Text = TUtils.Lang("GÜN", "DAYS");
             lblHour.Text = TUtils.Lang("SAAT", "HOURS");
-            lblMinute.Text = TUtils.Lang("DAKİKA", "MİNUTES");
+            lblMinute.Text = TUtils.Lang("DAKİKA", "MINUTES");
             lblSecond.Text = TUtils.Lang("SANİYE", "SECONDS");
 
             comSave.Text = TUtils.Lang("KAYDET", "SAVE");
