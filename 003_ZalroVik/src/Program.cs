@@ -218,10 +218,10 @@ namespace ZalroVik
 
                 for (Int32 y = 0; y < SourceGroups.GetLength(1); y++)
                 {
-                    // Row 25 is the fixed number of source types, so SourceGroups must have at
-                    // least 25 rows. Groups are listed slot by slot, and only analog and digital
+                    // Rows are the source types, one per TSourceType up to srcMODBUSDIGITALFAULT.
+                    // Groups are listed slot by slot, and only analog and digital
                     // groups are rendered.
-                    for (Int32 x = 0; x < 25; x++)
+                    for (Int32 x = 0; x < SourceGroups.GetLength(0); x++)
                     {
                         if ((SourceGroups[x, y] != null) && (SourceGroups[x, y].Sources != null) && (SourceGroups[x, y].Exist))
                         {
@@ -374,7 +374,7 @@ namespace ZalroVik
             TS.Clear();
             Int32 CR = 0;
 
-            for (Int32 y = 0; y < 25; y++) // Satır sırası Source Type
+            for (Int32 y = 0; y < SourceGroups.GetLength(0); y++) // Satır sırası Source Type
             {
                 for (Int32 x = 0; x < SourceGroups.GetLength(1); x++)
                 {
@@ -478,7 +478,7 @@ namespace ZalroVik
             // The value layout follows row-major order: source type first, then slot.
             // ReadFromBuffer and WriteModbusTable walk the groups in the same order and with the
             // same sizes, so a change in one must be made in all three.
-            for (Int32 y = 0; y < 25; y++) // Satır sırası Source Type
+            for (Int32 y = 0; y < SourceGroups.GetLength(0); y++) // Satır sırası Source Type
             {
                 for (Int32 x = 0; x < SourceGroups.GetLength(1); x++)
                 {
@@ -526,7 +526,7 @@ namespace ZalroVik
             Int32 j = 500 + Offset;
 
             // Values
-            for (Int32 y = 0; y < 25; y++) // Satır sırası Source Type
+            for (Int32 y = 0; y < SourceGroups.GetLength(0); y++) // Satır sırası Source Type
             {
                 for (Int32 x = 0; x < SourceGroups.GetLength(1); x++)
                 {
@@ -583,8 +583,8 @@ namespace ZalroVik
         {
             // Kaynak Grupları
             // SATIR => Kanal kaynağı TSourceType
-            SGroups = new TSourceGroup[25, MAX_SLOT];
-            for (Int32 j = 0; j < 25; j++)
+            SGroups = new TSourceGroup[(int)TSourceType.srcMODBUSDIGITALFAULT + 1, MAX_SLOT];
+            for (Int32 j = 0; j < SGroups.GetLength(0); j++)
             {
                 for (Int32 i = 0; i < MAX_SLOT; i++)
                     SGroups[j, i] = new TSourceGroup();
@@ -593,7 +593,7 @@ namespace ZalroVik
 
         public static void CreateBuffers(ref TSourceGroup[,] SGroups)
         {
-            for (Int32 j = 0; j < 25; j++)
+            for (Int32 j = 0; j < SGroups.GetLength(0); j++)
             {
                 for (Int32 i = 0; i < SGroups.GetLength(1); i++)
                 {
@@ -607,7 +607,7 @@ namespace ZalroVik
         {
             for (Int32 i = 0; i < SourceGroups.GetLength(1); i++) // slot
             {
-                for (Int32 j = 0; j < 25; j++) // Source Types
+                for (Int32 j = 0; j < SourceGroups.GetLength(0); j++) // Source Types
                 {
                     var G = SourceGroups[j, i];
                     // G is used without a null check; this relies on CreateSourceGroups having
@@ -633,7 +633,7 @@ namespace ZalroVik
             // Besides checking bounds, this also requires the group to exist and CNo to be below
             // the configured channel count CC, which can be smaller than Sources.Length. A
             // negative CNo is not rejected here.
-            if ((S != null) && (((int)S.Type) < 25) && ((int)S.Type >= 0) &&
+            if ((S != null) && (((int)S.Type) < SourceGroups.GetLength(0)) && ((int)S.Type >= 0) &&
                 (S.SNo >= 0) && (S.SNo < SourceGroups.GetLength(1)) &&
                 (SourceGroups[(int)S.Type, S.SNo].Sources != null) && (S.CNo < SourceGroups[(int)S.Type, S.SNo].CC) &&
                 SourceGroups[(int)S.Type, S.SNo].Exist)
@@ -950,7 +950,7 @@ namespace ZalroVik
             Items.Clear();
             for (Int32 j = 0; j < SourceGroups.GetLength(1); j++)
             {
-                for (Int32 i = 0; i < 25; i++)
+                for (Int32 i = 0; i < SourceGroups.GetLength(0); i++)
                 {
                     if ((SourceGroups[i, j].Exist) && ((SourceGroups[i, j].DAType == DA) || (DA == TDAType.srcDAANY)) &&
                         ((SourceGroups[i, j].IOType == IO) || (IO == TIOType.srcIOANY)) &&
@@ -965,7 +965,7 @@ namespace ZalroVik
         {
             Items.Clear();
             if ((Slot >= 0) && (Slot < SourceGroups.GetLength(1)) &&
-                ((int)Type >= 0) && ((int)Type < 25))
+                ((int)Type >= 0) && ((int)Type < SourceGroups.GetLength(0)))
             {
                 // CC channels are listed and not Sources.Length. Sources must hold at least CC
                 // entries.

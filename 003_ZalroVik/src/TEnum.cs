@@ -19,7 +19,8 @@ namespace ZalroVik
     {
         PR100 = 0,
         PR200 = 1,
-        colCOUNT = 2
+        colCOUNT = 2,
+        ProDisplay = 3
 
     }
     public enum TIPType
@@ -165,7 +166,25 @@ namespace ZalroVik
         srcGROUP=33,
         srcALARM = 34,
         srcMODBUSDIGITAL = 35,
-        srcMODBUSDIGITALFAULT = 36
+        srcMODBUSDIGITALFAULT = 36,
+        cPREV = 37,
+        SRC_AI_RTD = 38,
+        SRC_AI_FRQ = 39,
+        SRC_AI_RES = 40,
+        SRC_AI_VIRTUAL = 41,
+        SRC_AI_MATH = 42,
+        SRC_AI_MGA = 43,
+        SRC_D_OR = 44,
+        SRC_D_PLS = 45,
+        SRC_D_DINT = 46,
+        SRC_SYSERR = 47,
+        SRC_MODERR = 48,
+        SRC_DINT = 49,
+        SRC_DINT_OR = 50,
+        SRC_DINT_PLS = 51,
+        SRC_DINT_DINT = 52,
+        SRC_AINT = 53,
+        SRC_TOT = 54
         };
     /// <summary>
     /// srcDIGITAL is 0, so srcANALOG is 1 and srcTOTAL is 2; srcDAANY at -1 acts as a wildcard.

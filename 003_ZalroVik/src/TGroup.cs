@@ -36,7 +36,8 @@ namespace ZalroVik
         }
 
         /// <summary>
-        /// Factory settings of group No: a trend screen with no channels.
+        /// Factory settings of group No: a trend screen of the analog inputs of slot No; groups
+        /// past the four slots show the math, then the Modbus channels.
         /// </summary>
         public void Default(int No)
         {
@@ -46,7 +47,11 @@ namespace ZalroVik
             ScreenIndex = 0;
             AxisNo = 0;
             for (int i = 0; i < Items.Length; i++)
+            {
                 Items[i] = new TGroupItem();
+                Items[i].Source.Set(No < 4 ? TSourceType.srcAIN : No == 4 ? TSourceType.srcMATHANALOG : TSourceType.srcMODBUSANALOG,
+                    No < 4 ? No : 0, i);
+            }
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace ZalroVik
     /// Layout help for the touch editors that are built in code: a fixed dialog in the middle of
     /// the screen and large buttons.
     /// </summary>
-    internal static class TouchForm
+    public static class TouchForm
     {
         public static readonly Font KeyFont = new Font("Tahoma", 14F, FontStyle.Bold);
 

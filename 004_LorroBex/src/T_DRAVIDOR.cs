@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using OpenNETCF.Net;
 using System.Text;
 using EASendMail;
 using ZalroVik;

@@ -532,10 +532,10 @@ namespace LorroBex
 
         public static string SyncDirectory(string Drive)
         {
-            // Builds the per-device archive folder on a disk. For example, drive "\USB HD" and
-            // DeviceTag "A1" give "\USB HD\E-PR-110-A1\Archive\", with the trailing separator
+            // Builds the per-device archive folder on a disk. For example, drive "/USB HD" and
+            // DeviceTag "A1" give "/USB HD/E-PR-110-A1/Archive/", with the trailing separator
             // included. The same path is used for writing and for reading the last sync date.
-            return (Drive + @"\E-PR-110-" + TDevMan.Param.DeviceTag + @"\Archive\");
+            return (Drive + @"/E-PR-110-" + TDevMan.Param.DeviceTag + @"/Archive/");
         }
 
         /// <summary>
@@ -561,7 +561,7 @@ namespace LorroBex
             {
                 this.label2.Invalidate();
                 Application.DoEvents();
-                string targetPath = this.textSycDirName.Text + @"\";
+                string targetPath = this.textSycDirName.Text + @"/";
                 this.DiskSync = new TDirSychronization();
                 this.listResult.Items.Clear();
                 this.DiskSync.Output += new TDirSychronization.AddOutput(this.AddMessage);
@@ -1065,7 +1065,7 @@ namespace LorroBex
                                                                     // looked up as a source type.
                                                                     string stype = strArray2[num3].Substring(directories[k].Length + 1);
                                                                     TSourceType type = ESource.FindType(stype);
-                                                                    if (type != TSourceType.srNONE)
+                                                                    if (type != TSourceType.srcEMPTY)
                                                                     {
                                                                         string[] strArray3 = Directory.GetFiles(strArray2[num3]);
                                                                         if (strArray3 != null)
@@ -1082,7 +1082,7 @@ namespace LorroBex
                                                                                 {
                                                                                     // Math digital files are always filed under channel
                                                                                     // 0, whatever number the name carried.
-                                                                                    if (type == TSourceType.srMATHDIGITAL)
+                                                                                    if (type == TSourceType.srcMATHDIGITAL)
                                                                                     {
                                                                                         num6 = 0;
                                                                                     }
@@ -1445,14 +1445,14 @@ namespace LorroBex
                 }
                 else
                 {
-                    string str2 = path + @"\CONFIGURATION_OF_" + TDevMan.Param.DeviceTag;
+                    string str2 = path + @"/CONFIGURATION_OF_" + TDevMan.Param.DeviceTag;
                     try
                     {
                         if (!Directory.Exists(str2))
                         {
                             Directory.CreateDirectory(str2);
                         }
-                        string destFileName = str2 + @"\Param.xml";
+                        string destFileName = str2 + @"/Param.xml";
                         // The overwrite question is asked only when the file already exists.
                         if (!File.Exists(destFileName) || TUtils.Approval(TUtils.Lang("Varolan dosyanın üzerine yazılsın mı?", "Overwrite on existing parameter file?")))
                         {
@@ -1502,7 +1502,7 @@ namespace LorroBex
                     string str2 = SELECTDIR.Select(str, "", false);
                     try
                     {
-                        string sourceFileName = str2 + @"\Param.xml";
+                        string sourceFileName = str2 + @"/Param.xml";
                         if (!File.Exists(sourceFileName))
                         {
                             this.listResult.Items.Add(TUtils.Lang("Parametre dosyası bulunamadı!", "Parameter file could not be found!"));

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Security.Authentication;
 using System.Net.NetworkInformation;
 using System.Net.Mime;
-using OpenNETCF.Net;
 
 namespace LorroBex
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Resources;
 using System.Net.Sockets;
-using OpenNETCF.Net;
 using ZalroVik;
 
 namespace LorroBex

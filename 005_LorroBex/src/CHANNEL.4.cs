@@ -49,7 +49,7 @@ namespace LorroBex {
 			// textAINTOTResetSource
 			//
 			this.textAINTOTResetSource.DP = 0;
-			this.textAINTOTResetSource.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINTOTResetSource.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			// Fields sit in a column at x 111 with labels at x 17. Rows are about 32 px apart. A
 			// 363 px field ends at x 474, inside the 550 px page.
 			this.textAINTOTResetSource.Location = new System.Drawing.Point(111, 165);
@@ -75,7 +75,7 @@ namespace LorroBex {
 			// textAINTOTLogSource
 			//
 			this.textAINTOTLogSource.DP = 0;
-			this.textAINTOTLogSource.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINTOTLogSource.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINTOTLogSource.Location = new System.Drawing.Point(111, 198);
 			this.textAINTOTLogSource.MaxLen = 15;
 			this.textAINTOTLogSource.MaxValue = 0;
@@ -93,7 +93,7 @@ namespace LorroBex {
 			// textAINTOTPeriod
 			//
 			this.textAINTOTPeriod.DP = 0;
-			this.textAINTOTPeriod.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINTOTPeriod.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINTOTPeriod.Location = new System.Drawing.Point(111, 68);
 			this.textAINTOTPeriod.MaxLen = 15;
 			this.textAINTOTPeriod.MaxValue = 0;
@@ -105,7 +105,7 @@ namespace LorroBex {
 			// textAINTOTEnable
 			//
 			this.textAINTOTEnable.DP = 0;
-			this.textAINTOTEnable.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINTOTEnable.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINTOTEnable.Location = new System.Drawing.Point(111, 36);
 			this.textAINTOTEnable.MaxLen = 15;
 			this.textAINTOTEnable.MaxValue = 0;
@@ -117,7 +117,7 @@ namespace LorroBex {
 			// textAINTOTUnit
 			//
 			this.textAINTOTUnit.DP = 0;
-			this.textAINTOTUnit.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINTOTUnit.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINTOTUnit.Location = new System.Drawing.Point(111, 132);
 			this.textAINTOTUnit.MaxLen = 15;
 			this.textAINTOTUnit.MaxValue = 0;
@@ -135,7 +135,7 @@ namespace LorroBex {
 			// textAINTOTCutoff
 			//
 			this.textAINTOTCutoff.DP = 0;
-			this.textAINTOTCutoff.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINTOTCutoff.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINTOTCutoff.Location = new System.Drawing.Point(111, 100);
 			this.textAINTOTCutoff.MaxLen = 15;
 			this.textAINTOTCutoff.MaxValue = 0;
@@ -165,7 +165,7 @@ namespace LorroBex {
 			// textAINTOTName
 			//
 			this.textAINTOTName.DP = 0;
-			this.textAINTOTName.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINTOTName.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINTOTName.Location = new System.Drawing.Point(111, 4);
 			this.textAINTOTName.MaxLen = 15;
 			this.textAINTOTName.MaxValue = 0;
@@ -221,7 +221,7 @@ namespace LorroBex {
 			// textAINFilter
 			//
 			this.textAINFilter.DP = 0;
-			this.textAINFilter.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINFilter.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			// This tab's fields start at x 139 and are 323 px wide, ending at x 462. The wider
 			// column leaves room for the "Recording Interval" label.
 			this.textAINFilter.Location = new System.Drawing.Point(139, 73);
@@ -235,7 +235,7 @@ namespace LorroBex {
 			// textAINSampling
 			//
 			this.textAINSampling.DP = 0;
-			this.textAINSampling.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINSampling.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINSampling.Location = new System.Drawing.Point(139, 41);
 			this.textAINSampling.MaxLen = 15;
 			this.textAINSampling.MaxValue = 0;
@@ -247,7 +247,7 @@ namespace LorroBex {
 			// textAINRecording
 			//
 			this.textAINRecording.DP = 0;
-			this.textAINRecording.KType = ctrlALT.KeypadType.Alpha;
+			this.textAINRecording.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textAINRecording.Location = new System.Drawing.Point(139, 9);
 			this.textAINRecording.MaxLen = 15;
 			this.textAINRecording.MaxValue = 0;
@@ -314,7 +314,7 @@ namespace LorroBex {
 			// textDINOnMessage
 			//
 			this.textDINOnMessage.DP = 0;
-			this.textDINOnMessage.KType = ctrlALT.KeypadType.Alpha;
+			this.textDINOnMessage.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			// Rows start at y 22, about 32 px apart. The On Message row ends at y 149, well inside
 			// the 348 px page.
 			this.textDINOnMessage.Location = new System.Drawing.Point(111, 121);
@@ -333,7 +333,7 @@ namespace LorroBex {
 			// textDINOffMessage
 			//
 			this.textDINOffMessage.DP = 0;
-			this.textDINOffMessage.KType = ctrlALT.KeypadType.Alpha;
+			this.textDINOffMessage.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textDINOffMessage.Location = new System.Drawing.Point(111, 89);
 			this.textDINOffMessage.MaxLen = 15;
 			this.textDINOffMessage.MaxValue = 0;
@@ -350,7 +350,7 @@ namespace LorroBex {
 			// textDINDesc
 			//
 			this.textDINDesc.DP = 0;
-			this.textDINDesc.KType = ctrlALT.KeypadType.Alpha;
+			this.textDINDesc.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textDINDesc.Location = new System.Drawing.Point(111, 53);
 			this.textDINDesc.MaxLen = 15;
 			this.textDINDesc.MaxValue = 0;
@@ -361,7 +361,7 @@ namespace LorroBex {
 			// textDINName
 			//
 			this.textDINName.DP = 0;
-			this.textDINName.KType = ctrlALT.KeypadType.Alpha;
+			this.textDINName.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textDINName.Location = new System.Drawing.Point(111, 22);
 			this.textDINName.MaxLen = 15;
 			this.textDINName.MaxValue = 0;
@@ -452,7 +452,7 @@ namespace LorroBex {
 			// textRelayPWMSource
 			//
 			this.textRelayPWMSource.DP = 0;
-			this.textRelayPWMSource.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelayPWMSource.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			// Source rows run from y 131 to y 255 about 31 px apart, and PWM Source continues the
 			// sequence at y 286.
 			this.textRelayPWMSource.Location = new System.Drawing.Point(114, 286);
@@ -472,7 +472,7 @@ namespace LorroBex {
 			// textRelayPeriod
 			//
 			this.textRelayPeriod.DP = 0;
-			this.textRelayPeriod.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelayPeriod.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			// The bottom row: 317 + 28 = 345, which leaves 3 px inside the 348 px page. Any
 			// further row would need the page or the spacing changed.
 			this.textRelayPeriod.Location = new System.Drawing.Point(114, 317);
@@ -491,7 +491,7 @@ namespace LorroBex {
 			// textRelayOnMessage
 			//
 			this.textRelayOnMessage.DP = 0;
-			this.textRelayOnMessage.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelayOnMessage.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelayOnMessage.Location = new System.Drawing.Point(114, 98);
 			this.textRelayOnMessage.MaxLen = 15;
 			this.textRelayOnMessage.MaxValue = 0;
@@ -508,7 +508,7 @@ namespace LorroBex {
 			// textRelayOffMessage
 			//
 			this.textRelayOffMessage.DP = 0;
-			this.textRelayOffMessage.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelayOffMessage.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelayOffMessage.Location = new System.Drawing.Point(114, 66);
 			this.textRelayOffMessage.MaxLen = 15;
 			this.textRelayOffMessage.MaxValue = 0;
@@ -525,7 +525,7 @@ namespace LorroBex {
 			// textRelaySource5
 			//
 			this.textRelaySource5.DP = 0;
-			this.textRelaySource5.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelaySource5.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelaySource5.Location = new System.Drawing.Point(114, 255);
 			this.textRelaySource5.MaxLen = 15;
 			this.textRelaySource5.MaxValue = 0;
@@ -542,7 +542,7 @@ namespace LorroBex {
 			// textRelaySource4
 			//
 			this.textRelaySource4.DP = 0;
-			this.textRelaySource4.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelaySource4.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelaySource4.Location = new System.Drawing.Point(114, 224);
 			this.textRelaySource4.MaxLen = 15;
 			this.textRelaySource4.MaxValue = 0;
@@ -559,7 +559,7 @@ namespace LorroBex {
 			// textRelaySource3
 			//
 			this.textRelaySource3.DP = 0;
-			this.textRelaySource3.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelaySource3.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelaySource3.Location = new System.Drawing.Point(114, 193);
 			this.textRelaySource3.MaxLen = 15;
 			this.textRelaySource3.MaxValue = 0;
@@ -576,7 +576,7 @@ namespace LorroBex {
 			// textRelaySource2
 			//
 			this.textRelaySource2.DP = 0;
-			this.textRelaySource2.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelaySource2.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelaySource2.Location = new System.Drawing.Point(114, 162);
 			this.textRelaySource2.MaxLen = 15;
 			this.textRelaySource2.MaxValue = 0;
@@ -593,7 +593,7 @@ namespace LorroBex {
 			// textRelaySource1
 			//
 			this.textRelaySource1.DP = 0;
-			this.textRelaySource1.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelaySource1.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelaySource1.Location = new System.Drawing.Point(114, 131);
 			this.textRelaySource1.MaxLen = 15;
 			this.textRelaySource1.MaxValue = 0;
@@ -610,7 +610,7 @@ namespace LorroBex {
 			// textRelayDesc
 			//
 			this.textRelayDesc.DP = 0;
-			this.textRelayDesc.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelayDesc.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelayDesc.Location = new System.Drawing.Point(114, 35);
 			this.textRelayDesc.MaxLen = 15;
 			this.textRelayDesc.MaxValue = 0;
@@ -627,7 +627,7 @@ namespace LorroBex {
 			// textRelayName
 			//
 			this.textRelayName.DP = 0;
-			this.textRelayName.KType = ctrlALT.KeypadType.Alpha;
+			this.textRelayName.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			this.textRelayName.Location = new System.Drawing.Point(114, 4);
 			this.textRelayName.MaxLen = 15;
 			this.textRelayName.MaxValue = 0;

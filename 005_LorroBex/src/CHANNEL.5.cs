@@ -2,18 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using LorroBex.DDE;
-using OpenNETCF.Net;
 using Serial = System.IO.Ports.SerialPort;
 using System.Runtime.InteropServices;
-using OpenNETCF.Windows.Forms;
 
-using Csv;
-using ISA;
 using ZalroVik;
-using SqlCeUtilities;
 using EASendMail;
-using OpenNETCF.Media;
 
 namespace LorroBex
 {

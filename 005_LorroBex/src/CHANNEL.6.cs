@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalroVik;
-using OpenNETCF.Net;
 namespace LorroBex
 {
     public partial class CHANNEL : System.Windows.Forms.Form

@@ -7,7 +7,6 @@ namespace LorroBex
 
 
 
-    using OpenNETCF.Net;
 
 
     using System.Net.Sockets;
@@ -20,7 +19,6 @@ namespace LorroBex
     using ZalroVik;
 
 
-    using ZalroVik.UITypes;
 
     
 
@@ -35,15 +33,15 @@ namespace LorroBex
         /// </summary>
         private void SetMinMaxDPEnableMaxLen() {
             switch (STypes[cmbSlot.Value].Type) {
-                case ZalroVik.TSlotType.cAOUT:
+                case TSlotType.cAOUT:
                     textAOUTName.KType = 1;
                     textAOUTName.MaxLen = 12;
                     textAOUTDesc.KType = 1;
                     textAOUTDesc.MaxLen = 50;
                     textAOUTSource.KType = 2;
-                    textAOUTSource.DA = ZalroVik.TDAType.daAnalog;
-                    textAOUTSource.IO = ZalroVik.TIOType.ioAll;
-                    textAOUTSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAOUTSource.DA = ZalroVik.TDAType.srcANALOG;
+                    textAOUTSource.IO = ZalroVik.TIOType.srcIOANY;
+                    textAOUTSource.Rec = ZalroVik.TRecordStatus.recANY;
                     textAOUTType.KType = 3;
                     textAOUTMin.KType = 0;
                     textAOUTMin.DP = 1;
@@ -86,7 +84,7 @@ namespace LorroBex
                     this.ConfigureRecordingPage();
                     break;
 
-                case ZalroVik.TSlotType.cMODBUS:
+                case TSlotType.cMODBUS:
                     textMDBName.KType = 1;
                     textMDBName.MaxLen = 12;
                     textMDBDesc.KType = 1;
@@ -277,12 +275,12 @@ namespace LorroBex
                     textAINTOTUnit.MaxLen = 10;
                     textAINTOTLogSource.KType = 2;
                     textAINTOTLogSource.DA = 0;
-                    textAINTOTLogSource.IO = ZalroVik.TIOType.ioAll;
-                    textAINTOTLogSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAINTOTLogSource.IO = ZalroVik.TIOType.srcIOANY;
+                    textAINTOTLogSource.Rec = ZalroVik.TRecordStatus.recANY;
                     textAINTOTResetSource.KType = 2;
                     textAINTOTResetSource.DA = 0;
-                    textAINTOTResetSource.IO = ZalroVik.TIOType.ioAll;
-                    textAINTOTResetSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAINTOTResetSource.IO = ZalroVik.TIOType.srcIOANY;
+                    textAINTOTResetSource.Rec = ZalroVik.TRecordStatus.recANY;
                     // With the totalizer value at 0, every totalizer field except name and enable
                     // is disabled.
                     textAINTOTPeriod.Enabled = (textAINTOTEnable.Value > 0);
@@ -298,7 +296,7 @@ namespace LorroBex
                     textAINFilter.Enabled = (textAINRecording.Value > 0);
                     break;
 
-                case ZalroVik.TSlotType.cMATHA:
+                case TSlotType.cMATHA:
                     textMATHAName.KType = 1;
                     textMATHAName.MaxLen = 12;
                     textMATHADesc.KType = 1;
@@ -429,12 +427,12 @@ namespace LorroBex
                     textAINTOTUnit.MaxLen = 10;
                     textAINTOTLogSource.KType = 2;
                     textAINTOTLogSource.DA = 0;
-                    textAINTOTLogSource.IO = ZalroVik.TIOType.ioAll;
-                    textAINTOTLogSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAINTOTLogSource.IO = ZalroVik.TIOType.srcIOANY;
+                    textAINTOTLogSource.Rec = ZalroVik.TRecordStatus.recANY;
                     textAINTOTResetSource.KType = 2;
                     textAINTOTResetSource.DA = 0;
-                    textAINTOTResetSource.IO = ZalroVik.TIOType.ioAll;
-                    textAINTOTResetSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAINTOTResetSource.IO = ZalroVik.TIOType.srcIOANY;
+                    textAINTOTResetSource.Rec = ZalroVik.TRecordStatus.recANY;
                     textAINTOTPeriod.Enabled = (textAINTOTEnable.Value > 0);
                     textAINTOTCutoff.Enabled = (textAINTOTEnable.Value > 0);
                     textAINTOTUnit.Enabled = (textAINTOTEnable.Value > 0);
@@ -449,7 +447,7 @@ namespace LorroBex
 
                 // MATHD fields get only text lengths and the equation input kind; no alarm,
                 // totalizer or recording rules are set for this type.
-                case ZalroVik.TSlotType.cMATHD:
+                case TSlotType.cMATHD:
                     textMATHDName.KType = 1;
                     textMATHDName.MaxLen = 12;
                     textMATHDDesc.KType = 1;
@@ -463,23 +461,23 @@ namespace LorroBex
 
                 // This slot type sets up both the input page and the relay output page; the two
                 // cases below each take only one of them.
-                case ZalroVik.TSlotType.cINOUT:
+                case TSlotType.cINOUT:
                     this.ConfigureInputPage();
                     this.ConfigureRelayOutputPage();
                     break;
 
-                case ZalroVik.TSlotType.cDIN:
-                case ZalroVik.TSlotType.cDINV2:
+                case TSlotType.cDIN:
+                case TSlotType.cDINV2:
                     this.ConfigureInputPage();
                     break;
 
-                case ZalroVik.TSlotType.cRELAY:
-                case ZalroVik.TSlotType.cDOUT:
+                case TSlotType.cRELAY:
+                case TSlotType.cDOUT:
                     this.ConfigureRelayOutputPage();
                     break;
 
-                case ZalroVik.TSlotType.cAIN:
-                case ZalroVik.TSlotType.cAINS:
+                case TSlotType.cAIN:
+                case TSlotType.cAINS:
                     textAINName.KType = 1;
                     textAINName.MaxLen = 12;
                     textAINDesc.KType = 1;
@@ -608,9 +606,9 @@ namespace LorroBex
                     textAINCJTemp.MaxValue = 100;
                     textAINCJTemp.Enabled = siType == TAInputType.inpTC && textAINCJType.Value == 1;
                     textAINCJSource.KType = 2;
-                    textAINCJSource.DA = ZalroVik.TDAType.daAnalog;
+                    textAINCJSource.DA = ZalroVik.TDAType.srcANALOG;
                     textAINCJSource.IO = 0;
-                    textAINCJSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAINCJSource.Rec = ZalroVik.TRecordStatus.recANY;
                     textAINCJSource.Enabled = siType == TAInputType.inpTC && (textAINCJType.Value == 5 || textAINCJType.Value == 4);
                     textAINALR1Name.KType = 1;
                     textAINALR1Name.MaxLen = 12;
@@ -725,12 +723,12 @@ namespace LorroBex
                     textAINTOTUnit.MaxLen = 10;
                     textAINTOTLogSource.KType = 2;
                     textAINTOTLogSource.DA = 0;
-                    textAINTOTLogSource.IO = ZalroVik.TIOType.ioAll;
-                    textAINTOTLogSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAINTOTLogSource.IO = ZalroVik.TIOType.srcIOANY;
+                    textAINTOTLogSource.Rec = ZalroVik.TRecordStatus.recANY;
                     textAINTOTResetSource.KType = 2;
                     textAINTOTResetSource.DA = 0;
-                    textAINTOTResetSource.IO = ZalroVik.TIOType.ioAll;
-                    textAINTOTResetSource.Rec = ZalroVik.TRecordStatus.rsAll;
+                    textAINTOTResetSource.IO = ZalroVik.TIOType.srcIOANY;
+                    textAINTOTResetSource.Rec = ZalroVik.TRecordStatus.recANY;
                     textAINTOTPeriod.Enabled = (textAINTOTEnable.Value > 0);
                     textAINTOTCutoff.Enabled = (textAINTOTEnable.Value > 0);
                     textAINTOTUnit.Enabled = (textAINTOTEnable.Value > 0);

@@ -17,9 +17,9 @@ namespace LorroBex
         /// </summary>
         private void ConfigureRecordingPage()
         {
-            this.textAINRecording.KType = LorroBex.TKType.cBOOL;
-            this.textAINSampling.KType = LorroBex.TKType.cBOOL;
-            this.textAINFilter.KType = LorroBex.TKType.cBOOL;
+            this.textAINRecording.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
+            this.textAINSampling.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
+            this.textAINFilter.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
             // Sampling and filter apply only while recording is ON (index 1 of the OFF/ON list),
             // so they are disabled while it is OFF.
             this.textAINSampling.Enabled = this.textAINRecording.Value > 0;
@@ -32,17 +32,17 @@ namespace LorroBex
         /// </summary>
         private void ConfigureInputPage()
         {            
-            this.textDINName.KType   = LorroBex.TKType.cTEXT;
+            this.textDINName.KType   = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textDINName.MaxLen  = 12;
-            this.textDINDesc.KType   = LorroBex.TKType.cTEXT;
+            this.textDINDesc.KType   = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textDINDesc.MaxLen  = 50;  
-            this.textDINOffMessage.KType = LorroBex.TKType.cTEXT;
+            this.textDINOffMessage.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textDINOffMessage.MaxLen = 100;
-            this.textDINOnMessage.KType   = LorroBex.TKType.cTEXT;
+            this.textDINOnMessage.KType   = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textDINOnMessage.MaxLen  = 100;
             
-            this.textAINRecording.KType = LorroBex.TKType.cBOOL;
-            this.textAINSampling.KType = LorroBex.TKType.cBOOL;
+            this.textAINRecording.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
+            this.textAINSampling.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
             // Sampling follows the recording switch, as on the recording page.
             this.textAINSampling.Enabled = this.textAINRecording.Value > 0;
             // Digital inputs never use the recording filter, so it stays disabled whatever the
@@ -54,47 +54,47 @@ namespace LorroBex
         /// </summary>
         private void ConfigureRelayOutputPage()
         {            
-            this.textRelayName.KType   = LorroBex.TKType.cTEXT;
+            this.textRelayName.KType   = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRelayName.MaxLen = 12;
-            this.textRelayDesc.KType   = LorroBex.TKType.cTEXT;
+            this.textRelayDesc.KType   = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRelayDesc.MaxLen  = 50;
-            this.textRelayOffMessage.KType = LorroBex.TKType.cTEXT;
+            this.textRelayOffMessage.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRelayOffMessage.MaxLen = 100;
-            this.textRelayOnMessage.KType   = LorroBex.TKType.cTEXT;
+            this.textRelayOnMessage.KType   = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRelayOnMessage.MaxLen  = 100;
 
             // Logic sources 1 to 5 accept digital values only, with I/O type cNone. The PWM source
             // below takes analog values with I/O type cAll.
-            this.textRelaySource1.KType      = LorroBex.TKType.cSOURCE;
-            this.textRelaySource1.DA         = ZalroVik.TDAType.cDigital;
-            this.textRelaySource1.IO         = ZalroVik.TIOType.cNone;
-            this.textRelaySource1.Rec        = ZalroVik.TRecordStatus.cAll;
-            this.textRelaySource2.KType      = LorroBex.TKType.cSOURCE;
-            this.textRelaySource2.DA         = ZalroVik.TDAType.cDigital;
-            this.textRelaySource2.IO         = ZalroVik.TIOType.cNone;
-            this.textRelaySource2.Rec        = ZalroVik.TRecordStatus.cAll;
-            this.textRelaySource3.KType      = LorroBex.TKType.cSOURCE;
-            this.textRelaySource3.DA         = ZalroVik.TDAType.cDigital;
-            this.textRelaySource3.IO         = ZalroVik.TIOType.cNone;
-            this.textRelaySource3.Rec        = ZalroVik.TRecordStatus.cAll;
-            this.textRelaySource4.KType      = LorroBex.TKType.cSOURCE;
-            this.textRelaySource4.DA         = ZalroVik.TDAType.cDigital;
-            this.textRelaySource4.IO         = ZalroVik.TIOType.cNone;
-            this.textRelaySource4.Rec        = ZalroVik.TRecordStatus.cAll;
-            this.textRelaySource5.KType      = LorroBex.TKType.cSOURCE;
-            this.textRelaySource5.DA         = ZalroVik.TDAType.cDigital;
-            this.textRelaySource5.IO         = ZalroVik.TIOType.cNone;
-            this.textRelaySource5.Rec        = ZalroVik.TRecordStatus.cAll;
+            this.textRelaySource1.KType      = ZalroVik.KeyTextButton.TKeyType.KeySource;
+            this.textRelaySource1.DA         = ZalroVik.TDAType.srcDIGITAL;
+            this.textRelaySource1.IO         = ZalroVik.TIOType.srcIOANY;
+            this.textRelaySource1.Rec        = ZalroVik.TRecordStatus.recANY;
+            this.textRelaySource2.KType      = ZalroVik.KeyTextButton.TKeyType.KeySource;
+            this.textRelaySource2.DA         = ZalroVik.TDAType.srcDIGITAL;
+            this.textRelaySource2.IO         = ZalroVik.TIOType.srcIOANY;
+            this.textRelaySource2.Rec        = ZalroVik.TRecordStatus.recANY;
+            this.textRelaySource3.KType      = ZalroVik.KeyTextButton.TKeyType.KeySource;
+            this.textRelaySource3.DA         = ZalroVik.TDAType.srcDIGITAL;
+            this.textRelaySource3.IO         = ZalroVik.TIOType.srcIOANY;
+            this.textRelaySource3.Rec        = ZalroVik.TRecordStatus.recANY;
+            this.textRelaySource4.KType      = ZalroVik.KeyTextButton.TKeyType.KeySource;
+            this.textRelaySource4.DA         = ZalroVik.TDAType.srcDIGITAL;
+            this.textRelaySource4.IO         = ZalroVik.TIOType.srcIOANY;
+            this.textRelaySource4.Rec        = ZalroVik.TRecordStatus.recANY;
+            this.textRelaySource5.KType      = ZalroVik.KeyTextButton.TKeyType.KeySource;
+            this.textRelaySource5.DA         = ZalroVik.TDAType.srcDIGITAL;
+            this.textRelaySource5.IO         = ZalroVik.TIOType.srcIOANY;
+            this.textRelaySource5.Rec        = ZalroVik.TRecordStatus.recANY;
 
             // PWM period is a whole number of seconds from 1 to 120; DP 0 allows no decimals.
-            this.textRelayPeriod.KType   = LorroBex.TKType.cFLOAT;
+            this.textRelayPeriod.KType   = ZalroVik.KeyTextButton.TKeyType.KeyNumeric;
             this.textRelayPeriod.MinValue = 1;
             this.textRelayPeriod.MaxValue = 120;
             this.textRelayPeriod.DP = 0;
-            this.textRelayPWMSource.KType = LorroBex.TKType.cSOURCE;
-            this.textRelayPWMSource.DA    = ZalroVik.TDAType.cAnalog;
-            this.textRelayPWMSource.IO    = ZalroVik.TIOType.cAll;
-            this.textRelayPWMSource.Rec   = ZalroVik.TRecordStatus.cAll;
+            this.textRelayPWMSource.KType = ZalroVik.KeyTextButton.TKeyType.KeySource;
+            this.textRelayPWMSource.DA    = ZalroVik.TDAType.srcANALOG;
+            this.textRelayPWMSource.IO    = ZalroVik.TIOType.srcIOANY;
+            this.textRelayPWMSource.Rec   = ZalroVik.TRecordStatus.recANY;
             // The PWM source is editable only when the selected slot entry is a relay slot. This
             // indexes STypes by cmbSlot.Value, so the slot list must already be loaded.
             this.textRelayPWMSource.Enabled  = this.STypes[this.cmbSlot.Value].Type == LorroBex.TSlotType.cRELAY;
@@ -463,12 +463,12 @@ namespace LorroBex
             // caption is one-based, so slot 0 is shown as "1".
             for (int i = 0; i < 4; i++)
             {
-                if (TDevMan.Param.Slot[i].Type != TSlotType.cNONE)
+                if (TDevMan.Param.Slot[i].Type != TSlotType.cEMPTY)
                     this.STypes.Add(new TSlotItem(((Byte)(i+1)).ToString() + " " + TDevMan.Param.Slot[i].SlotLongTypeString() ,i,TDevMan.Param.Slot[i].Type));
             }
             this.cmbSlot.Options.Clear();            
             for (int i = 0; i < this.STypes.Count; i++) this.cmbSlot.Options.Add(this.STypes[i].Name);            
-            this.cmbSlot.KType = TKType.cBOOL;
+            this.cmbSlot.KType = KeyTextButton.TKeyType.KeyOptions;
         }
         /// <summary>
         /// Analog input slots report their own channel count. Every other known type has a fixed

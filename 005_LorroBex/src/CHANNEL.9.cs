@@ -1,6 +1,5 @@
 using System;
 
-using OpenNETCF.Net.NetworkInformation;
 
 using System.Drawing;
 using System.Windows.Forms;
@@ -396,11 +395,11 @@ namespace LorroBex
         private ZalroVik.ESource AINS(int Slot, int i)
         {
             // Defaults to AIN, so a slot of any other type still yields an AIN source reference.
-            ZalroVik.TSourceType T = ZalroVik.TSourceType.AIN;
+            ZalroVik.TSourceType T = ZalroVik.TSourceType.srcAIN;
 
-            if (STypes[cmbSlot.Value].Type == TSlotType.cAINS) { T = ZalroVik.TSourceType.AINS; }
+            if (STypes[cmbSlot.Value].Type == TSlotType.cAINS) { T = ZalroVik.TSourceType.srcAINS; }
             else
-                if (STypes[cmbSlot.Value].Type == TSlotType.cAIN) { T = ZalroVik.TSourceType.AIN; }
+                if (STypes[cmbSlot.Value].Type == TSlotType.cAIN) { T = ZalroVik.TSourceType.srcAIN; }
 
             return new ZalroVik.ESource(T, Slot, i);
         }
@@ -484,7 +483,7 @@ namespace LorroBex
         {
             bool Result = true;
 
-            if ((Recording == ZalroVik.TOnOff.On) && ((int)SampleRate != textAINSampling.Value)) 
+            if ((Recording == ZalroVik.TOnOff.opON) && ((int)SampleRate != textAINSampling.Value)) 
                 Result = TUtils.Approval(TUtils.Lang("Kayıt sıklığını değiştirmek bugün içerisinde alınan kayıtların silinmesine sebep olur. Devam etmek istiyor musunuz?", "Modification of channel sample rate causes loss of records saved up to now in the day. Do you want to continue?"));
 
             return Result;

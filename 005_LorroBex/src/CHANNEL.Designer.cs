@@ -351,7 +351,7 @@ namespace LorroBex
             // cmbSlot
             // 
             this.cmbSlot.DP = 0;
-            this.cmbSlot.KType = ZalroVik.KeypadForm.KeyTypes.Text;
+            this.cmbSlot.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.cmbSlot.Location = new System.Drawing.Point(153, 7);
             this.cmbSlot.MaxLen = 15;
             this.cmbSlot.MaxValue = 0;

@@ -66,7 +66,7 @@ namespace LorroBex
 		{
 			BackupPath = "";
 			BackupType = TBackupType.buSync;
-			Automatic = TOnOff.oDown;
+			Automatic = TOnOff.opOFF;
 			BackupPeriod = TBackupPeriod.bpOneMonth;
 			// A new or reset archive counts the backup period from this moment.
 			LastBackupDate = DateTime.Now;

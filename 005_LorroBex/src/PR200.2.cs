@@ -122,7 +122,7 @@ namespace LorroBex
                 int no = (i % 18) / 2;
                 if (no < 3)
                 {
-                    Source.Type = TSourceType.SRC_AI;
+                    Source.Type = TSourceType.srcAIN;
 					Source.CNo = no;
                 }
 				else if (no == 3)    Source.Type = TSourceType.SRC_AI_RTD;
@@ -139,7 +139,7 @@ namespace LorroBex
                 int no = (i - 72) / 2;
                 if (no < 8)
                 {
-                    Source.Type = TSourceType.SRC_D;
+                    Source.Type = TSourceType.srcDIN;
                     Source.CNo = no;
                 }
                 else if (no == 8)
@@ -195,7 +195,7 @@ namespace LorroBex
                 Source.SNo = 0;
                 RegNo = (i - 200) % 4;
                 int no = (i - 200) / 4;
-                Source.Type = TSourceType.SRC_AIT;
+                Source.Type = TSourceType.srcAINTOT;
                 Source.CNo = no;
             }
 
@@ -318,13 +318,13 @@ namespace LorroBex
                 {
                     slot = i / 8;
                     no = (i % 8) / 2;
-                    type = TSourceType.SRC_AI;
+                    type = TSourceType.srcAIN;
                 }
                 else if (i < 44)
                 {
                     slot = 0;
                     no = (i - 32) / 2;
-                    type = TSourceType.SRC_D;
+                    type = TSourceType.srcDIN;
                 }
                 else if (i < 56)
                 {
@@ -341,7 +341,7 @@ namespace LorroBex
 
                 // Channel 3 of each slot reports the slot's FindDINPV instead of a source, with no
                 // decimal places.
-                if (type == TSourceType.SRC_AI && no == 3)
+                if (type == TSourceType.srcAIN && no == 3)
                 {
                     PV = TDevMan.Param.Slot[slot].FindDINPV();
                     DP = 0;

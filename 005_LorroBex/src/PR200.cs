@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using OpenNETCF.Net;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -164,9 +163,9 @@ namespace LorroBex
         {
             // Result starts as invalid, so the loop runs at least once. A TRY_COUNT of zero
             // returns false without sending anything.
-            M.Result = ZalroVik.TModbusResult.mbrInvalidResponse;
+            M.Result = ZalroVik.TModbusResult.mrERROR;
             int Tries = 0;
-            while ((M.Result != ZalroVik.TModbusResult.mbrNoError) && (Tries < M.TRY_COUNT))
+            while ((M.Result != ZalroVik.TModbusResult.mrOK) && (Tries < M.TRY_COUNT))
             {
                 Tries++;
                 try
@@ -218,7 +217,7 @@ namespace LorroBex
                                     {
                                         M.Recieved.Add(tcpSynClBuffer[J]);
                                     }
-                                    M.Result = ZalroVik.TModbusResult.mbrNoError;
+                                    M.Result = ZalroVik.TModbusResult.mrOK;
                                     break;
                                 }
                             }
@@ -226,16 +225,16 @@ namespace LorroBex
                     }
                     // This line is reached only when the try failed, because success leaves the
                     // loop early. Dropping the socket makes the next try reconnect from scratch.
-                    M.Result = ZalroVik.TModbusResult.mbrInvalidResponse;
+                    M.Result = ZalroVik.TModbusResult.mrERROR;
                     Disconnect();
                 }
                 catch (System.SystemException)
                 {
                     Disconnect();
-                    M.Result = ZalroVik.TModbusResult.mbrInvalidResponse;
+                    M.Result = ZalroVik.TModbusResult.mrERROR;
                 }
             }
-            return M.Result == ZalroVik.TModbusResult.mbrNoError;
+            return M.Result == ZalroVik.TModbusResult.mrOK;
         }
     }
 }

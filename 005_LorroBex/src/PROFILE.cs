@@ -11,7 +11,7 @@ namespace LorroBex
 	{
 		private System.ComponentModel.IContainer components;
 
-		private MainMenu mainMenu1;
+		private System.Windows.Forms.MainMenu mainMenu1;
 		private Label lblSet;
 		private Label lblTime;
 		private Button comRun;
@@ -43,7 +43,7 @@ namespace LorroBex
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PROFILE));
-			this.mainMenu1 = new MainMenu();
+			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.lblSet = new System.Windows.Forms.Label();
 			this.comRun = new System.Windows.Forms.Button();
 			this.comStop = new System.Windows.Forms.Button();
@@ -287,7 +287,7 @@ namespace LorroBex
 		{
 			TPIDSource Source = (TPIDSource)TSourceManager.Source(Src);
 			// The setpoint uses the source's decimal places; the manual output always shows one.
-			if (Source.AutoMan == TPIDOutType.Auto)
+			if (Source.AutoMan == TPIDOutType.outAUTO)
 			{
 				lblSet.Text = TUtils.Lang("SET", "SET");
 				textSet.Text = Source.Set.ToString(TUtils.NokForm(Source.IDP()));
@@ -301,14 +301,14 @@ namespace LorroBex
 			}
 			textTime.Text = Source.ProfileTime.ToString();
 			// Only one of RUN and STOP is enabled, according to the run state.
-			comRun.Enabled = Source.Run == TOnOff.Off;
-			comStop.Enabled = Source.Run == TOnOff.On;
+			comRun.Enabled = Source.Run == TOnOff.opOFF;
+			comStop.Enabled = Source.Run == TOnOff.opON;
 		}
 
 		private void SaveValues()
 		{
 			TPIDSource Source = (TPIDSource)TSourceManager.Source(Src);
-			if (Source.AutoMan == TPIDOutType.Auto)
+			if (Source.AutoMan == TPIDOutType.outAUTO)
 			{
 				Source.Set = Convert.ToDouble(textSet.Text);
 			}
@@ -341,7 +341,7 @@ namespace LorroBex
 				group.BatchActive = true;
 				TLineGraph.CBatch = batch;
 			}
-			Source.Run = TOnOff.On;
+			Source.Run = TOnOff.opON;
 			TDevMan.Param.WriteToFileXXX();
 			this.Close();
 		}
@@ -352,7 +352,7 @@ namespace LorroBex
 			TPIDSource Source = (TPIDSource)TSourceManager.Source(Src);
 
 			SaveValues();
-			Source.Run = TOnOff.Off;
+			Source.Run = TOnOff.opOFF;
 			// Only a last batch whose State is 1 is stopped.
 			if (TBatchMan.ReadLastBatch(TScreen.Group, ref batch))
 			{
@@ -388,7 +388,7 @@ namespace LorroBex
 		private void picSetUp_MouseDown(object sender, MouseEventArgs e)
 		{
 			TPIDSource Source = (TPIDSource)TSourceManager.Source(Src);
-			if (Source.AutoMan == TPIDOutType.Auto)
+			if (Source.AutoMan == TPIDOutType.outAUTO)
 			{
 				double f = Convert.ToDouble(textSet.Text);
 				f = f + 1;
@@ -416,7 +416,7 @@ namespace LorroBex
 		private void picSetDown_MouseDown(object sender, MouseEventArgs e)
 		{
 			TPIDSource Source = (TPIDSource)TSourceManager.Source(Src);
-			if (Source.AutoMan == TPIDOutType.Auto)
+			if (Source.AutoMan == TPIDOutType.outAUTO)
 			{
 				double f = Convert.ToDouble(textSet.Text);
 				f = f - 1;
@@ -472,7 +472,7 @@ namespace LorroBex
 		private void textSet_Clicked(object sender, EventArgs e)
 		{
 			TPIDSource Source = (TPIDSource)TSourceManager.Source(Src);
-			if (Source.AutoMan == TPIDOutType.Auto)
+			if (Source.AutoMan == TPIDOutType.outAUTO)
 			{
 				textSet.Text = KeyNumeric.ShowKeyboard(textSet.Text, ZalroVik.Keyboard.KeyboardType.Standard, 10, Source.MinSet, Source.MaxSet, Source.IDP(), '\0');
 			}
@@ -494,13 +494,13 @@ namespace LorroBex
 		private void comAM_Click(object sender, EventArgs e)
 		{
 			TPIDSource Source = (TPIDSource)TSourceManager.Source(Src);
-			if (Source.AutoMan == TPIDOutType.Auto)
+			if (Source.AutoMan == TPIDOutType.outAUTO)
 			{
-				Source.AutoMan = TPIDOutType.Manual;
+				Source.AutoMan = TPIDOutType.outMANUAL;
 			}
 			else
 			{
-				Source.AutoMan = TPIDOutType.Auto;
+				Source.AutoMan = TPIDOutType.outAUTO;
 			}
 			LoadValues();
 		}

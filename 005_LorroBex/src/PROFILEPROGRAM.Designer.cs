@@ -344,7 +344,7 @@ namespace LorroBex
             // textStopAtLast
             // 
             this.textStopAtLast.DP = 0;
-            this.textStopAtLast.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textStopAtLast.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textStopAtLast.Location = new System.Drawing.Point(20, 330);
             this.textStopAtLast.MaxLen = 15;
             this.textStopAtLast.MaxValue = 0;
@@ -358,7 +358,7 @@ namespace LorroBex
             // textSampling
             // 
             this.textSampling.DP = 0;
-            this.textSampling.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textSampling.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSampling.Location = new System.Drawing.Point(159, 383);
             this.textSampling.MaxLen = 15;
             this.textSampling.MaxValue = 0;
@@ -371,7 +371,7 @@ namespace LorroBex
             // textRecording
             // 
             this.textRecording.DP = 0;
-            this.textRecording.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRecording.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRecording.Location = new System.Drawing.Point(20, 383);
             this.textRecording.MaxLen = 15;
             this.textRecording.MaxValue = 0;
@@ -384,7 +384,7 @@ namespace LorroBex
             // textDP
             // 
             this.textDP.DP = 0;
-            this.textDP.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textDP.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textDP.Location = new System.Drawing.Point(20, 167);
             this.textDP.MaxLen = 15;
             this.textDP.MaxValue = 0;
@@ -397,7 +397,7 @@ namespace LorroBex
             // textStartValueSource
             // 
             this.textStartValueSource.DP = 0;
-            this.textStartValueSource.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textStartValueSource.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textStartValueSource.Location = new System.Drawing.Point(20, 275);
             this.textStartValueSource.MaxLen = 15;
             this.textStartValueSource.MaxValue = 0;
@@ -411,7 +411,7 @@ namespace LorroBex
             // textStartValue
             // 
             this.textStartValue.DP = 0;
-            this.textStartValue.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textStartValue.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textStartValue.Location = new System.Drawing.Point(159, 275);
             this.textStartValue.MaxLen = 15;
             this.textStartValue.MaxValue = 0;
@@ -424,7 +424,7 @@ namespace LorroBex
             // textStopValue
             // 
             this.textStopValue.DP = 0;
-            this.textStopValue.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textStopValue.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textStopValue.Location = new System.Drawing.Point(159, 330);
             this.textStopValue.MaxLen = 15;
             this.textStopValue.MaxValue = 0;
@@ -437,7 +437,7 @@ namespace LorroBex
             // textPowerOn
             // 
             this.textPowerOn.DP = 0;
-            this.textPowerOn.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textPowerOn.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textPowerOn.Location = new System.Drawing.Point(159, 167);
             this.textPowerOn.MaxLen = 15;
             this.textPowerOn.MaxValue = 0;
@@ -450,7 +450,7 @@ namespace LorroBex
             // textProgramRepeat
             // 
             this.textProgramRepeat.DP = 0;
-            this.textProgramRepeat.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textProgramRepeat.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textProgramRepeat.Location = new System.Drawing.Point(159, 113);
             this.textProgramRepeat.MaxLen = 15;
             this.textProgramRepeat.MaxValue = 0;
@@ -464,7 +464,7 @@ namespace LorroBex
             // textName
             // 
             this.textName.DP = 0;
-            this.textName.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textName.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textName.Location = new System.Drawing.Point(20, 61);
             this.textName.MaxLen = 15;
             this.textName.MaxValue = 0;
@@ -477,7 +477,7 @@ namespace LorroBex
             // textRepeat9
             // 
             this.textRepeat9.DP = 0;
-            this.textRepeat9.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat9.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat9.Location = new System.Drawing.Point(359, 335);
             this.textRepeat9.MaxLen = 15;
             this.textRepeat9.MaxValue = 0;
@@ -490,7 +490,7 @@ namespace LorroBex
             // textCurve9
             // 
             this.textCurve9.DP = 0;
-            this.textCurve9.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve9.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve9.Location = new System.Drawing.Point(458, 335);
             this.textCurve9.MaxLen = 15;
             this.textCurve9.MaxValue = 0;
@@ -502,7 +502,7 @@ namespace LorroBex
             // textRepeat8
             // 
             this.textRepeat8.DP = 0;
-            this.textRepeat8.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat8.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat8.Location = new System.Drawing.Point(359, 305);
             this.textRepeat8.MaxLen = 15;
             this.textRepeat8.MaxValue = 0;
@@ -515,7 +515,7 @@ namespace LorroBex
             // textCurve8
             // 
             this.textCurve8.DP = 0;
-            this.textCurve8.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve8.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve8.Location = new System.Drawing.Point(458, 305);
             this.textCurve8.MaxLen = 15;
             this.textCurve8.MaxValue = 0;
@@ -527,7 +527,7 @@ namespace LorroBex
             // textRepeat7
             // 
             this.textRepeat7.DP = 0;
-            this.textRepeat7.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat7.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat7.Location = new System.Drawing.Point(359, 275);
             this.textRepeat7.MaxLen = 15;
             this.textRepeat7.MaxValue = 0;
@@ -540,7 +540,7 @@ namespace LorroBex
             // textCurve7
             // 
             this.textCurve7.DP = 0;
-            this.textCurve7.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve7.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve7.Location = new System.Drawing.Point(458, 275);
             this.textCurve7.MaxLen = 15;
             this.textCurve7.MaxValue = 0;
@@ -552,7 +552,7 @@ namespace LorroBex
             // textRepeat6
             // 
             this.textRepeat6.DP = 0;
-            this.textRepeat6.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat6.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat6.Location = new System.Drawing.Point(359, 245);
             this.textRepeat6.MaxLen = 15;
             this.textRepeat6.MaxValue = 0;
@@ -565,7 +565,7 @@ namespace LorroBex
             // textCurve6
             // 
             this.textCurve6.DP = 0;
-            this.textCurve6.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve6.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve6.Location = new System.Drawing.Point(458, 245);
             this.textCurve6.MaxLen = 15;
             this.textCurve6.MaxValue = 0;
@@ -577,7 +577,7 @@ namespace LorroBex
             // textRepeat5
             // 
             this.textRepeat5.DP = 0;
-            this.textRepeat5.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat5.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat5.Location = new System.Drawing.Point(359, 215);
             this.textRepeat5.MaxLen = 15;
             this.textRepeat5.MaxValue = 0;
@@ -590,7 +590,7 @@ namespace LorroBex
             // textCurve5
             // 
             this.textCurve5.DP = 0;
-            this.textCurve5.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve5.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve5.Location = new System.Drawing.Point(458, 215);
             this.textCurve5.MaxLen = 15;
             this.textCurve5.MaxValue = 0;
@@ -602,7 +602,7 @@ namespace LorroBex
             // textRepeat4
             // 
             this.textRepeat4.DP = 0;
-            this.textRepeat4.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat4.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat4.Location = new System.Drawing.Point(359, 185);
             this.textRepeat4.MaxLen = 15;
             this.textRepeat4.MaxValue = 0;
@@ -615,7 +615,7 @@ namespace LorroBex
             // textCurve4
             // 
             this.textCurve4.DP = 0;
-            this.textCurve4.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve4.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve4.Location = new System.Drawing.Point(458, 185);
             this.textCurve4.MaxLen = 15;
             this.textCurve4.MaxValue = 0;
@@ -627,7 +627,7 @@ namespace LorroBex
             // textRepeat3
             // 
             this.textRepeat3.DP = 0;
-            this.textRepeat3.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat3.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat3.Location = new System.Drawing.Point(359, 155);
             this.textRepeat3.MaxLen = 15;
             this.textRepeat3.MaxValue = 0;
@@ -640,7 +640,7 @@ namespace LorroBex
             // textCurve3
             // 
             this.textCurve3.DP = 0;
-            this.textCurve3.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve3.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve3.Location = new System.Drawing.Point(458, 155);
             this.textCurve3.MaxLen = 15;
             this.textCurve3.MaxValue = 0;
@@ -652,7 +652,7 @@ namespace LorroBex
             // textRepeat2
             // 
             this.textRepeat2.DP = 0;
-            this.textRepeat2.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat2.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat2.Location = new System.Drawing.Point(359, 125);
             this.textRepeat2.MaxLen = 15;
             this.textRepeat2.MaxValue = 0;
@@ -665,7 +665,7 @@ namespace LorroBex
             // textCurve2
             // 
             this.textCurve2.DP = 0;
-            this.textCurve2.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve2.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve2.Location = new System.Drawing.Point(458, 125);
             this.textCurve2.MaxLen = 15;
             this.textCurve2.MaxValue = 0;
@@ -677,7 +677,7 @@ namespace LorroBex
             // textRepeat1
             // 
             this.textRepeat1.DP = 0;
-            this.textRepeat1.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat1.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat1.Location = new System.Drawing.Point(359, 95);
             this.textRepeat1.MaxLen = 15;
             this.textRepeat1.MaxValue = 0;
@@ -690,7 +690,7 @@ namespace LorroBex
             // textCurve1
             // 
             this.textCurve1.DP = 0;
-            this.textCurve1.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve1.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve1.Location = new System.Drawing.Point(458, 95);
             this.textCurve1.MaxLen = 15;
             this.textCurve1.MaxValue = 0;
@@ -702,7 +702,7 @@ namespace LorroBex
             // textStartSource
             // 
             this.textStartSource.DP = 0;
-            this.textStartSource.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textStartSource.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textStartSource.Location = new System.Drawing.Point(20, 218);
             this.textStartSource.MaxLen = 15;
             this.textStartSource.MaxValue = 0;
@@ -715,7 +715,7 @@ namespace LorroBex
             // textRepeat0
             // 
             this.textRepeat0.DP = 0;
-            this.textRepeat0.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textRepeat0.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRepeat0.Location = new System.Drawing.Point(359, 65);
             this.textRepeat0.MaxLen = 15;
             this.textRepeat0.MaxValue = 0;
@@ -728,7 +728,7 @@ namespace LorroBex
             // cmbProfileSource
             // 
             this.cmbProfileSource.DP = 0;
-            this.cmbProfileSource.KType = ZalroVik.UKeyType.KEYPAD;
+            this.cmbProfileSource.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.cmbProfileSource.Location = new System.Drawing.Point(128, 5);
             this.cmbProfileSource.MaxLen = 15;
             this.cmbProfileSource.MaxValue = 0;
@@ -742,7 +742,7 @@ namespace LorroBex
             // textCurve0
             // 
             this.textCurve0.DP = 0;
-            this.textCurve0.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCurve0.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCurve0.Location = new System.Drawing.Point(458, 65);
             this.textCurve0.MaxLen = 15;
             this.textCurve0.MaxValue = 0;
@@ -754,7 +754,7 @@ namespace LorroBex
             // textCont
             // 
             this.textCont.DP = 0;
-            this.textCont.KType = ZalroVik.UKeyType.KEYPAD;
+            this.textCont.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textCont.Location = new System.Drawing.Point(20, 113);
             this.textCont.MaxLen = 15;
             this.textCont.MaxValue = 0;

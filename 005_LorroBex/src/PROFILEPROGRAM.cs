@@ -178,10 +178,10 @@ namespace LorroBex
 
         private void LoadKeyboards()
         {
-            textName.KType = UKeyType.KEYPAD;
+            textName.KType = KeyTextButton.TKeyType.KeyAlpha;
             textName.MaxLen = 12;
 
-            textProgramRepeat.KType = UKeyType.NUMBER;
+            textProgramRepeat.KType = KeyTextButton.TKeyType.KeyNumeric;
             // The program repeat is limited to 1..1000 on the keypad.
             textProgramRepeat.MinValue = 1;
             textProgramRepeat.MaxValue = 1000;
@@ -189,27 +189,27 @@ namespace LorroBex
 
             // The option position is stored directly as Profile.DP, so the order must stay from 0
             // to 3 decimals.
-            textDP.KType = UKeyType.SELECTION;
+            textDP.KType = KeyTextButton.TKeyType.KeyOptions;
             textDP.Options.Clear();
             textDP.Options.Add("0");
             textDP.Options.Add("0.0");
             textDP.Options.Add("0.00");
             textDP.Options.Add("0.000");
 
-            textStartSource.KType = UKeyType.SIGNAL;
-            textStartSource.IO = TIOType.All;
-            textStartSource.DA = TDAType.DI;            
-            textStartSource.Rec = TRecordStatus.All;
+            textStartSource.KType = KeyTextButton.TKeyType.KeySource;
+            textStartSource.IO = TIOType.srcIOANY;
+            textStartSource.DA = TDAType.srcDIGITAL;            
+            textStartSource.Rec = TRecordStatus.recANY;
 
-            textStartValueSource.KType = UKeyType.SIGNAL;
-            textStartValueSource.IO = TIOType.All;
-            textStartValueSource.DA = TDAType.DA;
-            textStartValueSource.Rec = TRecordStatus.All;
+            textStartValueSource.KType = KeyTextButton.TKeyType.KeySource;
+            textStartValueSource.IO = TIOType.srcIOANY;
+            textStartValueSource.DA = TDAType.srcANALOG;
+            textStartValueSource.Rec = TRecordStatus.recANY;
 
 
             // SaveData casts the option index to TPowerOnOptions, so this order must match that
             // enum.
-            textPowerOn.KType = UKeyType.SELECTION;
+            textPowerOn.KType = KeyTextButton.TKeyType.KeyOptions;
             textPowerOn.Options.Clear();
             textPowerOn.Options.Add(TUtils.Lang("DEVAM ET", "CONTINUE"));
             textPowerOn.Options.Add(TUtils.Lang("BEKLE", "SUSPEND"));
@@ -218,7 +218,7 @@ namespace LorroBex
             for (int i = 0; i < 10; i++)
             {
 
-                Curve[i].KType = UKeyType.SELECTION;
+                Curve[i].KType = KeyTextButton.TKeyType.KeyOptions;
                 Curve[i].Options.Clear();
                 // The option index is the curve number stored in CurveNo, so only the first ten
                 // curves can be chosen.
@@ -226,42 +226,42 @@ namespace LorroBex
                 {
                     Curve[i].Options.Add(TDevMan.Param.Curves[j].Name);
                 }
-                Repeat[i].KType = UKeyType.NUMBER;
+                Repeat[i].KType = KeyTextButton.TKeyType.KeyNumeric;
                 Repeat[i].MinValue = 0;
                 Repeat[i].MaxValue = 1000;
                 Repeat[i].DP = 0;
             }
 
-            textStartValue.KType = UKeyType.NUMBER;
+            textStartValue.KType = KeyTextButton.TKeyType.KeyNumeric;
             textStartValue.MinValue = -32000;
             textStartValue.MaxValue = 32000;
             textStartValue.DP = 3;
 
-            textStopValue.KType = UKeyType.NUMBER;
+            textStopValue.KType = KeyTextButton.TKeyType.KeyNumeric;
             textStopValue.MinValue = -32000;
             textStopValue.MaxValue = 32000;
             textStopValue.DP = 3;
 
-            textStopAtLast.KType = UKeyType.SELECTION;
+            textStopAtLast.KType = KeyTextButton.TKeyType.KeyOptions;
             textStopAtLast.Options.Clear();
             textStopAtLast.Options.Add(TUtils.Lang("OFF", "OFF"));
             textStopAtLast.Options.Add(TUtils.Lang("ON", "ON"));
 
-            cmbProfileSource.KType = UKeyType.SELECTION;
+            cmbProfileSource.KType = KeyTextButton.TKeyType.KeyOptions;
             cmbProfileSource.Options.Clear();
             for (int i = 0; i < 16; i++)
             {
                 cmbProfileSource.Options.Add(TUtils.Lang("KAYNAK-" + (i + 1).ToString(), "SOURCE-" + (i + 1).ToString()));
             }
 
-            textRecording.KType = UKeyType.SELECTION;
+            textRecording.KType = KeyTextButton.TKeyType.KeyOptions;
             textRecording.Options.Clear();
             textRecording.Options.Add("OFF");
             textRecording.Options.Add("ON");
 
             // SaveData casts the option index to TSampleRate, so these nine entries must stay in
             // the enum's order.
-            textSampling.KType = UKeyType.SELECTION;
+            textSampling.KType = KeyTextButton.TKeyType.KeyOptions;
             textSampling.Options.Clear();
             textSampling.Options.Add(TUtils.Lang("100 milisaniye", "100 milisecond"));
             textSampling.Options.Add(TUtils.Lang("500 milisaniye", "500 milisecond"));
@@ -273,7 +273,7 @@ namespace LorroBex
             textSampling.Options.Add(TUtils.Lang("30 saniye", "30 second"));
             textSampling.Options.Add(TUtils.Lang("1 dakika", "1 minute"));
 
-            textCont.KType = UKeyType.SELECTION;
+            textCont.KType = KeyTextButton.TKeyType.KeyOptions;
             textCont.Options.Clear();
             textCont.Options.Add("OFF");
             textCont.Options.Add("ON");
@@ -334,10 +334,10 @@ namespace LorroBex
         {
             // The dialog is created if needed, shown modally and disposed through the shared
             // MainMenu.PROFILE reference.
-            TUtils.CheckForm<PROFILECFG>(ref MainMenu.PROFILE);
+            ZalroVik.TUtils.CheckForm<PROFILECFG>(ref MainMenu.PROFILE);
             MainMenu.PROFILE.Init();
             MainMenu.PROFILE.ShowDialog();
-            TUtils.DisposeForm<PROFILECFG>(ref MainMenu.PROFILE);
+            ZalroVik.TUtils.DisposeForm<PROFILECFG>(ref MainMenu.PROFILE);
             // The curve dialog can rename curves, so the option lists are rebuilt from the current
             // curve names.
             LoadKeyboards();

@@ -16,7 +16,7 @@ namespace LorroBex
             TDevMan.Param.Slot[S].TestValue = 0;
             Slot = S;
             RELAYTEST Frm = null;
-            TUtils.CheckForm<RELAYTEST>(ref Frm);
+            ZalroVik.TUtils.CheckForm<RELAYTEST>(ref Frm);
             Frm.ShowDialog();
             TDevMan.Param.Slot[S].OnTest = false;
         }

@@ -1,5 +1,4 @@
 using ZalroVik;
-using OpenNETCF.Net;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -78,38 +78,38 @@ namespace LorroBex
         }
 		private void LoadKeyboardsAndOptions()
 		{
-            cmbUser.KType = TKey.NumberPad;
+            cmbUser.KType = KeyTextButton.TKeyType.KeyOptions;
             cmbUser.Options.Clear();
             cmbUser.Options.Add(TUtils.Lang("Admin","Admin"));
             for(int i=1;i<=5;i++)
                 cmbUser.Options.Add(TUtils.Lang("Kullanıcı "+(i+1),"User "+(i+1)));
 
-            chkDevice.KType = TKey.NumberPad;
+            chkDevice.KType = KeyTextButton.TKeyType.KeyOptions;
 			chkDevice.Options.Clear();
 			chkDevice.Options.Add(TUtils.Lang("OFF","OFF"));
 			chkDevice.Options.Add(TUtils.Lang("ON","ON"));
 
-			chkTest.KType = TKey.NumberPad;
+			chkTest.KType = KeyTextButton.TKeyType.KeyOptions;
 			chkTest.Options.Clear();
 			chkTest.Options.Add(TUtils.Lang("OFF","OFF"));
 			chkTest.Options.Add(TUtils.Lang("ON","ON"));
 
-			chkChannel.KType = TKey.NumberPad;
+			chkChannel.KType = KeyTextButton.TKeyType.KeyOptions;
 			chkChannel.Options.Clear();
 			chkChannel.Options.Add(TUtils.Lang("OFF","OFF"));
 			chkChannel.Options.Add(TUtils.Lang("ON","ON"));
 
-			chkDisplay.KType = TKey.NumberPad;
+			chkDisplay.KType = KeyTextButton.TKeyType.KeyOptions;
 			chkDisplay.Options.Clear();
 			chkDisplay.Options.Add(TUtils.Lang("OFF","OFF"));
 			chkDisplay.Options.Add(TUtils.Lang("ON","ON"));
 
-			chkArchive.KType = TKey.NumberPad;
+			chkArchive.KType = KeyTextButton.TKeyType.KeyOptions;
 			chkArchive.Options.Clear();
 			chkArchive.Options.Add(TUtils.Lang("OFF","OFF"));
 			chkArchive.Options.Add(TUtils.Lang("ON","ON"));
 
-			textPasswordProtection.KType = TKey.NumberPad;
+			textPasswordProtection.KType = KeyTextButton.TKeyType.KeyOptions;
 			textPasswordProtection.Options.Clear();
 			textPasswordProtection.Options.Add(TUtils.Lang("OFF","OFF"));
 			textPasswordProtection.Options.Add(TUtils.Lang("ON","ON"));
@@ -267,7 +267,7 @@ namespace LorroBex
 			// textPassAgain
 			// 
 			this.textPassAgain.DP = 0;
-			this.textPassAgain.KType = ZalroVik.TKey.AlfaNumOnly;
+			this.textPassAgain.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			resources.ApplyResources(this.textPassAgain, "textPassAgain");
 			this.textPassAgain.MaxLen = 15;
 			this.textPassAgain.MaxValue = 0;
@@ -283,7 +283,7 @@ namespace LorroBex
 			// chkArchive
 			// 
 			this.chkArchive.DP = 0;
-			this.chkArchive.KType = ZalroVik.TKey.NumberPad;
+			this.chkArchive.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
 			resources.ApplyResources(this.chkArchive, "chkArchive");
 			this.chkArchive.MaxLen = 15;
 			this.chkArchive.MaxValue = 0;
@@ -294,7 +294,7 @@ namespace LorroBex
 			// chkDisplay
 			// 
 			this.chkDisplay.DP = 0;
-			this.chkDisplay.KType = ZalroVik.TKey.NumberPad;
+			this.chkDisplay.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
 			resources.ApplyResources(this.chkDisplay, "chkDisplay");
 			this.chkDisplay.MaxLen = 15;
 			this.chkDisplay.MaxValue = 0;
@@ -305,7 +305,7 @@ namespace LorroBex
 			// chkChannel
 			// 
 			this.chkChannel.DP = 0;
-			this.chkChannel.KType = ZalroVik.TKey.NumberPad;
+			this.chkChannel.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
 			resources.ApplyResources(this.chkChannel, "chkChannel");
 			this.chkChannel.MaxLen = 15;
 			this.chkChannel.MaxValue = 0;
@@ -317,7 +317,7 @@ namespace LorroBex
 			// chkTest
 			// 
 			this.chkTest.DP = 0;
-			this.chkTest.KType = ZalroVik.TKey.NumberPad;
+			this.chkTest.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
 			resources.ApplyResources(this.chkTest, "chkTest");
 			this.chkTest.MaxLen = 15;
 			this.chkTest.MaxValue = 0;
@@ -353,7 +353,7 @@ namespace LorroBex
 			// chkDevice
 			// 
 			this.chkDevice.DP = 0;
-			this.chkDevice.KType = ZalroVik.TKey.NumberPad;
+			this.chkDevice.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
 			resources.ApplyResources(this.chkDevice, "chkDevice");
 			this.chkDevice.MaxLen = 15;
 			this.chkDevice.MaxValue = 0;
@@ -369,7 +369,7 @@ namespace LorroBex
 			// textPass
 			// 
 			this.textPass.DP = 0;
-			this.textPass.KType = ZalroVik.TKey.AlfaNumOnly;
+			this.textPass.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			resources.ApplyResources(this.textPass, "textPass");
 			this.textPass.MaxLen = 15;
 			this.textPass.MaxValue = 0;
@@ -380,7 +380,7 @@ namespace LorroBex
 			// textName
 			// 
 			this.textName.DP = 0;
-			this.textName.KType = ZalroVik.TKey.AlfaNumOnly;
+			this.textName.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			resources.ApplyResources(this.textName, "textName");
 			this.textName.MaxLen = 15;
 			this.textName.MaxValue = 0;
@@ -412,7 +412,7 @@ namespace LorroBex
 			// cmbUser
 			// 
 			this.cmbUser.DP = 0;
-			this.cmbUser.KType = ZalroVik.TKey.NumberPad;
+			this.cmbUser.KType = ZalroVik.KeyTextButton.TKeyType.KeyOptions;
 			resources.ApplyResources(this.cmbUser, "cmbUser");
 			this.cmbUser.MaxLen = 15;
 			this.cmbUser.MaxValue = 0;
@@ -423,7 +423,7 @@ namespace LorroBex
 			// textPasswordProtection
 			// 
 			this.textPasswordProtection.DP = 0;
-			this.textPasswordProtection.KType = ZalroVik.TKey.AlfaNumOnly;
+			this.textPasswordProtection.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
 			resources.ApplyResources(this.textPasswordProtection, "textPasswordProtection");
 			this.textPasswordProtection.MaxLen = 15;
 			this.textPasswordProtection.MaxValue = 0;
@@ -484,7 +484,7 @@ namespace LorroBex
 			TDevMan.Param.passwordProtection = (ZalroVik.TOnOff)textPasswordProtection.Value;
 			TDevMan.Param.WriteToFileXXX();
 
-			if (TDevMan.Param.passwordProtection == ZalroVik.TOnOff.On)
+			if (TDevMan.Param.passwordProtection == ZalroVik.TOnOff.opON)
 				TDevMan.EnablePasswordProtection();
 			else
 				TDevMan.DisbablePasswordProtection();

@@ -101,10 +101,10 @@ namespace LorroBex
             KeyNumeric.K =new KeyNumeric();
             SetProgress(12);
 
-             TUtils.CheckForm<OpenBatch>(ref MainMenu.OP);
+             ZalroVik.TUtils.CheckForm<OpenBatch>(ref MainMenu.OP);
              SetProgress(13);
 
-             TUtils.CheckForm<ADDBATCHFORM>(ref MainMenu.AB);
+             ZalroVik.TUtils.CheckForm<ADDBATCHFORM>(ref MainMenu.AB);
              SetProgress(14);
           
 

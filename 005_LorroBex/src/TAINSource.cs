@@ -539,34 +539,34 @@ namespace LorroBex
 			double CJTemp0;
 			double CJTemp2 = 0;
 			TCJType CJ = CJType;
-			if(CJ == TCJType.cjAUTO)                                           
+			if(CJ == TCJType.cjEXTERNAL)                                           
 			{
 				// When CC > 3, automatic cold junction is handled as terminal measurement, so the
 				// cjAUTO case below only runs otherwise.
 				if(TDevMan.Param.Slot[Src.SNo].CC > 3)
 				{
-					CJ = TCJType.cjTERM;
+					CJ = TCJType.cjINTERNAL;
 				}
 			}
 			switch(CJ)
 			{
-				case TCJType.cjOFF:
+				case TCJType.cjNO:
 					CJTemp0 = 0;
 					break;
-				case TCJType.cjCONST:
+				case TCJType.cjCONSTANT:
 					CJTemp0 = CJConstantTemp;
 					break;
-				case TCJType.cjTERM:
+				case TCJType.cjINTERNAL:
 					TTables.NTCTable.ToPVNTC(ADCOHM, ref CJTemp2);
 					CJTemp0 = CJTemp2;
 					break;
-				case TCJType.cjAUTO:
+				case TCJType.cjEXTERNAL:
 					TTables.TCTables[3].ToPV(KOMSAYI, ref CJTemp2);
 					int Fark2 = AMBCR - Kanal5;
 					// Adds (AMBCR - Kanal5) * 100 / 3100; a difference of 31 adds 1.0.
 					CJTemp0 = CJTemp2 + Fark2 * 100.0 / 3100;
 					break;
-				case TCJType.cjSOURCE:
+				case TCJType.cjCHANNELCJ:
 					// Throws InvalidCastException if CJSource resolves to a non-analog source.
 					TAnalogSource AIN = (TAnalogSource)TSourceManager.Source(CJSource);
 					if(AIN == null)
@@ -578,7 +578,7 @@ namespace LorroBex
 						CJTemp0 = AIN.CJTemp;
 					}
 					break;
-				case TCJType.cjEXP:
+				case TCJType.cjCHANNEL:
 					TSource S = TSourceManager.Source(CJSource);
 					if(S == null)
 					{

@@ -10,7 +10,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using ZalroVik;
 using System.IO.Ports;
-using OpenNETCF.Net;
 
 namespace LorroBex
 {
@@ -260,23 +259,23 @@ namespace LorroBex
         {
             switch (S)
             {
-                case TSampleRate.hz1:
+                case TSampleRate.s100ms:
                     return (1);
-                case TSampleRate.hz01:
+                case TSampleRate.s500ms:
                     return (5);
-                case TSampleRate.hz005:
+                case TSampleRate.s1sec:
                     return (10);
-                case TSampleRate.hz002:
+                case TSampleRate.s2sec:
                     return (20);
-                case TSampleRate.hz0005:
+                case TSampleRate.s5sec:
                     return (50);
-                case TSampleRate.hz0002:
+                case TSampleRate.s10sec:
                     return (100);
-                case TSampleRate.hz00005:
+                case TSampleRate.s15sec:
                     return (150);
-                case TSampleRate.hz00002:
+                case TSampleRate.s30sec:
                     return (300);
-                case TSampleRate.hz00001:
+                case TSampleRate.s1min:
                     return (600);
                 default:
                     return (1);
@@ -287,23 +286,23 @@ namespace LorroBex
         {
             switch (S)
             {
-                case TSampleRate.hz1:
+                case TSampleRate.s100ms:
                     return (3);
-                case TSampleRate.hz01:
+                case TSampleRate.s500ms:
                     return (4);
-                case TSampleRate.hz005:
+                case TSampleRate.s1sec:
                     return (7);
-                case TSampleRate.hz002:
+                case TSampleRate.s2sec:
                     return (8);
-                case TSampleRate.hz0005:
+                case TSampleRate.s5sec:
                     return (9);
-                case TSampleRate.hz0002:
+                case TSampleRate.s10sec:
                     return (11);
-                case TSampleRate.hz00005:
+                case TSampleRate.s15sec:
                     return (14);
-                case TSampleRate.hz00002:
+                case TSampleRate.s30sec:
                     return (15);
-                case TSampleRate.hz00001:
+                case TSampleRate.s1min:
                     return (17);
                 default:
                     return (1);
@@ -331,7 +330,7 @@ namespace LorroBex
             while (true)
             {
                 Thread.Sleep(1000);
-                if (Param.TimeSync == TOnOff.tOn)
+                if (Param.TimeSync == TOnOff.opON)
                 {
                     string host = Param.TimeServer;
                     TILog log = new ZalroVik.TILog();
@@ -434,7 +433,8 @@ namespace LorroBex
             else
             {
                 Modbus485Slave.Configure(2, serialParam.GetBaudRate(),
-                serialParam.GetParity(), 8, serialParam.GetStop(), serialParam.Adres);
+                (NParity)serialParam.GetParity(), 8, serialParam.GetStop() == StopBits.Two ? NStopBits.two :
+                serialParam.GetStop() == StopBits.OnePointFive ? NStopBits.onePointFive : NStopBits.one, serialParam.Adres);
             }
 
             ExtBus.Diag = ZalroVik.TDiagMan.Diag.External;
@@ -544,7 +544,7 @@ namespace LorroBex
             MenuMode = false;
             Param.DeviceType = ZalroVik.TDeviceType.ProDisplay;
 
-            if (Param.passwordProtection == TOnOff.tOn)
+            if (Param.passwordProtection == TOnOff.opON)
             {
                 EnablePasswordProtection();
             }
@@ -761,7 +761,7 @@ namespace LorroBex
                                     Param.Slot[I].AINTOT[J].PVHSP(Param.Slot[I].AIN[J], difTime);
                                 }
                                 break;
-                            case ZalroVik.TSlotType.cAINS:
+                            case TSlotType.cAINS:
                                 for (int J = 0; J < 8; J++)
                                 {
                                     Param.Slot[I].AINS[J].PVHSP();
@@ -946,13 +946,13 @@ namespace LorroBex
                 for (int I = 0; I < 4; I++)
                 {
                     Slot = (Slot + 1) % 4;
-                    if ((Param.Slot[Slot].Type) != TSlotType.cNONE)
+                    if ((Param.Slot[Slot].Type) != TSlotType.cEMPTY)
                     {
                         break;
                     }
                 }
 
-                if ((Param.Slot[Slot].Type) != TSlotType.cNONE)
+                if ((Param.Slot[Slot].Type) != TSlotType.cEMPTY)
                 {
                     Param.Slot[Slot].FindSlotMessage(M, Slot);
                     IntBus.SendMessage(M);
@@ -960,7 +960,7 @@ namespace LorroBex
 
                     Param.Slot[Slot].TakeData(M);
 
-                    if (Result != ZalroVik.TModbusResult.mbrOk)
+                    if (Result != ZalroVik.TModbusResult.mrOK)
                     {
                         ErrorCount += 1;
                     }
@@ -981,7 +981,7 @@ namespace LorroBex
 
                 try
                 {
-                    if (MA.ModConType == ZalroVik.TModbusConnectionType.TCP)
+                    if (MA.ModConType == ZalroVik.TModbusConnectionType.modbusTCP)
                     {
                         bool Controlled = false;
                         for (int I = 0; I < Number; I++)
@@ -1044,7 +1044,7 @@ namespace LorroBex
 
                     Slave = (Slave + 1) % 16;
                     MA = Param.ModbusAnalog[Slave];
-                    if (MA.ModConType == TModbusConnectionType.Serial)
+                    if (MA.ModConType == TModbusConnectionType.modbus485)
                     {
                         bool Controlled = false;
                         for (int I = 0; I < Slave; I++)
@@ -1072,7 +1072,7 @@ namespace LorroBex
                             TModbusResult Result = M.Result;
                             
                             Param.ModbusAnalog[I].TakeData(M);
-                            if (Result != ZalroVik.TModbusResult.mbrOk)
+                            if (Result != ZalroVik.TModbusResult.mrOK)
                             {
                                 ErrorCount++;
                             }
@@ -1113,7 +1113,7 @@ namespace LorroBex
                 DayDiff /= 86400L;
                 DayDiff /= 10000000L;
                 int Period = BackupPeriod();
-                string Path = Param.Archive.BackupPath + "\\Archive\\";
+                string Path = Param.Archive.BackupPath + "/Archive/";
 
                 if (DayDiff >= Period)
                 {
@@ -1172,7 +1172,7 @@ namespace LorroBex
 
         public static void CheckUpdate()
         {
-            string UpdatePath = TUtils.ArchivePath() + "Update\\";
+            string UpdatePath = TUtils.ArchivePath() + "Update/";
             string UpdateComplete = UpdatePath + "Complete.txt";
 
             if (!System.IO.Directory.Exists(UpdatePath))
@@ -1188,7 +1188,7 @@ namespace LorroBex
 
         public static void CheckParam()
         {
-            string UpdatePath = TUtils.ArchivePath() + "UpdateParam\\";
+            string UpdatePath = TUtils.ArchivePath() + "UpdateParam/";
             string BuiltPath = TUtils.ArchivePath();
             string UpdateComplete = UpdatePath + "Complete.txt";
 
@@ -1252,7 +1252,7 @@ namespace LorroBex
                         Totals.WriteToFile();
                     }
 
-                    if (Param.serialDiagnostic == TOnOff.tOn)
+                    if (Param.serialDiagnostic == TOnOff.opON)
                     {
                         TDiagMan.Write();
                     }

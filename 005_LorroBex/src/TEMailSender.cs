@@ -87,7 +87,7 @@ namespace LorroBex
 
 			Email = TDevMan.Param.EMail;
 			// The screen saver counter is reset whether or not email is enabled for this log.
-			if (Email.OnNewOLog == TOnOff.TON)
+			if (Email.OnNewOLog == TOnOff.opON)
 				Add(t.ToString());
 			TDevMan.ScreenSaverCounter = 0;
 		}
@@ -97,7 +97,7 @@ namespace LorroBex
 			TEMail Email;
 
 			Email = TDevMan.Param.EMail;
-			if (Email.OnNewILog == TOnOff.TON)
+			if (Email.OnNewILog == TOnOff.opON)
 				Add(t.ToString());
 			TDevMan.ScreenSaverCounter = 0;
 		}
@@ -107,7 +107,7 @@ namespace LorroBex
 			TEMail Email;
 
 			Email = TDevMan.Param.EMail;
-			if (Email.OnNewDLog == TOnOff.TON)
+			if (Email.OnNewDLog == TOnOff.opON)
 				Add(t.ToString());
 			TDevMan.ScreenSaverCounter = 0;
 		}
@@ -119,7 +119,7 @@ namespace LorroBex
 
 			Src = TSourceManager.Source(new ESource((TSourceType)t.Type, t.SNo, t.CNo));
 			Email = TDevMan.Param.EMail;
-			if (Email.OnNewAlarm == TOnOff.TON && Src != null)
+			if (Email.OnNewAlarm == TOnOff.opON && Src != null)
 			{
 				if (Src.GetType() != typeof(TAlarmSource))
 				{
@@ -202,7 +202,7 @@ namespace LorroBex
 																				Email.PortNo);
 						Server.User = Email.UserName;
 						Server.Password = Email.Password;
-						if (Email.SSL == TOnOff.TON)
+						if (Email.SSL == TOnOff.opON)
 							Server.ConnectType = EASendMail.SmtpConnectType.ConnectDirectSSL;
 						else
 							Server.ConnectType = EASendMail.SmtpConnectType.ConnectNormal;

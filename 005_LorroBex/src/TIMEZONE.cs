@@ -53,7 +53,7 @@ namespace LorroBex
 	{
 		private System.ComponentModel.IContainer components;
 		
-		private MainMenu mainMenu1;
+		private System.Windows.Forms.MainMenu mainMenu1;
 		private KeyTextButton textBias;
 		private Label lblHour1;
 		private Button comSave;

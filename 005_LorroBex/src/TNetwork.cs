@@ -41,8 +41,8 @@ namespace LorroBex
 
         public void Default()
         {
-            IPType = TIPType.ipDHCP;
-            WifiIPType = TIPType.ipDHCP;
+            IPType = TIPType.ipDHPC;
+            WifiIPType = TIPType.ipDHPC;
             IPAddress = "";
             SubnetMask = "";
             DefaultGateway = "";
@@ -91,7 +91,7 @@ namespace LorroBex
             {
                 // In DHCP mode only the flag is written. Any stored static address, mask and
                 // gateway stay in the registry for the next switch to static.
-                if (WifiIPType == TIPType.ipDHCP)
+                if (WifiIPType == TIPType.ipDHPC)
                 {
                     Registry.SetValue(keyname, "EnableDHCP", 1);
                 }
@@ -133,14 +133,14 @@ namespace LorroBex
                 int i = Convert.ToInt32(Registry.GetValue(keyname, "EnableDHCP", "1"));
                 if (i > 0)
                 {
-                    WifiIPType = TIPType.ipDHCP;
+                    WifiIPType = TIPType.ipDHPC;
                 }
                 else
                 {
-                    WifiIPType = TIPType.ipStatic;
+                    WifiIPType = TIPType.ipManual;
                 }
 
-                if (WifiIPType == TIPType.ipDHCP)
+                if (WifiIPType == TIPType.ipDHPC)
                 {
                     WifiIPAddress = Convert.ToString(Registry.GetValue(keyname, "IPAddress", ""));
                     WifiSubnetMask = Convert.ToString(Registry.GetValue(keyname, "Subnetmask", ""));
@@ -184,7 +184,7 @@ namespace LorroBex
             string keyname = hkey + "\\" + subkey;
             try
             {
-                if (IPType == TIPType.ipDHCP)
+                if (IPType == TIPType.ipDHPC)
                 {
                     Registry.SetValue(keyname, "EnableDHCP", 1);
                 }
@@ -228,14 +228,14 @@ namespace LorroBex
                     int i = Convert.ToInt32(Registry.GetValue(keyname, "EnableDHCP", "1"));
                     if (i > 0)
                     {
-                        IPType = TIPType.ipDHCP;
+                        IPType = TIPType.ipDHPC;
                     }
                     else
                     {
-                        IPType = TIPType.ipStatic;
+                        IPType = TIPType.ipManual;
                     }
 
-                    if (IPType == TIPType.ipDHCP)
+                    if (IPType == TIPType.ipDHPC)
                     {
                         IPAddress = Convert.ToString(Registry.GetValue(keyname, "DHCPIPAddress", ""));
                         SubnetMask = Convert.ToString(Registry.GetValue(keyname, "DHCPSubnetmask", ""));
@@ -266,14 +266,14 @@ namespace LorroBex
                     int i = Convert.ToInt32(Registry.GetValue(keyname, "EnableDHCP", "1"));
                     if (i > 0)
                     {
-                        IPType = TIPType.ipDHCP;
+                        IPType = TIPType.ipDHPC;
                     }
                     else
                     {
-                        IPType = TIPType.ipStatic;
+                        IPType = TIPType.ipManual;
                     }
 
-                    if (IPType == TIPType.ipDHCP)
+                    if (IPType == TIPType.ipDHPC)
                     {
                         IPAddress = Convert.ToString(Registry.GetValue(keyname, "DHCPIPAddress", ""));
                         SubnetMask = Convert.ToString(Registry.GetValue(keyname, "DHCPSubnetmask", ""));
@@ -302,14 +302,14 @@ namespace LorroBex
                     int i = Convert.ToInt32(Registry.GetValue(keyname, "EnableDHCP", "1"));
                     if (i > 0)
                     {
-                        IPType = TIPType.ipDHCP;
+                        IPType = TIPType.ipDHPC;
                     }
                     else
                     {
-                        IPType = TIPType.ipStatic;
+                        IPType = TIPType.ipManual;
                     }
 
-                    if (IPType == TIPType.ipDHCP)
+                    if (IPType == TIPType.ipDHPC)
                     {
                         string[] sValue = (string[])Registry.GetValue(keyname, "DHCPIPAddress", "");
                         IPAddress = sValue[0];
@@ -341,14 +341,14 @@ namespace LorroBex
                     int i = Convert.ToInt32(Registry.GetValue(keyname, "EnableDHCP", "1"));
                     if (i > 0)
                     {
-                        IPType = TIPType.ipDHCP;
+                        IPType = TIPType.ipDHPC;
                     }
                     else
                     {
-                        IPType = TIPType.ipStatic;
+                        IPType = TIPType.ipManual;
                     }
 
-                    if (IPType == TIPType.ipDHCP)
+                    if (IPType == TIPType.ipDHPC)
                     {
                         string[] sValue = (string[])Registry.GetValue(keyname, "DHCPIPAddress", "");
                         IPAddress = sValue[0];

@@ -2,7 +2,6 @@ using System;
 using ZalroVik;
 using System.Xml.Serialization;
 using EASendMail;
-using OpenNETCF.Net;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -77,9 +76,9 @@ namespace LorroBex
         {
             Version = "1.0";
             ScreenBrightness = 3;
-            ScreenSaverEnabled = TOnOff.cOn;
+            ScreenSaverEnabled = TOnOff.opON;
             ScreenSaverInterval = 5;
-            TimeSync = TOnOff.cOff;
+            TimeSync = TOnOff.opOFF;
             TimeServer = "tr.pool.ntp.org";
             DeviceTag = "";
             DrawingOptions.Default();
@@ -138,7 +137,7 @@ namespace LorroBex
             Network.Default();
             SerialParam.Default();
             CustomTables.Default();
-            TUtils.DefeaultColors(ref ChannelColors, Color.White);
+            ZalroVik.TUtils.DefeaultColors(ref ChannelColors, Color.White);
         }
         /// <summary>
         /// Must run after construction and after loading a file. A file saved with fewer than 16
@@ -159,7 +158,7 @@ namespace LorroBex
                 for (int q = u; q < 16; q++)
                 {
                     PID[q] = new TPIDSource();
-                    PID[q].Src.Set(TSourceType.cPIDOutput, 0, q);
+                    PID[q].Src.Set(TSourceType.srcPID, 0, q);
                     PID[q].Default();
                     PID[q].Init();
                 }
@@ -222,17 +221,17 @@ namespace LorroBex
                 for (int q = oldmL; q < 16; q++)
                 {
                     ModbusAnalog[q] = new TModbusAnalog();
-                    ModbusAnalog[q].Src.Set(TSourceType.cModbusAnalog, 0, q);
+                    ModbusAnalog[q].Src.Set(TSourceType.srcMODBUSANALOG, 0, q);
                     ModbusAnalogFault[q] = new TModbusFaultSource();
-                    ModbusAnalogFault[q].Src.Set(TSourceType.cModbusFault, 0, q);
+                    ModbusAnalogFault[q].Src.Set(TSourceType.srcMODBUSANALOGFAULT, 0, q);
                     ModbusAlarm1[q] = new TAlarmSource();
-                    ModbusAlarm1[q].Src.Set(TSourceType.cModbusAlarm1, 0, q);
+                    ModbusAlarm1[q].Src.Set(TSourceType.srcMODBUSANALOGALARMA, 0, q);
                     ModbusAlarm2[q] = new TAlarmSource();
-                    ModbusAlarm2[q].Src.Set(TSourceType.cModbusAlarm2, 0, q);
+                    ModbusAlarm2[q].Src.Set(TSourceType.srcMODBUSANALOGALARMB, 0, q);
                     ModbusTOT[q] = new TTOTParam();
-                    ModbusTOT[q].Src.Set(TSourceType.cModbusTOT, 0, q);
+                    ModbusTOT[q].Src.Set(TSourceType.srcMODBUSTOT, 0, q);
                     // A Modbus totaliser is tied to the Modbus analog channel with the same index.
-                    ModbusTOT[q].AINSrc.Set(TSourceType.cModbusAnalog, 0, q);
+                    ModbusTOT[q].AINSrc.Set(TSourceType.srcMODBUSANALOG, 0, q);
                     ModbusAnalog[q].Default();
                     ModbusAnalogFault[q].Default();
                     ModbusAlarm1[q].Default();
@@ -265,20 +264,20 @@ namespace LorroBex
                 for (int q = oldmL; q < 16; q++)
                 {
                     MathAnalog[q] = new TMathAnalog();
-                    MathAnalog[q].Src.Set(TSourceType.cMathAnalog, 0, q);
+                    MathAnalog[q].Src.Set(TSourceType.srcMATHANALOG, 0, q);
                     MathAnalogFault[q] = new TMathFaultSource();
-                    MathAnalogFault[q].Src.Set(TSourceType.cMathAnalogFault, 0, q);
+                    MathAnalogFault[q].Src.Set(TSourceType.srcMATHANALOGFAULT, 0, q);
                     MathAlarm1[q] = new TAlarmSource();
-                    MathAlarm1[q].Src.Set(TSourceType.cMathAlarm1, 0, q);
+                    MathAlarm1[q].Src.Set(TSourceType.srcMATHANALOGALARMA, 0, q);
                     MathAlarm2[q] = new TAlarmSource();
-                    MathAlarm2[q].Src.Set(TSourceType.cMathAlarm2, 0, q);
+                    MathAlarm2[q].Src.Set(TSourceType.srcMATHANALOGALARMB, 0, q);
                     MathTOT[q] = new TTOTParam();
-                    MathTOT[q].AINSrc.Set(TSourceType.cMathAnalog, 0, q);
-                    MathTOT[q].Src.Set(TSourceType.cMathTOT, 0, q);
+                    MathTOT[q].AINSrc.Set(TSourceType.srcMATHANALOG, 0, q);
+                    MathTOT[q].Src.Set(TSourceType.srcMATHTOT, 0, q);
                     MathDigital[q] = new TMathDigital();
-                    MathDigital[q].Src.Set(TSourceType.cMathDigital, 0, q);
+                    MathDigital[q].Src.Set(TSourceType.srcMATHDIGITAL, 0, q);
                     MathDigitalFault[q] = new TMathFaultSource();
-                    MathDigitalFault[q].Src.Set(TSourceType.cMathDigitalFault, 0, q);
+                    MathDigitalFault[q].Src.Set(TSourceType.srcMATHDIGITALFAULT, 0, q);
                     MathAnalog[q].Default();
                     MathAnalogFault[q].Default();
                     MathAlarm1[q].Default();
@@ -327,19 +326,19 @@ namespace LorroBex
             for (int i = 0; i < 16; i++)
             {
                 Profile[i] = new TProfileSource();
-                Profile[i].Src.Set(TSourceType.cProfileSource, 0, i);
+                Profile[i].Src.Set(TSourceType.srcPROFILE, 0, i);
             }
             PID = new TPIDSource[16];
             for (int i = 0; i < 16; i++)
             {
                 PID[i] = new TPIDSource();
-                PID[i].Src.Set(TSourceType.cPIDOutput, 0, i);
+                PID[i].Src.Set(TSourceType.srcPID, 0, i);
             }
             RTCSources = new TRealTimeSource[12];
             for (int i = 0; i < 12; i++)
             {
                 RTCSources[i] = new TRealTimeSource();
-                RTCSources[i].Src.Set(TSourceType.cRTC, 0, i);
+                RTCSources[i].Src.Set(TSourceType.srcREALTIME, 0, i);
 
             }
             Slot = new TSlot[4];
@@ -351,76 +350,76 @@ namespace LorroBex
             for (int i = 0; i < 16; i++)
             {
                 MathAnalog[i] = new TMathAnalog();
-                MathAnalog[i].Src.Set(TSourceType.cMathAnalog, 0, i);
+                MathAnalog[i].Src.Set(TSourceType.srcMATHANALOG, 0, i);
             }
             MathAnalogFault = new TMathFaultSource[16];
             for (int i = 0; i < 16; i++)
             {
                 MathAnalogFault[i] = new TMathFaultSource();
-                MathAnalogFault[i].Src.Set(TSourceType.cMathAnalogFault, 0, i);
+                MathAnalogFault[i].Src.Set(TSourceType.srcMATHANALOGFAULT, 0, i);
             }
             ModbusAnalog = new TModbusAnalog[16];
             for (int i = 0; i < 16; i++)
             {
                 ModbusAnalog[i] = new TModbusAnalog();
-                ModbusAnalog[i].Src.Set(TSourceType.cModbusAnalog, 0, i);
+                ModbusAnalog[i].Src.Set(TSourceType.srcMODBUSANALOG, 0, i);
             }
             ModbusAnalogFault = new TModbusFaultSource[16];
             for (int i = 0; i < 16; i++)
             {
                 ModbusAnalogFault[i] = new TModbusFaultSource();
-                ModbusAnalogFault[i].Src.Set(TSourceType.cModbusFault, 0, i);
+                ModbusAnalogFault[i].Src.Set(TSourceType.srcMODBUSANALOGFAULT, 0, i);
             }
             ModbusAlarm1 = new TAlarmSource[16];
             for (int i = 0; i < 16; i++)
             {
                 ModbusAlarm1[i] = new TAlarmSource();
-                ModbusAlarm1[i].Src.Set(TSourceType.cModbusAlarm1, 0, i);
+                ModbusAlarm1[i].Src.Set(TSourceType.srcMODBUSANALOGALARMA, 0, i);
             }
             ModbusAlarm2 = new TAlarmSource[16];
             for (int i = 0; i < 16; i++)
             {
                 ModbusAlarm2[i] = new TAlarmSource();
-                ModbusAlarm2[i].Src.Set(TSourceType.cModbusAlarm2, 0, i);
+                ModbusAlarm2[i].Src.Set(TSourceType.srcMODBUSANALOGALARMB, 0, i);
             }
             ModbusTOT = new TTOTParam[16];
             for (int i = 0; i < 16; i++)
             {
                 ModbusTOT[i] = new TTOTParam();
-                ModbusTOT[i].Src.Set(TSourceType.cModbusTOT, 0, i);
-                ModbusTOT[i].AINSrc.Set(TSourceType.cModbusAnalog, 0, i);
+                ModbusTOT[i].Src.Set(TSourceType.srcMODBUSTOT, 0, i);
+                ModbusTOT[i].AINSrc.Set(TSourceType.srcMODBUSANALOG, 0, i);
             }
             MathDigital = new TMathDigital[16];
             for (int i = 0; i < 16; i++)
             {
                 MathDigital[i] = new TMathDigital();
-                MathDigital[i].Src.Set(TSourceType.cMathDigital, 0, i);
+                MathDigital[i].Src.Set(TSourceType.srcMATHDIGITAL, 0, i);
             }
             MathDigitalFault = new TMathFaultSource[16];
             for (int i = 0; i < 16; i++)
             {
                 MathDigitalFault[i] = new TMathFaultSource();
-                MathDigitalFault[i].Src.Set(TSourceType.cMathDigitalFault, 0, i);
+                MathDigitalFault[i].Src.Set(TSourceType.srcMATHDIGITALFAULT, 0, i);
             }
             MathAlarm1 = new TAlarmSource[16];
             for (int i = 0; i < 16; i++)
             {
                 MathAlarm1[i] = new TAlarmSource();
-                MathAlarm1[i].Src.Set(TSourceType.cMathAlarm1, 0, i);
+                MathAlarm1[i].Src.Set(TSourceType.srcMATHANALOGALARMA, 0, i);
             }
             MathAlarm2 = new TAlarmSource[16];
             for (int i = 0; i < 16; i++)
             {
                 MathAlarm2[i] = new TAlarmSource();
-                MathAlarm2[i].Src.Set(TSourceType.cMathAlarm2, 0, i);
+                MathAlarm2[i].Src.Set(TSourceType.srcMATHANALOGALARMB, 0, i);
             }
             MathTOT = new TTOTParam[16];
             for (int i = 0; i < 16; i++)
             {
                 MathTOT[i] = new TTOTParam();
-                MathTOT[i].Src.Set(TSourceType.cMathTOT, 0, i);
+                MathTOT[i].Src.Set(TSourceType.srcMATHTOT, 0, i);
                 // A math totaliser is tied to the math analog channel with the same index.
-                MathTOT[i].AINSrc.Set(TSourceType.cMathAnalog, 0, i);
+                MathTOT[i].AINSrc.Set(TSourceType.srcMATHANALOG, 0, i);
             }
             Security = new TSecurity();
             Groups = new TGroups();
@@ -561,7 +560,7 @@ namespace LorroBex
             M.TRY_COUNT = 10;
             M.EstimatedResponseTime = 100;
             TDevMan.IntBus.SendMessage(M);
-            if (M.Result == TModbusResult.OK)
+            if (M.Result == TModbusResult.mrOK)
             {
                 // The reply is block-major: seven blocks of CC words, one block per calibration
                 // value. Value j of channel k sits at word j*CC + k. With CC = 3, channel 1's
@@ -612,7 +611,7 @@ namespace LorroBex
             M.TRY_COUNT = 10;
             M.EstimatedResponseTime = 100;
             TDevMan.IntBus.SendMessage(M);
-            if (M.Result == TModbusResult.OK)
+            if (M.Result == TModbusResult.mrOK)
             {
                 Slot[S].AINS[0].MV50CR = M.TakeShort(3, 0);
                 Slot[S].AINS[0].DEG0CR = M.TakeShort(3, 1);
@@ -651,7 +650,7 @@ namespace LorroBex
             M.TRY_COUNT = 10;
             M.EstimatedResponseTime = 100;
             TDevMan.IntBus.SendMessage(M);
-            if (M.Result == TModbusResult.OK)
+            if (M.Result == TModbusResult.mrOK)
             {
                 for (int i = 0; i < 4; i++)
                 {
@@ -722,7 +721,7 @@ namespace LorroBex
                 M.TRY_COUNT = 10;
                 M.EstimatedResponseTime = 50;
                 TDevMan.IntBus.SendMessage(M);
-                if (M.Result == TModbusResult.OK)
+                if (M.Result == TModbusResult.mrOK)
                 {
                     Int16 CardType = (Int16)(M.TakeShort(3, 0));
                     // The order of these bit tests matters, because a word can have several bits
@@ -790,7 +789,7 @@ namespace LorroBex
                         M2.TRY_COUNT = 10;
                         M2.EstimatedResponseTime = 50;
                         TDevMan.IntBus.SendMessage(M2);
-                        if (M2.Result == TModbusResult.OK)
+                        if (M2.Result == TModbusResult.mrOK)
                         {
                             Slot[i].Version = 1;
                         }
@@ -824,7 +823,7 @@ namespace LorroBex
                     TModbusResult res1 = TakeCalibrationData(i, false);
                     if (Show)
                     {
-                        if (res1 == TModbusResult.OK)
+                        if (res1 == TModbusResult.mrOK)
                         {
                             L.Items.Add(TUtils.Lang(Slot[i].SlotLongTypeString() + " kalibrasyon bilgileri alındı", Slot[i].SlotLongTypeString() + " calibration values were taken"));
                         }
@@ -840,7 +839,7 @@ namespace LorroBex
                     TModbusResult res2 = SendAINInputs(i);
                     if (Show)
                     {
-                        if (res2 == TModbusResult.OK)
+                        if (res2 == TModbusResult.mrOK)
                         {
                             L.Items.Add(TUtils.Lang(Slot[i].SlotLongTypeString() + " giriş tipleri gönderildi", Slot[i].SlotLongTypeString() + " input types were sent"));
                         }
@@ -859,7 +858,7 @@ namespace LorroBex
                     TModbusResult res1 = TakeCalibrationDataS(i);
                     if (Show)
                     {
-                        if (res1 == TModbusResult.OK)
+                        if (res1 == TModbusResult.mrOK)
                         {
                             L.Items.Add(TUtils.Lang(Slot[i].SlotLongTypeString() + " kalibrasyon bilgileri alındı", Slot[i].SlotLongTypeString() + " calibration values were taken"));
                         }
@@ -875,7 +874,7 @@ namespace LorroBex
                     TModbusResult res2 = SendAINInputsS(i);
                     if (Show)
                     {
-                        if (res2 == TModbusResult.OK)
+                        if (res2 == TModbusResult.mrOK)
                         {
                             L.Items.Add(TUtils.Lang(Slot[i].SlotLongTypeString() + " giriş tipleri gönderildi", Slot[i].SlotLongTypeString() + " input types were sent"));
                         }
@@ -894,7 +893,7 @@ namespace LorroBex
                     TModbusResult res1 = TakeCalibrationDataAOut(i, false);
                     if (Show)
                     {
-                        if (res1 == TModbusResult.OK)
+                        if (res1 == TModbusResult.mrOK)
                         {
                             L.Items.Add(TUtils.Lang(Slot[i].SlotLongTypeString() + " kalibrasyon bilgileri alındı", Slot[i].SlotLongTypeString() + " calibration values were taken"));
                         }

@@ -143,20 +143,20 @@ namespace LorroBex
                 for (int k = i; k < 6; k++)
                 {
                     AIN[k] = new TAINSource();
-                    AIN[k].Src.Set(ZalroVik.TSourceType.AIN, SlotNo, k);
+                    AIN[k].Src.Set(ZalroVik.TSourceType.srcAIN, SlotNo, k);
 
                     AINFault[k] = new TAINFaultSource();
-                    AINFault[k].Src.Set(ZalroVik.TSourceType.AINFault, SlotNo, k);
+                    AINFault[k].Src.Set(ZalroVik.TSourceType.srcAINFAULT, SlotNo, k);
 
                     AINAlarm1[k] = new ZalroVik.TAlarmSource();
-                    AINAlarm1[k].Src.Set(ZalroVik.TSourceType.AINAlarm1, SlotNo, k);
+                    AINAlarm1[k].Src.Set(ZalroVik.TSourceType.srcAINALARMA, SlotNo, k);
 
                     AINAlarm2[k] = new ZalroVik.TAlarmSource();
-                    AINAlarm2[k].Src.Set(ZalroVik.TSourceType.AINAlarm2, SlotNo, k);
+                    AINAlarm2[k].Src.Set(ZalroVik.TSourceType.srcAINALARMB, SlotNo, k);
 
                     AINTOT[k] = new ZalroVik.TTOTParam();
-                    AINTOT[k].Src.Set(ZalroVik.TSourceType.AINTOT, SlotNo, k);
-                    AINTOT[k].AINSrc.Set(ZalroVik.TSourceType.AIN, SlotNo, k);
+                    AINTOT[k].Src.Set(ZalroVik.TSourceType.srcAINTOT, SlotNo, k);
+                    AINTOT[k].AINSrc.Set(ZalroVik.TSourceType.srcAIN, SlotNo, k);
 
                     AIN[k].Default();
                     AINFault[k].Default();
@@ -200,93 +200,93 @@ namespace LorroBex
             for (int i = 0; i < 6; i++)
             {
                 Relay[i] = new TRelaySource();
-                Relay[i].Src.Set(ZalroVik.TSourceType.Relay, SlotNo, i);
+                Relay[i].Src.Set(ZalroVik.TSourceType.srcRELAY, SlotNo, i);
             }
 
             DIN = new TDINSource[16];
             for (int i = 0; i < 16; i++)
             {
                 DIN[i] = new TDINSource();
-                DIN[i].Src.Set(ZalroVik.TSourceType.DIN, SlotNo, i);
+                DIN[i].Src.Set(ZalroVik.TSourceType.srcDIN, SlotNo, i);
             }
 
             DOUT = new TDOUTSource[16];
             for (int i = 0; i < 16; i++)
             {
                 DOUT[i] = new TDOUTSource();
-                DOUT[i].Src.Set(ZalroVik.TSourceType.DOUT, SlotNo, i);
+                DOUT[i].Src.Set(ZalroVik.TSourceType.srcDOUT, SlotNo, i);
             }
 
             AIN = new TAINSource[6];
             for (int i = 0; i < 6; i++)
             {
                 AIN[i] = new TAINSource();
-                AIN[i].Src.Set(ZalroVik.TSourceType.AIN, SlotNo, i);
+                AIN[i].Src.Set(ZalroVik.TSourceType.srcAIN, SlotNo, i);
             }
 
             AINAlarm1 = new ZalroVik.TAlarmSource[6];
             for (int i = 0; i < 6; i++)
             {
                 AINAlarm1[i] = new ZalroVik.TAlarmSource();
-                AINAlarm1[i].Src.Set(ZalroVik.TSourceType.AINAlarm1, SlotNo, i);
+                AINAlarm1[i].Src.Set(ZalroVik.TSourceType.srcAINALARMA, SlotNo, i);
             }
 
             AINAlarm2 = new ZalroVik.TAlarmSource[6];
             for (int i = 0; i < 6; i++)
             {
                 AINAlarm2[i] = new ZalroVik.TAlarmSource();
-                AINAlarm2[i].Src.Set(ZalroVik.TSourceType.AINAlarm2, SlotNo, i);
+                AINAlarm2[i].Src.Set(ZalroVik.TSourceType.srcAINALARMB, SlotNo, i);
             }
 
             AINFault = new TAINFaultSource[6];
             for (int i = 0; i < 6; i++)
             {
                 AINFault[i] = new TAINFaultSource();
-                AINFault[i].Src.Set(ZalroVik.TSourceType.AINFault, SlotNo, i);
+                AINFault[i].Src.Set(ZalroVik.TSourceType.srcAINFAULT, SlotNo, i);
             }
 
             AINTOT = new ZalroVik.TTOTParam[6];
             for (int i = 0; i < 6; i++)
             {
                 AINTOT[i] = new ZalroVik.TTOTParam();
-                AINTOT[i].Src.Set(ZalroVik.TSourceType.AINTOT, SlotNo, i);
-                AINTOT[i].AINSrc.Set(ZalroVik.TSourceType.AIN, SlotNo, i);
+                AINTOT[i].Src.Set(ZalroVik.TSourceType.srcAINTOT, SlotNo, i);
+                AINTOT[i].AINSrc.Set(ZalroVik.TSourceType.srcAIN, SlotNo, i);
             }
 
             AINS = new TAINSource[8];
             for (int i = 0; i < 8; i++)
             {
                 AINS[i] = new TAINSource();
-                AINS[i].Src.Set(ZalroVik.TSourceType.AINS, SlotNo, i);
+                AINS[i].Src.Set(ZalroVik.TSourceType.srcAINS, SlotNo, i);
             }
 
             AINSAlarm1 = new ZalroVik.TAlarmSource[8];
             for (int i = 0; i < 8; i++)
             {
                 AINSAlarm1[i] = new ZalroVik.TAlarmSource();
-                AINSAlarm1[i].Src.Set(ZalroVik.TSourceType.AINSAlarm1, SlotNo, i);
+                AINSAlarm1[i].Src.Set(ZalroVik.TSourceType.srcAINSALARMA, SlotNo, i);
             }
 
             AINSAlarm2 = new ZalroVik.TAlarmSource[8];
             for (int i = 0; i < 8; i++)
             {
                 AINSAlarm2[i] = new ZalroVik.TAlarmSource();
-                AINSAlarm2[i].Src.Set(ZalroVik.TSourceType.AINSAlarm2, SlotNo, i);
+                AINSAlarm2[i].Src.Set(ZalroVik.TSourceType.srcAINSALARMB, SlotNo, i);
             }
 
             AINSFault = new TAINFaultSource[8];
             for (int i = 0; i < 8; i++)
             {
                 AINSFault[i] = new TAINFaultSource();
-                AINSFault[i].Src.Set(ZalroVik.TSourceType.AINSFault, SlotNo, i);
+                AINSFault[i].Src.Set(ZalroVik.TSourceType.srcAINSFAULT, SlotNo, i);
             }
 
             AINSTOT = new ZalroVik.TTOTParam[8];
             for (int i = 0; i < 8; i++)
             {
                 AINSTOT[i] = new ZalroVik.TTOTParam();
-                AINSTOT[i].Src.Set(ZalroVik.TSourceType.AINSTOT, SlotNo, i);
-                AINSTOT[i].AINSrc.Set(ZalroVik.TSourceType.AINS, SlotNo, i);
+                AINSTOT[i].Src.Set(ZalroVik.TSourceType.srcAINSTOT, SlotNo, i);
+                AINSTOT[i].AINSrc.Set(ZalroVik.TSourceType.srcAINS, SlotNo, i);
             }
 
             AOUT = new TAOUTSource[4];
@@ -294,17 +294,17 @@ namespace LorroBex
             for (int i = 0; i < 4; i++)
             {
                 AOUT[i] = new TAOUTSource();
-                AOUT[i].Src.Set(ZalroVik.TSourceType.AOUT, SlotNo, i);
+                AOUT[i].Src.Set(ZalroVik.TSourceType.srcAOUT, SlotNo, i);
 
                 AOUTFault[i] = new ZalroVik.TDigitalSource();
-                AOUTFault[i].Src.Set(ZalroVik.TSourceType.AOUTFault, SlotNo, i);
+                AOUTFault[i].Src.Set(ZalroVik.TSourceType.srcAOUTFAULT, SlotNo, i);
             }
 
             AOUTRelay = new TRelaySource[4];
             for (int i = 0; i < 4; i++)
             {
                 AOUTRelay[i] = new TRelaySource();
-                AOUTRelay[i].Src.Set(ZalroVik.TSourceType.AOUTRelay, SlotNo, i);
+                AOUTRelay[i].Src.Set(ZalroVik.TSourceType.srcAOUTRELAY, SlotNo, i);
             }
 
             // Default runs before Init, so Init starts from default settings on freshly created

@@ -52,12 +52,12 @@ namespace LorroBex
         {
             // This is the same folder as ArchivePath, so Version.txt and log files land in the
             // archive folder.
-            return MainPath() + "Archive\\";
+            return MainPath() + "Archive/";
         }
 
         public static string ArchivePath()
         {
-            return MainPath() + "Archive\\";
+            return MainPath() + "Archive/";
         }
 
         /// <summary>
@@ -147,8 +147,8 @@ namespace LorroBex
             {
               switch(TDevMan.Param.Lang)
               {                                     
-                  case TLanguage.Turkish:return Turkish;
-                  case TLanguage.English: return English; 
+                  case TLanguage.langTurkish:return Turkish;
+                  case TLanguage.langEnglish: return English; 
             }
           return English;
             }
@@ -398,7 +398,7 @@ namespace LorroBex
         {
             // Keeps the directory and prefixes only the file name. Example:
             // "\FlashDisk\Archive\x.dat" gives "\FlashDisk\Archive\BU_x.dat".
-            return Path.GetDirectoryName(FileName) + "\\BU_" + Path.GetFileName(FileName);
+            return Path.GetDirectoryName(FileName) + "/BU_" + Path.GetFileName(FileName);
         }
 
         /// <summary>

@@ -78,9 +78,9 @@ namespace LorroBex
          textDescription.MaxLen = 50;
 
          textInputSource.KType = 2; //source
-         textInputSource.IO = TIOType.All;
+         textInputSource.IO = TIOType.srcIOANY;
          textInputSource.DA = (TDAType) 1;
-         textInputSource.Rec = TRecordStatus.All;
+         textInputSource.Rec = TRecordStatus.recANY;
 
          textProportional.KType = 0; //num
          textProportional.MinValue = -9999;
@@ -98,9 +98,9 @@ namespace LorroBex
 			textDerivative.DP = 0;
 
          textSetSource.KType = 2; //source
-         textSetSource.IO = TIOType.All;
+         textSetSource.IO = TIOType.srcIOANY;
          textSetSource.DA = (TDAType) 1;
-         textSetSource.Rec = TRecordStatus.All;
+         textSetSource.Rec = TRecordStatus.recANY;
 
 			textMinSet.KType = 0; //num
          textMinSet.MinValue = -9999;
@@ -268,7 +268,7 @@ namespace LorroBex
 		
 		}
 
-		private MainMenu mainMenu1;
+		private System.Windows.Forms.MainMenu mainMenu1;
 		internal ZalroVik.KeyTextButton cmbPIDSource;
 		private ZalroVik.KeyTextButton textInputSource;
 		private ZalroVik.KeyTextButton textName;

@@ -5,7 +5,6 @@ namespace LorroBex
 	using System.Runtime.InteropServices;
 	using System.Threading;
 	
-	using OpenNETCF.Net;
     internal class WifiUtil
     {
         [DllImport("io.dll", EntryPoint = "CreateConnection")]

@@ -11,7 +11,7 @@ namespace LorroBex
 	public class frmDiag : Form
 	{
 		private System.ComponentModel.IContainer components;
-		private MainMenu mainMenu1;
+		private System.Windows.Forms.MainMenu mainMenu1;
 		private Button comCancel;
 		private System.Windows.Forms.Timer timer1;
 		private TextBox textIntTotal;

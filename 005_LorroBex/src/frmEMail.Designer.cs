@@ -155,7 +155,7 @@ namespace LorroBex
             // textPassword
             // 
             this.textPassword.DP = 0;
-            this.textPassword.KType = ZalroVik.TKeyboardType.Text;
+            this.textPassword.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textPassword.Location = new System.Drawing.Point(115, 158);
             this.textPassword.MaxLen = 15;
             this.textPassword.MaxValue = 0;
@@ -174,7 +174,7 @@ namespace LorroBex
             // textUserName
             // 
             this.textUserName.DP = 0;
-            this.textUserName.KType = ZalroVik.TKeyboardType.Text;
+            this.textUserName.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textUserName.Location = new System.Drawing.Point(115, 124);
             this.textUserName.MaxLen = 15;
             this.textUserName.MaxValue = 0;
@@ -193,7 +193,7 @@ namespace LorroBex
             // textSSL
             // 
             this.textSSL.DP = 0;
-            this.textSSL.KType = ZalroVik.TKeyboardType.Text;
+            this.textSSL.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSSL.Location = new System.Drawing.Point(115, 90);
             this.textSSL.MaxLen = 15;
             this.textSSL.MaxValue = 0;
@@ -212,7 +212,7 @@ namespace LorroBex
             // textPort
             // 
             this.textPort.DP = 0;
-            this.textPort.KType = ZalroVik.TKeyboardType.Text;
+            this.textPort.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textPort.Location = new System.Drawing.Point(115, 56);
             this.textPort.MaxLen = 15;
             this.textPort.MaxValue = 0;
@@ -232,7 +232,7 @@ namespace LorroBex
             // textServerName
             // 
             this.textServerName.DP = 0;
-            this.textServerName.KType = ZalroVik.TKeyboardType.Text;
+            this.textServerName.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textServerName.Location = new System.Drawing.Point(115, 22);
             this.textServerName.MaxLen = 15;
             this.textServerName.MaxValue = 0;
@@ -266,7 +266,7 @@ namespace LorroBex
             // textRecipient4
             // 
             this.textRecipient4.DP = 0;
-            this.textRecipient4.KType = ZalroVik.TKeyboardType.Text;
+            this.textRecipient4.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRecipient4.Location = new System.Drawing.Point(116, 124);
             this.textRecipient4.MaxLen = 15;
             this.textRecipient4.MaxValue = 0;
@@ -285,7 +285,7 @@ namespace LorroBex
             // textRecipient3
             // 
             this.textRecipient3.DP = 0;
-            this.textRecipient3.KType = ZalroVik.TKeyboardType.Text;
+            this.textRecipient3.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRecipient3.Location = new System.Drawing.Point(116, 90);
             this.textRecipient3.MaxLen = 15;
             this.textRecipient3.MaxValue = 0;
@@ -304,7 +304,7 @@ namespace LorroBex
             // textRecipient2
             // 
             this.textRecipient2.DP = 0;
-            this.textRecipient2.KType = ZalroVik.TKeyboardType.Text;
+            this.textRecipient2.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRecipient2.Location = new System.Drawing.Point(116, 56);
             this.textRecipient2.MaxLen = 15;
             this.textRecipient2.MaxValue = 0;
@@ -323,7 +323,7 @@ namespace LorroBex
             // textRecipient1
             // 
             this.textRecipient1.DP = 0;
-            this.textRecipient1.KType = ZalroVik.TKeyboardType.Text;
+            this.textRecipient1.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textRecipient1.Location = new System.Drawing.Point(116, 22);
             this.textRecipient1.MaxLen = 15;
             this.textRecipient1.MaxValue = 0;
@@ -367,7 +367,7 @@ namespace LorroBex
             // textSource8
             // 
             this.textSource8.DP = 0;
-            this.textSource8.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource8.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource8.Location = new System.Drawing.Point(113, 261);
             this.textSource8.MaxLen = 15;
             this.textSource8.MaxValue = 0;
@@ -386,7 +386,7 @@ namespace LorroBex
             // textSource7
             // 
             this.textSource7.DP = 0;
-            this.textSource7.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource7.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource7.Location = new System.Drawing.Point(113, 227);
             this.textSource7.MaxLen = 15;
             this.textSource7.MaxValue = 0;
@@ -405,7 +405,7 @@ namespace LorroBex
             // textSource6
             // 
             this.textSource6.DP = 0;
-            this.textSource6.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource6.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource6.Location = new System.Drawing.Point(113, 193);
             this.textSource6.MaxLen = 15;
             this.textSource6.MaxValue = 0;
@@ -424,7 +424,7 @@ namespace LorroBex
             // textSource5
             // 
             this.textSource5.DP = 0;
-            this.textSource5.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource5.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource5.Location = new System.Drawing.Point(113, 159);
             this.textSource5.MaxLen = 15;
             this.textSource5.MaxValue = 0;
@@ -443,7 +443,7 @@ namespace LorroBex
             // textSource4
             // 
             this.textSource4.DP = 0;
-            this.textSource4.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource4.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource4.Location = new System.Drawing.Point(113, 125);
             this.textSource4.MaxLen = 15;
             this.textSource4.MaxValue = 0;
@@ -462,7 +462,7 @@ namespace LorroBex
             // textSource3
             // 
             this.textSource3.DP = 0;
-            this.textSource3.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource3.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource3.Location = new System.Drawing.Point(113, 91);
             this.textSource3.MaxLen = 15;
             this.textSource3.MaxValue = 0;
@@ -481,7 +481,7 @@ namespace LorroBex
             // textSource2
             // 
             this.textSource2.DP = 0;
-            this.textSource2.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource2.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource2.Location = new System.Drawing.Point(113, 57);
             this.textSource2.MaxLen = 15;
             this.textSource2.MaxValue = 0;
@@ -500,7 +500,7 @@ namespace LorroBex
             // textSource1
             // 
             this.textSource1.DP = 0;
-            this.textSource1.KType = ZalroVik.TKeyboardType.Text;
+            this.textSource1.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textSource1.Location = new System.Drawing.Point(113, 23);
             this.textSource1.MaxLen = 15;
             this.textSource1.MaxValue = 0;
@@ -534,7 +534,7 @@ namespace LorroBex
             // textDLog
             // 
             this.textDLog.DP = 0;
-            this.textDLog.KType = ZalroVik.TKeyboardType.Text;
+            this.textDLog.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textDLog.Location = new System.Drawing.Point(203, 124);
             this.textDLog.MaxLen = 15;
             this.textDLog.MaxValue = 0;
@@ -553,7 +553,7 @@ namespace LorroBex
             // textOLog
             // 
             this.textOLog.DP = 0;
-            this.textOLog.KType = ZalroVik.TKeyboardType.Text;
+            this.textOLog.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textOLog.Location = new System.Drawing.Point(203, 90);
             this.textOLog.MaxLen = 15;
             this.textOLog.MaxValue = 0;
@@ -572,7 +572,7 @@ namespace LorroBex
             // textILog
             // 
             this.textILog.DP = 0;
-            this.textILog.KType = ZalroVik.TKeyboardType.Text;
+            this.textILog.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textILog.Location = new System.Drawing.Point(203, 56);
             this.textILog.MaxLen = 15;
             this.textILog.MaxValue = 0;
@@ -591,7 +591,7 @@ namespace LorroBex
             // textAlarm
             // 
             this.textAlarm.DP = 0;
-            this.textAlarm.KType = ZalroVik.TKeyboardType.Text;
+            this.textAlarm.KType = ZalroVik.KeyTextButton.TKeyType.KeyAlpha;
             this.textAlarm.Location = new System.Drawing.Point(203, 23);
             this.textAlarm.MaxLen = 15;
             this.textAlarm.MaxValue = 0;

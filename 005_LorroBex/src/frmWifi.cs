@@ -15,7 +15,7 @@ namespace LorroBex
         private WirelessZeroConfigNetworkInterface INw;
         private AccessPointCollection accessPointCollection;
         private System.ComponentModel.IContainer components;
-        private MainMenu mainMenu1;
+        private System.Windows.Forms.MainMenu mainMenu1;
         private Label lblSSID;
         private Label lblWifiStatus;
         private Label lblWifiIP;

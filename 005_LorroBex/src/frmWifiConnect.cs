@@ -1,14 +1,13 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using OpenNETCF.Net.NetworkInformation;
 
 namespace LorroBex
 {
     public class frmWifiConnect : Form
     {
         private System.ComponentModel.IContainer components;
-        private MainMenu mainMenu1;
+        private System.Windows.Forms.MainMenu mainMenu1;
         private Button comWifiConnect;
         private Panel panel1;
         private ZalroVik.KeyTextButton textWifiPassword;

@@ -3,11 +3,14 @@
  * coredll.dll, and the kernel32 entry GetDiskFreeSpaceEx that mono lacks. Mono maps these names
  * to this library through <dllmap> in the assemblies' .config files. Hardware calls answer
  * plainly (success, no touch, no wireless adapter, fixed temperatures) and change nothing on this
- * machine; GetDiskFreeSpaceEx reports the real free space of the disk that holds the path.
+ * machine; GetDiskFreeSpaceEx and GlobalMemoryStatus report this machine's real free space and
+ * memory; the clock and time zone of this machine are left alone.
  */
 #include <string.h>
 #include <stdint.h>
 #include <sys/statvfs.h>
+#include <sys/sysinfo.h>
+#include <time.h>
 
 /* kernel32: free space of the nearest existing folder on the path; backslashes are separators. */
 int GetDiskFreeSpaceEx(const char *dir, uint64_t *avail, uint64_t *total, uint64_t *free_bytes)
@@ -62,6 +65,55 @@ int GetStatus(int *iface, unsigned char *ssid, int *connected, int *rssi) { *ifa
 int Test(const char *name, void *connection) { return 1; }
 
 /* coredll.dll: Windows CE system calls. */
+typedef struct { int16_t wYear, wMonth, wDayOfWeek, wDay, wHour, wMinute, wSecond, wMilliseconds; } SYSTEMTIME;
+typedef struct {
+    int32_t Bias; uint16_t StandardName[32]; SYSTEMTIME StandardDate; int32_t StandardBias;
+    uint16_t DaylightName[32]; SYSTEMTIME DaylightDate; int32_t DaylightBias;
+} TIME_ZONE_INFORMATION;
+typedef struct {
+    uint32_t dwLength, dwMemoryLoad, dwTotalPhys, dwAvailPhys, dwTotalPageFile, dwAvailPageFile, dwTotalVirtual, dwAvailVirtual;
+} MEMORYSTATUS;
+
+/* The device's time zone: this machine's own zone until a program sets another, which is kept
+   for the process and not applied to the machine. */
+static TIME_ZONE_INFORMATION zone;
+static int zone_set = 0;
+
+int GetTimeZoneInformation(TIME_ZONE_INFORMATION *tz)
+{
+    if (!zone_set) {
+        time_t now = time(0);
+        struct tm local;
+        const char *name = "Local";
+        int i;
+        localtime_r(&now, &local);
+        memset(&zone, 0, sizeof(zone));
+        zone.Bias = (int32_t)(-local.tm_gmtoff / 60);
+        for (i = 0; name[i]; i++) zone.StandardName[i] = zone.DaylightName[i] = (uint16_t)name[i];
+        zone_set = 1;
+    }
+    *tz = zone;
+    return 0;
+}
+
+int SetTimeZoneInformation(const TIME_ZONE_INFORMATION *tz) { zone = *tz; zone_set = 1; return 1; }
+
+/* The clock is this machine's: setting it is accepted and not done. */
+int SetLocalTime(const SYSTEMTIME *t) { return 1; }
+
+/* The memory state of this machine. */
+void GlobalMemoryStatus(MEMORYSTATUS *m)
+{
+    struct sysinfo si;
+    if (sysinfo(&si) != 0) return;
+    m->dwTotalPhys = (uint32_t)(si.totalram * si.mem_unit > 0xFFFFFFFFu ? 0xFFFFFFFFu : si.totalram * si.mem_unit);
+    m->dwAvailPhys = (uint32_t)(si.freeram * si.mem_unit > 0xFFFFFFFFu ? 0xFFFFFFFFu : si.freeram * si.mem_unit);
+    m->dwMemoryLoad = si.totalram ? (uint32_t)(100 - si.freeram * 100 / si.totalram) : 0;
+    m->dwTotalPageFile = m->dwAvailPageFile = 0;
+    m->dwTotalVirtual = m->dwTotalPhys;
+    m->dwAvailVirtual = m->dwAvailPhys;
+}
+
 void keybd_event(unsigned char vk, unsigned char scan, int flags, int extra) { }
 void mouse_event(int flags, int dx, int dy, int data, int extra) { }
 int SetCursorPos(int x, int y) { return 1; }
