@@ -9,33 +9,14 @@ namespace Tests
 {
     public class KeyTextButtonTests
     {
-        /// <summary>
-        /// Clicks the field, and while its editor is open runs the steps on it, one per timer tick.
-        /// </summary>
         static void ClickAndDrive(KeyTextButton field, params Action<Form>[] steps)
         {
-            int next = 0;
-            Timer timer = new Timer { Interval = 150 };
-            timer.Tick += (s, e) =>
-            {
-                Form editor = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                if (editor == null) return;
-                if (next < steps.Length) steps[next++](editor);
-                else { timer.Stop(); editor.Close(); }
-            };
-            timer.Start();
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(field, new object[] { EventArgs.Empty });
-            timer.Stop();
+            UiDriver.Drive(() => UiDriver.Click(field), steps);
         }
 
         static Action<Form> Press(params string[] keys)
         {
-            return form =>
-            {
-                foreach (string key in keys)
-                    form.Controls.OfType<Button>().First(b => b.Text == key).PerformClick();
-            };
+            return UiDriver.Press(keys);
         }
 
         [Fact]
