@@ -86,6 +86,17 @@ namespace Tests
         }
 
         [Fact]
+        public void SetGroupSwitchesTheShownGroupAndMarksItsReload()
+        {
+            TDevMan.Param = new TParam();
+            Form1.SetGroup(3, true);
+            Assert.Equal(3, TScreen.Group);
+            Assert.True(TDevMan.Param.Groups.Group[3].Reload);
+            Form1.SetGroup(0, false);
+            Assert.False(TDevMan.Param.Groups.Group[0].Reload);
+        }
+
+        [Fact]
         public void TotalisersSurviveAWriteAndALoad()
         {
             TestArchive.Create();

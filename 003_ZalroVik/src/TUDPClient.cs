@@ -63,9 +63,6 @@ namespace ZalroVik
                     {
                         Byte[] receiveBytes = socket.Receive(ref remoteIPEndPoint);
                         if (receiveBytes == null || receiveBytes.Length == 0) break;
-                        // Connect fixes the default remote so Send replies to the requester; later
-                        // receives come only from that peer.
-                        socket.Connect(remoteIPEndPoint);
 
                         // Requests are UTF-16 text and must equal "WHOYOUARE" exactly, with no
                         // terminator.
@@ -74,7 +71,7 @@ namespace ZalroVik
                         {
                             string SS = Tag;
                             Byte[] outBuffer = Encoding.Unicode.GetBytes(Tag);
-                            socket.Send(outBuffer, outBuffer.Length);
+                            socket.Send(outBuffer, outBuffer.Length, remoteIPEndPoint);
                         }
                     } catch (Exception ex)
                     {

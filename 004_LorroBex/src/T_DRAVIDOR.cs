@@ -62,9 +62,9 @@ namespace LorroBex
 			if(File.Exists(SettingsPath  + LLF_Txt))
 			{
 				TextReader LLFile = File.OpenText(SettingsPath  + LLF_Txt);
-				AYARLAR_UNITENO = "";
 				AYARLAR_SANTRALADI = LLFile.ReadLine();
 				FullName = LLFile.ReadLine();
+				AYARLAR_UNITENO = FullName;
 				// Throws if the second line is not an integer; a missing or short line also throws
 				// in Split or Convert below.
 				AYARLAR_UNo = Convert.ToInt32(FullName);

@@ -39,8 +39,24 @@ namespace LorroBex
 
 		#region Defaults
 
+		/// <summary>
+		/// No mail: no recipients, an empty server on port 25 without SSL, and no log mailed.
+		/// </summary>
 		public void Defaults()
 		{
+			for(int i = 0; i < 4; i ++)
+			{
+				Recipients[i] = "";
+			}
+			ServerName = "";
+			PortNo = 25;
+			SSL = TOnOff.opOFF;
+			UserName = "";
+			Password = "";
+			OnNewAlarm = TOnOff.opOFF;
+			OnNewILog = TOnOff.opOFF;
+			OnNewOLog = TOnOff.opOFF;
+			OnNewDLog = TOnOff.opOFF;
 		}
 		
 		#endregion Defaults

@@ -21,7 +21,9 @@ namespace LorroBex
         private Label lblStatus;
         private Panel panelValues;
         private Timer timerRefresh;
+        private Button comMenu;
         private int Ticks;
+        private static System.Threading.Thread Exporter;
 
         public Form1()
         {
@@ -33,7 +35,8 @@ namespace LorroBex
             lblTime = HeaderLabel(275, 180);
             TouchForm.AddButton(this, "<", 460, 5, 50, 40, delegate { SetGroup((TScreen.Group + 5) % 6, false); });
             TouchForm.AddButton(this, ">", 515, 5, 50, 40, delegate { SetGroup((TScreen.Group + 1) % 6, false); });
-            TouchForm.AddButton(this, TUtils.Lang("MENÜ", "MENU"), 570, 5, 65, 40, Menu_Click).Font = ScreenConstants.ARIAL_10_BOLD;
+            comMenu = TouchForm.AddButton(this, "MENU", 570, 5, 65, 40, Menu_Click);
+            comMenu.Font = ScreenConstants.ARIAL_10_BOLD;
             panelValues = new Panel();
             panelValues.SetBounds(0, 50, TScreen.Width, TScreen.Height - 80);
             panelValues.BackColor = ScreenConstants.DD_FILL_COLOR;
@@ -72,6 +75,10 @@ namespace LorroBex
                 Directory.CreateDirectory(ZalroVik.TUtils.MainPathDirectorty);
             }
             TUtils.CreateDirectories();
+            // The EUAS export uses the CF card; where there is none, the archive folder.
+            if (!Directory.Exists(T_DRAVIDOR.WritePath))
+                T_DRAVIDOR.ReadPath = T_DRAVIDOR.WritePath = T_DRAVIDOR.SettingsPath = TUtils.ArchivePath();
+            T_DRAVIDOR.ReadSettings();
             TDiagMan.Init();
             TOLogMan.Init();
             TILogMan.Init();
@@ -107,6 +114,7 @@ namespace LorroBex
         private void Form1_Load(object sender, EventArgs e)
         {
             StartDevice();
+            comMenu.Text = TUtils.Lang("MENÜ", "MENU");
             using (Splash S = new Splash())
                 S.ShowDialog();
             Refresh_Tick(this, EventArgs.Empty);
@@ -136,9 +144,23 @@ namespace LorroBex
                 + (TScreen.NewAlarm ? TUtils.Lang("YENİ ALARM", "NEW ALARM") : "");
             lblStatus.ForeColor = (Errors != "" || TScreen.NewAlarm) ? Color.Red : ScreenConstants.HH_FONT_COLOR;
             panelValues.Invalidate();
-            // Once a minute: the automatic backup.
+            // Once a minute: the automatic backup, and the previous day's EUAS export when it is not there yet.
             if (++Ticks % 60 == 0)
+            {
                 TDevMan.Backup();
+                DateTime Yesterday = DateTime.Today.AddDays(-1);
+                if (Exporter == null && !File.Exists(T_DRAVIDOR.WritePath + Yesterday.ToString("yyyMMdd") + "U01.zip"))
+                {
+                    Exporter = new System.Threading.Thread(delegate()
+                    {
+                        try { T_DRAVIDOR.DosyaOlustur(Yesterday); }
+                        catch (Exception E) { TRecorder.AddRecorderExceptionToLog("EUAS", E); }
+                        Exporter = null;
+                    });
+                    Exporter.IsBackground = true;
+                    Exporter.Start();
+                }
+            }
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace LorroBex
             });
             Item(9, TUtils.Lang("ZAMAN DİLİMİ", "TIME ZONE"), TOperations.opDevice, delegate
             {
-                using (TIMEZONE F = new TIMEZONE()) { F.loadLanguageandKeyboard(); F.ShowDialog(); }
+                using (TIMEZONE F = new TIMEZONE()) { F.ShowDialog(); }
             });
             Item(10, TUtils.Lang("RÖLE TESTİ", "RELAY TEST"), TOperations.opCalibration, delegate
             {
@@ -72,7 +72,7 @@ namespace LorroBex
             });
             Item(12, "EÜAŞ", TOperations.opDevice, delegate
             {
-                using (EUASfrm F = new EUASfrm()) { F.InitComponents(); F.ShowDRAVIDORSettings(); F.ShowDialog(); }
+                using (EUASfrm F = new EUASfrm()) { F.ShowDialog(); }
             });
             TouchForm.AddButton(this, TUtils.Lang("KAPAT", "CLOSE"), 478, 400, 150, 45, delegate { Close(); });
         }

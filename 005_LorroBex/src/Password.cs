@@ -53,6 +53,10 @@ namespace LorroBex
             if (textPassword.Text == TDevMan.Param.Security.User[cmbUser.Value].Password)
             {
                 Security.CurrentUser = cmbUser.Value;
+                TOLog Log = new TOLog();
+                Log.Operator = Security.CurrentUserName();
+                Log.Def = TUtils.Lang("GİRİŞ", "LOGIN");
+                TOLogMan.AddOLog(ref Log);
                 Accepted = true;
                 Close();
             }

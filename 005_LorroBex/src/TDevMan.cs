@@ -224,6 +224,12 @@ namespace LorroBex
 
         public static void CheckUDPs()
         {
+            while (true)
+            {
+                CheckUDPClient(WiredUDPClient, Param.DeviceTag, Param.Network.IPAddress);
+                CheckUDPClient(WirelessUDPClient, Param.DeviceTag, Param.Network.WifiIPAddress);
+                Thread.Sleep(5000);
+            }
         }
 
         public static void CheckUDPClient(ZalroVik.TUDPClient UDPClient, string Tag, string IP)

@@ -182,22 +182,17 @@ namespace LorroBex
 					EASendMail.SmtpClient Client;
 
 					Email = TDevMan.Param.EMail;
-					Msg = new EASendMail.SmtpMail("YOUR-EASENDMAIL-LICENSE-CODE");
 					Client = new EASendMail.SmtpClient();
-					Msg.From = Email.UserName;
-					Msg.To.Clear();
+					EASendMail.AddressCollection To = new EASendMail.AddressCollection();
 					// Up to 4 recipients; empty entries are skipped. With none, the batch is not
 					// sent and is dropped when WBuffer is cleared on the next pass.
 					for (int i = 0; i < 4; i++)
 					{
 						if (Email.Recipients[i] != "")
-							Msg.To.Add(Email.Recipients[i]);
+							To.Add(Email.Recipients[i]);
 					}
-					if (Msg.To.Count > 0)
+					if (To.Count > 0)
 					{
-						// The subject carries the newest message of the batch.
-						Msg.Subject = "QUARERIX E-PR-110 " + TDevMan.Param.DeviceTag + WBuffer[WBuffer.Count - 1];
-						Msg.HtmlBody = TSourceManager.SaveAsHtml("", WBuffer).ToString();
 						EASendMail.SmtpServer Server = new EASendMail.SmtpServer(Email.ServerName,
 																				Email.PortNo);
 						Server.User = Email.UserName;
@@ -209,6 +204,14 @@ namespace LorroBex
 
 						try
 						{
+							// The mail is built here, so a refused licence is logged like any
+							// other send failure.
+							Msg = new EASendMail.SmtpMail("YOUR-EASENDMAIL-LICENSE-CODE");
+							Msg.From = Email.UserName;
+							Msg.To = To;
+							// The subject carries the newest message of the batch.
+							Msg.Subject = "QUARERIX E-PR-110 " + TDevMan.Param.DeviceTag + WBuffer[WBuffer.Count - 1];
+							Msg.HtmlBody = TSourceManager.SaveAsHtml("", WBuffer).ToString();
 							Client.SendMail(Server, Msg);
 						}
 						catch (Exception Ex)

@@ -81,7 +81,6 @@ namespace LorroBex
         /// </summary>
         int FindRSSI(int dB)
         {
-            if (dB > -40) return 5;
             if (dB > -35) return 5;
             if (dB > -40) return 4;
             if (dB > -55) return 3;
