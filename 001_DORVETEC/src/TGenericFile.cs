@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
+using ZalroVik;
 
 namespace DORVETEC
 {
@@ -125,7 +126,7 @@ namespace DORVETEC
                     // Index is the absolute number of the newest record and never wraps; the slot
                     // is Index modulo MAX_RECORD_COUNT.
                     Index++;     //Index End To Start, Cyclic Nature
-                    t.ID = Index;   //Assign Absolute No
+                    t.No = Index;   //Assign Absolute No
                     // The header is rewritten before the record; if the record write then fails,
                     // the header already points at the new slot.
                     if (!FileW.Seek(0))

@@ -10,7 +10,7 @@ namespace DORVETEC
         public static ZalroVik.TLanguage Lang()
         {
             // Falls back to English until general parameters are loaded.
-            if (TDevMan.GeneralParam == null) return ZalroVik.TLanguage.English;
+            if (TDevMan.GeneralParam == null) return ZalroVik.TLanguage.langEnglish;
             return TDevMan.GeneralParam.Lang;
         }
 
@@ -34,7 +34,7 @@ namespace DORVETEC
         public static void Init()
         {
             SQLLog = new TILogMan("ILOG.bin");
-            TCPLog = new TILogMan("TCPbin");
+            TCPLog = new TILogMan("TCP.bin");
             FTPLog = new TILogMan("FTP.bin");
             ServerLog = new TILogMan("Server.bin");
 

@@ -46,7 +46,7 @@ namespace DORVETEC {
         public void FindInstantMessage(ref ZalroVik.TModbusMessage M) {
             TRDevice Dev = TDevMan.DeviceParam.Device[ID];
             M.Init();
-            M.Type = ZalroVik.TModbusConnectionType.Modbus;
+            M.Type = ZalroVik.TModbusConnectionType.modbusTCP;
             M.IP = Dev.IP;
             M.EstimatedResponseTime = 5000;
             M.TRY_COUNT = 1;
@@ -84,7 +84,7 @@ namespace DORVETEC {
         public void FindLoadParamMessage(ref ZalroVik.TModbusMessage M) {
             TRDevice Dev = TDevMan.DeviceParam.Device[ID];
             M.Init();
-            M.Type = ZalroVik.TModbusConnectionType.Modbus;
+            M.Type = ZalroVik.TModbusConnectionType.modbusTCP;
             M.IP = Dev.IP;
             M.EstimatedResponseTime = 5000;
             M.TRY_COUNT = 1;
@@ -122,7 +122,7 @@ namespace DORVETEC {
             ZalroVik.TSource Src = Dev.RecordingSource[Dev.LastChannel];
             ZalroVik.TSourceBuffer SBuff = Dev.SourceBuffer(Src.Src);
             M.Init();
-            M.Type = ZalroVik.TModbusConnectionType.Modbus;
+            M.Type = ZalroVik.TModbusConnectionType.modbusTCP;
             M.IP = Dev.IP;
             M.EstimatedResponseTime = 5000;
             M.TRY_COUNT = 1;
@@ -161,7 +161,7 @@ namespace DORVETEC {
             int LCount = Dev.LogCount[i];
             int SelectedRecord = RB.RNo;
             M.Init();
-            M.Type = ZalroVik.TModbusConnectionType.Modbus;
+            M.Type = ZalroVik.TModbusConnectionType.modbusTCP;
             M.IP = Dev.IP;
             M.EstimatedResponseTime = 5000;
             M.TRY_COUNT = 1;

@@ -46,6 +46,8 @@ namespace DORVETEC
         public TPrintParam[] PrintParams;
         public int[] ChannelColors;
         public TDrawingOptions DrawingOptions;
+        /// <summary>Where the device search sends its query: every recorder of the network by default.</summary>
+        public string SearchAddress = "255.255.255.255";
 
         public TGeneralParam()
         {
@@ -54,7 +56,7 @@ namespace DORVETEC
             ChannelColors = new int[MAX_PRINT_AREA_COUNT];
             ZalroVik.TUtils.DefeaultColors(ref ChannelColors, Color.White);
             // Overwritten by Default below, so a new instance ends up English.
-            Lang = ZalroVik.TLanguage.Turkish;
+            Lang = ZalroVik.TLanguage.langTurkish;
             PrintParams = new TPrintParam[MAX_PRINT_PARAMS];
             for (int i = 0; i < MAX_PRINT_PARAMS; i++)
             {
@@ -75,7 +77,7 @@ namespace DORVETEC
         }
         public void Default()
         {
-            Lang = ZalroVik.TLanguage.English;
+            Lang = ZalroVik.TLanguage.langEnglish;
             WorkingMode = TWorkingMode.modeServer;
             for (int i = 0; i < MAX_PRINT_PARAMS; i++)
             {

@@ -104,8 +104,8 @@ namespace DORVETEC
                     if (this.FB.ShowDialog() == DialogResult.OK)
                     {
                         // With an empty exe name this checks the folder path plus a trailing
-                        // backslash, so the result then depends on File.Exists for that path.
-                        if (!System.IO.File.Exists(this.FB.SelectedPath + @"\" + str))
+                        // separator, so the result then depends on File.Exists for that path.
+                        if (!System.IO.File.Exists(this.FB.SelectedPath + "/" + str))
                         {
                             TUtils.Message(TUtils.Lang("Uygun olmayan yazılım.", "Incorrect software"));
                         }
@@ -590,7 +590,7 @@ namespace DORVETEC
                 }
                 else
                 {
-                    string destFileName = this.S.MainDirectory() + @"\Archive\param.xml";
+                    string destFileName = this.S.MainDirectory() + "Archive/param.xml";
                     // Overwrites the archived param.xml before queuing SendFile; an exception from
                     // the copy is not caught here.
                     System.IO.File.Copy(fileName, destFileName, true);

@@ -931,7 +931,7 @@ namespace ZalroVik
                 if ((S.SNo >= 0) &&
                     (S.SNo < SG.GetLength(1)) &&
                     ((int)S.Type >= 0) &&
-                    ((int)S.Type < SourceGroups.GetLength(0)) &&
+                    ((int)S.Type < SG.GetLength(0)) &&
                     (SG[(int)S.Type, S.SNo].Sources != null))
                     return ((S.CNo >= 0) && (S.CNo < SG[(int)S.Type, S.SNo].Sources.Length));
             return false;

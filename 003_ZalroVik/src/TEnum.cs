@@ -20,7 +20,8 @@ namespace ZalroVik
         PR100 = 0,
         PR200 = 1,
         colCOUNT = 2,
-        ProDisplay = 3
+        ProDisplay = 3,
+        PR100_SUPER = 4
 
     }
     public enum TIPType
@@ -110,7 +111,7 @@ namespace ZalroVik
     public enum TRegisterType
     {
         regShort, regUnsignedShort, regInteger, regUnsignedInteger, regLong, regUnsignedLong,
-                        regFloat
+                        regFloat, Input
     }
     public enum TFunctionCode
     {
