@@ -9,6 +9,14 @@ namespace Tests
 {
     public class KeyTextButtonTests
     {
+        public KeyTextButtonTests()
+        {
+            // The keypads are made once, in the language set at that time.
+            TUtils.UtilsLang = TLanguage.langEnglish;
+            KeyNumeric.K = null;
+            Keyboard.K = null;
+        }
+
         static void ClickAndDrive(KeyTextButton field, params Action<Form>[] steps)
         {
             UiDriver.Drive(() => UiDriver.Click(field), steps);

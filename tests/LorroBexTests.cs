@@ -115,6 +115,8 @@ namespace Tests
         [Fact]
         public void PasswordLogsInOnlyWithTheUsersPassword()
         {
+            TestArchive.Create();
+            TOLogMan.Init();
             TDevMan.Param = new TParam();
             TDevMan.Param.Lang = TLanguage.langEnglish;
             Security.CurrentUser = -1;
@@ -132,6 +134,10 @@ namespace Tests
             UiDriver.Drive(() => result = Password.Ask(0), type("10"), UiDriver.Press("OK"));
             Assert.True(result);
             Assert.Equal(0, Security.CurrentUser);
+            // The log-in is the operator log's entry.
+            TOLog[] last = { new TOLog() };
+            TOLogMan.ReadOLog(last, 0, 1);
+            Assert.Equal("ADMIN", last[0].Operator);
         }
 
         [Fact]

@@ -10,17 +10,23 @@ namespace Tests
         public static void Drive(Action open, params Action<Form>[] steps)
         {
             int next = 0;
+            Exception failure = null;
             Timer timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
                 if (dialog == null) return;
-                if (next < steps.Length) steps[next++](dialog);
+                if (next < steps.Length && failure == null)
+                {
+                    try { steps[next++](dialog); }
+                    catch (Exception ex) { failure = ex; }
+                }
                 else { timer.Stop(); dialog.Close(); }
             };
             timer.Start();
             open();
             timer.Stop();
+            if (failure != null) throw new Exception("dialog step failed", failure);
         }
 
         public static Action<Form> Press(params string[] keys)
