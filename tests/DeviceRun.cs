@@ -19,7 +19,7 @@ namespace Tests
         readonly List<Process> processes = new List<Process>();
         public const int FieldValue = 1234, TcpValue = 4321;
 
-        static string Stubs()
+        internal static string Stubs()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "stubs")))

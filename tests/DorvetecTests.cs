@@ -107,5 +107,89 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(d.ArchiveDirectory(), "ALARM", "note.txt")));
             Assert.False(RECORDERDEF.Configure(4, Path.GetTempPath()));
         }
+        static TRDevice PolledRecorder()
+        {
+            FreshSettings();
+            TDevMan.PortParam.Items[0].IPAddress = "127.0.0.1";
+            TRDevice d = TDevMan.DeviceParam.Device[0];
+            d.IP = RecorderRun.Address;
+            d.Password = RecorderRun.Password;
+            d.Aktif = 1;
+            return d;
+        }
+
+        [Fact]
+        public void PollingStoresTheRecordersValuesLogsAndTrend()
+        {
+            using (new RecorderRun())
+            {
+                TRDevice d = PolledRecorder();
+                TCPModbusMaster.InitReaders();
+                try
+                {
+                    var level = new ZalroVik.ESource(ZalroVik.TSourceType.srcMATHANALOG, 0, 0);
+                    TestArchive.WaitFor(() => d.ParamLoaded && d.SourceBuffer(level).LastSetTime > DateTime.Now.AddMinutes(-2)
+                        && d.Writers[4].RNo == 1 && d.SourceGroups[(int)level.Type, 0].Sources[0].PV == 42.5, 30000);
+                    Assert.True(d.TCPCom);
+                    Assert.Equal("1.2.3", d.Version);
+                    Assert.Equal(1, d.LogCount[4]);
+                    Assert.Equal("FLOW", d.SourceGroups[(int)level.Type, 0].Sources[1].Name);
+                    Assert.Equal(1, d.SourceGroups[(int)ZalroVik.TSourceType.srcDIN, 0].Sources[2].PV);
+
+                    var olog = new ZalroVik.TOLog[] { new ZalroVik.TOLog() };
+                    Assert.True(((ZalroVik.TGenericFile<ZalroVik.TOLog>)d.Writers[4]).Read(olog, 1, 1, false));
+                    Assert.Equal("LOGIN 1", olog[0].Def);
+
+                    DateTime minute = d.SourceBuffer(level).LastSetTime.AddMinutes(-1);
+                    int sm = 0, sr = 0;
+                    Assert.True(ZalroVik.TRecorder.CheckFile(level, minute, ref sm, ref sr, d.ArchiveDirectory()));
+                    Assert.Contains("connected", TLogs.TCPLog.Read()[0].Def);
+                }
+                finally
+                {
+                    TCPModbusMaster.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void ConfigurationUploadIsReportedThroughConfSend()
+        {
+            using (RecorderRun recorder = new RecorderRun(false))
+            {
+                TRDevice d = PolledRecorder();
+                Directory.CreateDirectory(Path.Combine(recorder.Disk, "Archive", "UpdateParam"));
+                Directory.CreateDirectory(d.ArchiveDirectory());
+                File.WriteAllText(d.ArchiveDirectory() + "Param.xml", "<TParam />");
+                d.ParamUpload = TParamUploadState.SendFile;
+                TDevMan.DeviceParam.InitFTP();
+                TestArchive.WaitFor(() => d.confSend != 0);
+                Assert.Equal(1, d.confSend);
+                Assert.Equal("<TParam />", File.ReadAllText(Path.Combine(recorder.Disk, "Archive", "UpdateParam", "Param.xml")));
+                Assert.DoesNotContain(RecorderRun.Password, TLogs.FTPLog.Read()[0].Def);
+            }
+        }
+        [Fact]
+        public void DatabaseIsCreatedOnceAndFoundTheSecondTime()
+        {
+            FreshSettings();
+            TDevMan.SQLParam.Name = "127.0.0.1,1433";
+            System.Diagnostics.Process sql = System.Diagnostics.Process.Start("python3", Path.Combine(DeviceRun.Stubs(), "tds_standin.py"));
+            try
+            {
+                Thread.Sleep(1000);
+                Type db = typeof(TDevMan).Assembly.GetType("DORVETEC.TDatabase");
+                Func<string, bool> call = name => (bool)db.GetMethod(name).Invoke(null, null);
+                Assert.True(call("InitConnection"));
+                Assert.True(call("CheckDataBase"));
+                // A second CREATE DATABASE would be refused and logged.
+                Assert.True(call("InitConnection"));
+                Assert.Empty(TLogs.SQLLog.Read());
+            }
+            finally
+            {
+                sql.Kill();
+            }
+        }
     }
 }
