@@ -194,7 +194,7 @@ namespace DORVETEC
         private static void LoadParam(TRDevice D)
         {
             D.ParamUpload = TParamUploadState.noUpload;
-            string Url = "ftp://" + (D.Password == "" ? "" : "ADMIN:" + Uri.EscapeDataString(D.Password) + "@") + D.IP + "/Archive/Param.xml";
+            string Url = D.FtpUrl("Archive/Param.xml");
             Directory.CreateDirectory(D.ArchiveDirectory());
             using (MyWebClient Client = new MyWebClient())
                 Client.DownloadFile(Url, D.ArchiveDirectory() + "Param.xml");

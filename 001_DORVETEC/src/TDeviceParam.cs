@@ -38,7 +38,7 @@ namespace DORVETEC
         /// </summary>
         public static bool Upload(TRDevice D, string Source, string Target)
         {
-            string Url = "ftp://" + (D.Password == "" ? "" : "ADMIN:" + Uri.EscapeDataString(D.Password) + "@") + D.IP + "/" + Target;
+            string Url = D.FtpUrl(Target);
             try
             {
                 using (MyWebClient Client = new MyWebClient())

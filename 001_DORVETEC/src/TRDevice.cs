@@ -47,6 +47,15 @@ namespace DORVETEC
             return TDevMan.DataPath() + (ID + 1).ToString("000") + Path.DirectorySeparatorChar;
         }
 
+        /// <summary>
+        /// The address of a file on the recorder's FTP server, logged in as ADMIN with the admin
+        /// password when there is one.
+        /// </summary>
+        public string FtpUrl(string Target)
+        {
+            return "ftp://" + (Password == "" ? "" : "ADMIN:" + Uri.EscapeDataString(Password) + "@") + IP + "/" + Target;
+        }
+
         /// <summary>The copy of the recorder's archive, with a closing separator.</summary>
         public string ArchiveDirectory()
         {
