@@ -4,10 +4,13 @@ master on the external RS-485 port COM2, and a Modbus-TCP field device. The seri
 one end of a socat pseudo-terminal pair whose other end the recorder opens as COM1 or COM2.
 
   modbus_standin.py slots PTY --card SLOT:TYPE [--card ...] [--din BITS] [--ma MA]
-      I/O cards answering the requests of TDevMan.Sender. A card in slot S answers Modbus address
-      4 - S; TYPE is ain, ains, din, dinv2, inout, relay, dout or aout. Digital inputs read BITS
-      (default: a count that steps every 10 s), analog inputs MA milliamperes (default: a
-      slow wave between 4 and 20 mA) as raw counts. Outputs the recorder writes are printed.
+      I/O cards answering the start-up of TParam.ScanCards and the requests of TDevMan.Sender. A
+      card in slot S answers Modbus address 4 - S; TYPE is ain (3 channels), ains, din, dinv2,
+      inout, relay, dout or aout. Register 1 holds the card's type word, and the analog cards
+      hold a calibration (user and factory areas alike) in the same counts as their readings:
+      1 count is 1 uA, 2 uV or 1 mV. Digital inputs read BITS (default: a count that steps every
+      10 s), analog inputs MA milliamperes (default: a slow wave between 4 and 20 mA). Outputs and
+      input types the recorder writes are printed.
   modbus_standin.py slave PTY [--value V]
       A field device answering reads (functions 3 and 4) at any address: every register pair
       holds V (default: the seconds of the current hour) as a 32-bit integer.
@@ -58,6 +61,23 @@ def read_reply(addr, fn, count, value):
     return bytes([addr, fn, 2 * count]) + registers(regs)
 
 
+# The type word of register 1, as ScanCards decodes it.
+CARD_TYPES = {"ain": 0x01, "relay": 0x02, "din": 0x10, "dout": 0x20, "ains": 0x40, "dinv2": 0x50,
+              "aout": 0x80, "inout": 0x90}
+# Where each analog card keeps its calibration: user area first, then factory area.
+CALIBRATION_AREAS = {"ain": (4 + 3 * 5, 100), "ains": (99,), "aout": (20, 100)}
+AMBIENT = 16000      # the ambient (cold junction) count, the same at calibration and now
+
+
+def calibration(kind):
+    """Counts at the calibration points, 1 count = 1 uA, 2 uV or 1 mV (390 ohm: 19500 counts)."""
+    if kind == "ain":    # blocks of 3 channels: 50 mV, 0 degrees, ambient, 20 mA, 10 V, 390 ohm, lead
+        return [v for v in (25000, 0, AMBIENT, 20000, 10000, 19500, 0) for _ in range(3)]
+    if kind == "ains":   # shared 50 mV, 0 degrees, ambient; blocks of 8: 20 mA, 0 V, 10 V, 390 ohm
+        return [25000, 0, AMBIENT] + [v for v in (20000, 0, 10000, 19500) for _ in range(8)]
+    return [v for v in (4000, 2000, 20000, 10000) for _ in range(4)]  # aout: 4 mA, 2 V, 20 mA, 10 V
+
+
 def slots(args):
     cards = {4 - int(s): t for s, t in (c.split(":") for c in args.card)}
     fd = open_pty(args.pty)
@@ -68,15 +88,19 @@ def slots(args):
         addr, fn, kind, t = req[0], req[1], cards[req[0]], time.time()
         din = args.din if args.din is not None else int(t / 10) & 0xFFFF
         start, count = struct.unpack(">HH", req[2:6])
-        if kind == "ain":
+        if fn == 3 and start == 1:
+            reply = bytes([addr, fn, 2]) + registers([CARD_TYPES[kind]])
+        elif fn == 3 and start in CALIBRATION_AREAS.get(kind, ()):
+            reply = bytes([addr, fn, 2 * count]) + registers(calibration(kind)[:count])
+        elif kind == "ain" and fn == 3:
             values = []
             for ch in range(count // 4):
                 ma = args.ma if args.ma is not None else 12 + 8 * math.sin(t / 30 + ch)
-                values += [int(ma * 1000), 0, 0, 1]      # counts, second input, ambient, connected
+                values += [int(ma * 1000), 0, AMBIENT, 1]      # counts, second input, ambient, connected
             reply = bytes([addr, fn, 2 * count]) + registers(values)
-        elif kind == "ains":
+        elif kind == "ains" and fn == 3:
             ma = args.ma if args.ma is not None else 12 + 8 * math.sin(t / 30)
-            reply = bytes([addr, fn, 18]) + registers([0] + [int(ma * 1000)] * 8)
+            reply = bytes([addr, fn, 18]) + registers([AMBIENT] + [int(ma * 1000)] * 8)
         elif kind == "din":
             reply = bytes([addr, fn, 2]) + registers([din])
         elif kind == "dinv2":

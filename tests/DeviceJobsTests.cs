@@ -40,6 +40,8 @@ namespace Tests
         public void SlotCardInputReachesItsSourceAndRaisesTheAlarm()
         {
             TestArchive.WaitFor(() => device.Log<TAlarm>("DLOG").Any(a => a.Def.StartsWith("DIN_C1")), Minute);
+            // The analog card is found at start, calibrated by its own counts: 12 mA is half of 4-20 mA.
+            TestArchive.WaitFor(() => PageValue("TANK") == "50.00", Minute);
             TestArchive.WaitFor(() => device.Log<TAlarm>("ALARM").Any(a => a.Type == (int)TSourceType.srcMATHANALOGALARMA && a.State == 1), Minute);
             // The alarm is mailed; in this build the mail licence check refuses it, and that is logged.
             TestArchive.WaitFor(() => device.Log<TILog>("ILOG").Any(l => l.Def.Contains("E-Mail Error")), Minute);

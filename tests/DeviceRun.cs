@@ -47,6 +47,13 @@ namespace Tests
             p.DeviceTag = "REC-TEST";
             p.Slot[0].Type = TSlotType.cDIN;
             p.Slot[0].DIN[0].Recording = TOnOff.opON;
+            // Slot 2's card type is left to the start-up scan; its first channel reads 4-20 mA as 0-100 %.
+            p.Slot[1].AIN[0].Name = "TANK";
+            p.Slot[1].AIN[0].Input = TAInputType.inpMA;
+            p.Slot[1].AIN[0].RangeLow = 4;
+            p.Slot[1].AIN[0].RangeHigh = 20;
+            p.Slot[1].AIN[0].Span = 100;
+            p.Slot[1].AIN[0].DP = 2;
             p.MathAnalog[0].Name = "LEVEL";
             p.MathAnalog[0].Equation = "DIN_C1 * 100";
             p.MathAnalog[0].Recording = TOnOff.opON;
@@ -76,7 +83,7 @@ namespace Tests
             Start("socat", "pty,raw,echo=0,link=COM2 pty,raw,echo=0,link=field");
             TestArchive.WaitFor(() => File.Exists(Path.Combine(Work, "COM1")) && File.Exists(Path.Combine(Work, "COM2")), 5000);
             string standin = Path.Combine(Stubs(), "modbus_standin.py");
-            Start("python3", standin + " slots slots --card 0:din --din 1");
+            Start("python3", standin + " slots slots --card 0:din --card 1:ain --din 1 --ma 12");
             Start("python3", standin + " slave field --value " + FieldValue);
             Start("python3", standin + " tcp 127.0.0.1 --value " + TcpValue);
             Start("python3", Path.Combine(Stubs(), "sntp_standin.py") + " 127.0.0.1");

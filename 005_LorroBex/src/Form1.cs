@@ -75,6 +75,7 @@ namespace LorroBex
                 Directory.CreateDirectory(ZalroVik.TUtils.MainPathDirectorty);
             }
             TUtils.CreateDirectories();
+            TTables.CreateTables();
             // The EUAS export uses the CF card; where there is none, the archive folder.
             if (!Directory.Exists(T_DRAVIDOR.WritePath))
                 T_DRAVIDOR.ReadPath = T_DRAVIDOR.WritePath = T_DRAVIDOR.SettingsPath = TUtils.ArchivePath();
@@ -96,6 +97,7 @@ namespace LorroBex
                 // which a host other than the device may refuse; the rest of Init has run then.
                 TRecorder.AddRecorderExceptionToLog("TDevMan.Init", E);
             }
+            TDevMan.Param.ScanCards(false, null);
             TSourceInit.AssignSourceGroups();
             TSourceInit.AssignValues();
             TUtils.WriteVersions();
