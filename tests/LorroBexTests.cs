@@ -141,6 +141,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ASettingChangedOnAMenuScreenReachesParamXml()
+        {
+            TestArchive.Create();
+            TOLogMan.Init();
+            TDevMan.CF = new System.Xml.Serialization.XmlSerializer(typeof(TParam));
+            TDevMan.Param = new TParam();
+            TDevMan.Param.Lang = TLanguage.langEnglish;
+            TDevMan.Write = false;
+            Security.CurrentUser = -1;
+            System.Windows.Forms.Control find(System.Windows.Forms.Form form, string name) => form.Controls.Find(name, true)[0];
+            using (MainMenu menu = new MainMenu())
+                UiDriver.Drive(() => UiDriver.Click(System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<System.Windows.Forms.Button>(menu.Controls), b => b.Text == "E-MAIL")),
+                    form => System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<KeyTextButton>(form.Controls))[1].Text = "10",
+                    UiDriver.Press("OK"),
+                    form => ((KeyTextButton)find(form, "textPort")).NumValue = 2525,
+                    form => ((System.Windows.Forms.Button)find(form, "comSave")).PerformClick());
+
+            // The file writer thread saves the parameters when the menu has raised Write.
+            Assert.True(TDevMan.Write);
+            TDevMan.Param.WriteToFileXXX();
+            Assert.Equal(2525, TParam.LoadFromFile(TDevMan.CF).EMail.PortNo);
+        }
+
+        [Fact]
         public void RtuSlaveAnswersRegisterReadsThroughWin32Com()
         {
             string cwd = Environment.CurrentDirectory;

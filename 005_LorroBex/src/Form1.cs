@@ -41,6 +41,7 @@ namespace LorroBex
             panelValues.SetBounds(0, 50, TScreen.Width, TScreen.Height - 80);
             panelValues.BackColor = ScreenConstants.DD_FILL_COLOR;
             panelValues.Paint += new PaintEventHandler(Values_Paint);
+            panelValues.MouseClick += new MouseEventHandler(Values_MouseClick);
             lblStatus = HeaderLabel(10, TScreen.Width - 20);
             lblStatus.Top = TScreen.Height - 28;
             Controls.Add(panelValues);
@@ -190,6 +191,18 @@ namespace LorroBex
                     using (Brush Unit = new SolidBrush(ScreenConstants.DD_UNIT_FONT_COLOR))
                         e.Graphics.DrawString(A.Unit, ScreenConstants.DD_UNIT_FONT, Unit, R.X + 6, R.Bottom - 26);
             }
+        }
+
+        /// <summary>
+        /// Touching the box of a PID channel opens its faceplate.
+        /// </summary>
+        private void Values_MouseClick(object sender, MouseEventArgs e)
+        {
+            TGroup G = TDevMan.Param.Groups.Group[TScreen.Group];
+            int W = panelValues.Width / 3, H = panelValues.Height / ((G.Items.Length + 2) / 3);
+            int i = (e.Y / H) * 3 + e.X / W;
+            if (i < G.Items.Length && TSourceManager.Source(G.Items[i].Source) is TPIDSource)
+                PROFILE.SetProfile(G.Items[i].Source);
         }
 
         private void Menu_Click(object sender, EventArgs e)

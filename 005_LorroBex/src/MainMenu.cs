@@ -82,7 +82,10 @@ namespace LorroBex
             TouchForm.AddButton(this, Text, 10 + (No % 3) * 210, 10 + (No / 3) * 75, 200, 65, delegate(object s, EventArgs e)
             {
                 if (Allowed(O))
+                {
                     Open(s, e);
+                    TDevMan.Param.WriteToFile();
+                }
             });
         }
 

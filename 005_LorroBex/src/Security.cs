@@ -484,10 +484,18 @@ namespace LorroBex
 			TDevMan.Param.passwordProtection = (ZalroVik.TOnOff)textPasswordProtection.Value;
 			TDevMan.Param.WriteToFileXXX();
 
-			if (TDevMan.Param.passwordProtection == ZalroVik.TOnOff.opON)
-				TDevMan.EnablePasswordProtection();
-			else
-				TDevMan.DisbablePasswordProtection();
+			try
+			{
+				if (TDevMan.Param.passwordProtection == ZalroVik.TOnOff.opON)
+					TDevMan.EnablePasswordProtection();
+				else
+					TDevMan.DisbablePasswordProtection();
+			}
+			catch (Exception E)
+			{
+				// A host other than the device may refuse the system registry keys of the protection.
+				ZalroVik.TRecorder.AddRecorderExceptionToLog("Security.adjustProtection", E);
+			}
 		}
 
 		private void cmbUser_SelectedIndexChanged(object sender, System.EventArgs e)

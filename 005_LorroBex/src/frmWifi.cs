@@ -155,6 +155,7 @@ namespace LorroBex
             // keeps what was typed.
             if (panel1.Visible == false) {
                 panel1.Visible = true;
+                comWifiSave.Enabled = true;
                 textWifiPassword.Text = "";
                 textWifiSSID.Text = "";
             }

@@ -1,6 +1,7 @@
 // Stand-in for OpenNETCF.Net.NetworkInformation: the members frmWifi calls. The interfaces are
-// the machine's own network interfaces; there is no Wireless Zero Config service here, so no
-// interface is wireless and no access point is ever found.
+// the machine's own network interfaces and the recorder's wireless adapter (RWLPSDIO1), which
+// stands in for the device: it keeps the preferred networks it is given for the process, and has
+// no radio, so no access point is ever found or joined.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -29,18 +30,20 @@ namespace OpenNETCF.Net.NetworkInformation
 
     public class NetworkInterface : INetworkInterface
     {
+        readonly string Name;
         readonly System.Net.NetworkInformation.NetworkInterface Adapter;
 
-        protected NetworkInterface(System.Net.NetworkInformation.NetworkInterface A)
+        protected NetworkInterface(string Description, System.Net.NetworkInformation.NetworkInterface A)
         {
+            Name = Description;
             Adapter = A;
         }
 
-        public string Description { get { return Adapter.Description; } }
+        public string Description { get { return Name; } }
 
         public System.Net.NetworkInformation.OperationalStatus InterfaceOperationalStatus
         {
-            get { return Adapter.OperationalStatus; }
+            get { return Adapter != null ? Adapter.OperationalStatus : System.Net.NetworkInformation.OperationalStatus.Up; }
         }
 
         /// <summary>Rebinds the adapter's protocols; the machine's adapters are already bound.</summary>
@@ -52,7 +55,8 @@ namespace OpenNETCF.Net.NetworkInformation
         {
             List<INetworkInterface> All = new List<INetworkInterface>();
             foreach (System.Net.NetworkInformation.NetworkInterface A in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
-                All.Add(new NetworkInterface(A));
+                All.Add(new NetworkInterface(A.Description, A));
+            All.Add(WirelessZeroConfigNetworkInterface.Recorder);
             return All.ToArray();
         }
     }
@@ -68,8 +72,11 @@ namespace OpenNETCF.Net.NetworkInformation
 
     public class WirelessZeroConfigNetworkInterface : NetworkInterface
     {
-        protected WirelessZeroConfigNetworkInterface(System.Net.NetworkInformation.NetworkInterface A)
-            : base(A)
+        internal static readonly WirelessZeroConfigNetworkInterface Recorder = new WirelessZeroConfigNetworkInterface("RWLPSDIO1");
+        readonly List<string> Preferred = new List<string>();
+
+        protected WirelessZeroConfigNetworkInterface(string Description)
+            : base(Description, null)
         {
         }
 
@@ -84,12 +91,18 @@ namespace OpenNETCF.Net.NetworkInformation
 
         public bool ConnectToPreferredNetwork(string SSID) { return false; }
 
-        public bool RemovePreferredNetwork(string SSID) { return false; }
+        public bool RemovePreferredNetwork(string SSID)
+        {
+            return Preferred.Remove(SSID);
+        }
 
         public bool AddPreferredNetwork(string SSID, bool InfrastructureMode, string NetworkKey, ushort KeyIndex,
             AuthenticationMode Authentication, WEPStatus Encryption, object EapParameters)
         {
-            return false;
+            Preferred.Remove(SSID);
+            Preferred.Add(SSID);
+            System.Console.WriteLine("Wi-Fi stand-in: preferred network " + SSID + " saved (" + Authentication + ", " + Encryption + ")");
+            return true;
         }
     }
 }

@@ -3,14 +3,18 @@
  * coredll.dll, and the kernel32 entry GetDiskFreeSpaceEx that mono lacks. Mono maps these names
  * to this library through <dllmap> in the assemblies' .config files. Hardware calls answer
  * plainly (success, no touch, no wireless adapter, fixed temperatures) and change nothing on this
- * machine; GetDiskFreeSpaceEx and GlobalMemoryStatus report this machine's real free space and
- * memory; the clock and time zone of this machine are left alone.
+ * machine; keybd_event replays its key to the program's X display; GetDiskFreeSpaceEx and
+ * GlobalMemoryStatus report this machine's real free space and memory; the clock and time zone of
+ * this machine are left alone.
  */
 #include <string.h>
 #include <stdint.h>
 #include <sys/statvfs.h>
 #include <sys/sysinfo.h>
 #include <time.h>
+#include <X11/Xlib.h>
+#include <X11/keysym.h>
+#include <X11/extensions/XTest.h>
 
 /* kernel32: free space of the nearest existing folder on the path; backslashes are separators. */
 int GetDiskFreeSpaceEx(const char *dir, uint64_t *avail, uint64_t *total, uint64_t *free_bytes)
@@ -114,7 +118,23 @@ void GlobalMemoryStatus(MEMORYSTATUS *m)
     m->dwAvailVirtual = m->dwAvailPhys;
 }
 
-void keybd_event(unsigned char vk, unsigned char scan, int flags, int extra) { }
+/* A key that the program sends is replayed to its X display (DISPLAY) through XTest, as a whole
+   keystroke: the screens send key downs alone (flags 0) and no key ups. The arrow keys are the
+   ones they send. */
+void keybd_event(unsigned char vk, unsigned char scan, int flags, int extra)
+{
+    static Display *display;
+    static const KeySym arrows[] = { XK_Left, XK_Up, XK_Right, XK_Down };
+    KeyCode code;
+    if ((flags & 2) || vk < 37 || vk > 40)     /* KEYEVENTF_KEYUP; VK_LEFT .. VK_DOWN */
+        return;
+    if (!display && !(display = XOpenDisplay(NULL)))
+        return;
+    code = XKeysymToKeycode(display, arrows[vk - 37]);
+    XTestFakeKeyEvent(display, code, True, CurrentTime);
+    XTestFakeKeyEvent(display, code, False, CurrentTime);
+    XFlush(display);
+}
 void mouse_event(int flags, int dx, int dy, int data, int extra) { }
 int SetCursorPos(int x, int y) { return 1; }
 int RegFlushKey(int key) { return 0; }

@@ -95,6 +95,7 @@ namespace ClickableTextBox
         }
         protected override void OnEnabledChanged(EventArgs e)
         {
+            base.OnEnabledChanged(e);
             Invalidate();
         }
         protected override void OnTextChanged(EventArgs e)
