@@ -90,10 +90,17 @@ namespace Tests
         [Fact]
         public void ArchiveIsBackedUpAndTheDailyExportWritten()
         {
-            TestArchive.WaitFor(() => File.Exists(Path.Combine(device.Backup, "Archive", "Sync.txt")), Minute);
-            Assert.True(Directory.Exists(Path.Combine(device.Backup, "Archive", "ALARM")));
-            string zip = device.Archive + DateTime.Today.AddDays(-1).ToString("yyyMMdd") + "U01.zip";
+            DateTime yesterday = DateTime.Today.AddDays(-1);
+            string zip = device.Archive + yesterday.ToString("yyyMMdd") + "U01.zip";
             TestArchive.WaitFor(() => File.Exists(zip), Minute);
+            // The row of a recorded second: the analog channel, then the digital inputs' bits 0..2.
+            string csv = device.Archive + yesterday.ToString("yyyMMdd") + "U01.csv";
+            string row = File.ReadAllLines(csv).First(l => l.StartsWith(yesterday.ToString("dd.MM.yyyy") + ";10:00:30;"));
+            Assert.Equal(new[] { "42.500", "0.000", "0.000", "1", "0", "1" }, row.Split(';').Skip(3).Take(6));
+            // The backup waits for the export, and then holds it whole.
+            TestArchive.WaitFor(() => File.Exists(Path.Combine(device.Backup, "Archive", "Sync.txt")), Minute);
+            Assert.Equal(new FileInfo(csv).Length, new FileInfo(Path.Combine(device.Backup, "Archive", Path.GetFileName(csv))).Length);
+            Assert.True(Directory.Exists(Path.Combine(device.Backup, "Archive", "ALARM")));
         }
     }
 }

@@ -77,6 +77,8 @@ namespace Tests
             using (FileStream f = File.Create(Archive + "Param.xml"))
                 new XmlSerializer(typeof(TParam)).Serialize(f, p);
 
+            WriteTrend(DateTime.Today.AddDays(-1).AddHours(10));
+
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             File.Copy(Path.Combine(bin, "update.exe"), Path.Combine(Work, "update.exe"));
             Start("socat", "pty,raw,echo=0,link=COM1 pty,raw,echo=0,link=slots");
@@ -89,6 +91,31 @@ namespace Tests
             Start("python3", Path.Combine(Stubs(), "sntp_standin.py") + " 127.0.0.1");
             System.Threading.Thread.Sleep(500);
             Start("mono", Path.Combine(bin, "LorroBex.exe"));
+        }
+
+        public const float TrendValue = 42.5f, TrendBits = 5;
+
+        /// <summary>
+        /// One minute of trend, written the way the recorder writes it, for the channels that the
+        /// EUAS export reads: channel 1 of slot 3's analog card and slot 2's digital inputs.
+        /// </summary>
+        void WriteTrend(DateTime minute)
+        {
+            TDevMan.Param = new TParam();
+            TDevMan.Param.Slot[2].Type = TSlotType.cAIN;
+            TDevMan.Param.Slot[1].Type = TSlotType.cDIN;
+            TSourceInit.AssignSourceGroups();
+            TRecorder.Init();
+            foreach (ESource S in new[] { new ESource(TSourceType.srcAIN, 2, 0), new ESource(TSourceType.srcDIN, 1, 0) })
+            {
+                TSourceBuffer B = new TSourceBuffer();
+                B.CreateBuffers();
+                for (int i = 0; i < B.Buffer.Length; i++)
+                    B.Buffer[i] = S.Type == TSourceType.srcAIN ? TrendValue : TrendBits;
+                B.TransferDate = minute;
+                B.BufferReady = true;
+                TRecorder.FlushChannelBufferFromTCP(Archive, TSourceManager.Source(S), ref B);
+            }
         }
 
         /// <summary>The records of one of the device's logs, newest first.</summary>

@@ -181,11 +181,10 @@ namespace LorroBex
 		}
 		private static void ReadAnalogDosya(int SlotNo, int Ind,int KNo, DateTime DT_Sec)
 		{
-			string Lpath = ReadPath + "SLOT_" + SlotNo.ToString()+ "\\AIN\\";
-			string FName = "CHANNEL_" + Ind.ToString()+ "__";
-			FName = FName + DT_Sec.Year.ToString("0000") + "__";
-			FName = FName + DT_Sec.Month.ToString("0") + "__";
-			FName = FName + DT_Sec.Day.ToString("0") + ".dat";
+			// The recorder's trend file of the channel; slot and channel numbers count from 0, as in
+			// ESource (ARCHIVE's conversion of the old SLOT_n folders keeps n as SNo).
+			string Lpath = "";
+			string FName = TRecorder.FileName(ReadPath, new ESource(TSourceType.srcAIN, SlotNo, Ind), DT_Sec);
 			bool DosyaVar;
 			DosyaVar = File.Exists(Lpath + FName);
 			if (DosyaVar)
@@ -264,11 +263,9 @@ namespace LorroBex
 		}
 		private static void ReadDigitalDosya(int SlotNo, DateTime DT_Sec)
 		{
-			string Lpath = ReadPath + "SLOT_" + SlotNo.ToString()+ "\\DIN\\";
-			string FName = "SLOT_" + SlotNo.ToString() + "__";
-			FName = FName + DT_Sec.Year.ToString("0000") + "__";
-			FName = FName + DT_Sec.Month.ToString("0") + "__";
-			FName = FName + DT_Sec.Day.ToString("0") + ".dat";
+			// The recorder keeps one trend file for a slot's digital inputs, the group's bits.
+			string Lpath = "";
+			string FName = TRecorder.FileName(ReadPath, new ESource(TSourceType.srcDIN, SlotNo, 0), DT_Sec);
 
 			bool DosyaVar;
 			DosyaVar = File.Exists(Lpath + FName);

@@ -147,10 +147,10 @@ namespace LorroBex
                 + (TScreen.NewAlarm ? TUtils.Lang("YENİ ALARM", "NEW ALARM") : "");
             lblStatus.ForeColor = (Errors != "" || TScreen.NewAlarm) ? Color.Red : ScreenConstants.HH_FONT_COLOR;
             panelValues.Invalidate();
-            // Once a minute: the automatic backup, and the previous day's EUAS export when it is not there yet.
+            // Once a minute: the previous day's EUAS export when it is not there yet, and the automatic
+            // backup, which copies the archive on its own thread: not while an export writes into it.
             if (++Ticks % 60 == 0)
             {
-                TDevMan.Backup();
                 DateTime Yesterday = DateTime.Today.AddDays(-1);
                 if (Exporter == null && !File.Exists(T_DRAVIDOR.WritePath + Yesterday.ToString("yyyMMdd") + "U01.zip"))
                 {
@@ -163,6 +163,8 @@ namespace LorroBex
                     Exporter.IsBackground = true;
                     Exporter.Start();
                 }
+                if (Exporter == null)
+                    TDevMan.Backup();
             }
         }
 
