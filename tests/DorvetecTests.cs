@@ -132,6 +132,7 @@ namespace Tests
                         && d.Writers[4].RNo == 1 && d.SourceGroups[(int)level.Type, 0].Sources[0].PV == 42.5, 30000);
                     Assert.True(d.TCPCom);
                     Assert.Equal("1.2.3", d.Version);
+                    Assert.Equal("REC-STANDIN", d.Tag);
                     Assert.Equal(1, d.LogCount[4]);
                     Assert.Equal("FLOW", d.SourceGroups[(int)level.Type, 0].Sources[1].Name);
                     Assert.Equal(1, d.SourceGroups[(int)ZalroVik.TSourceType.srcDIN, 0].Sources[2].PV);

@@ -61,6 +61,7 @@ namespace DORVETEC
             TPR100StateObject S = new TPR100StateObject();
             S.ID = D.ID;
             D.CreateWriters();
+            bool Reported = false;
             while (!Stopping)
             {
                 try
@@ -82,8 +83,11 @@ namespace DORVETEC
                 }
                 catch (Exception E)
                 {
-                    if (D.TCPCom || S.TCP != null)
+                    // Once per off-line spell: the first failure, and then only when the recorder was
+                    // on-line or the connection had been made.
+                    if (!Reported || D.TCPCom || S.ConnectionState == TConnectionState.staConnected)
                         TLogs.TCPLog.AddILog("TCPModbusMaster", D.IP + " : " + E.Message);
+                    Reported = true;
                     D.TCPCom = false;
                     Close(S);
                     S.MessageType = TMessageType.mesInstant;
@@ -170,6 +174,8 @@ namespace DORVETEC
         {
             int O = BlockOffset;
             D.Type = (TDeviceType)TUtils.TakeInt32(ref B, O);
+            // Twelve characters, one byte each, padded with blanks.
+            D.Tag = System.Text.Encoding.GetEncoding(28591).GetString(B, O + 4, 12).Trim();
             long ConfigDate = ((long)TUtils.TakeInt32(ref B, O + 16) << 32) | (uint)TUtils.TakeInt32(ref B, O + 20);
             int V = TUtils.TakeInt32(ref B, O + 24);
             D.Version = (V / 1000) + "." + (V % 1000 / 100) + "." + (V % 100);
