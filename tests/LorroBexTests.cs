@@ -112,6 +112,12 @@ namespace Tests
             Assert.Equal(0, TDevMan.Param.ModbusTOT[0].PV);
         }
 
+        /// <summary>Types the password into the password dialog's second field.</summary>
+        static System.Action<System.Windows.Forms.Form> TypePassword(string text)
+        {
+            return form => System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<KeyTextButton>(form.Controls))[1].Text = text;
+        }
+
         [Fact]
         public void PasswordLogsInOnlyWithTheUsersPassword()
         {
@@ -122,16 +128,14 @@ namespace Tests
             Security.CurrentUser = -1;
             bool result = true;
             string shown = null;
-            System.Action<System.Windows.Forms.Form> type(string text) =>
-                form => System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<KeyTextButton>(form.Controls))[1].Text = text;
-            UiDriver.Drive(() => result = Password.Ask(0), type("99"), UiDriver.Press("OK"),
+            UiDriver.Drive(() => result = Password.Ask(0), TypePassword("99"), UiDriver.Press("OK"),
                 form => shown = System.Linq.Enumerable.Last(System.Linq.Enumerable.OfType<System.Windows.Forms.Label>(form.Controls)).Text,
                 UiDriver.Press("CANCEL"));
             Assert.False(result);
             Assert.Equal(-1, Security.CurrentUser);
             Assert.Contains("!", shown);
 
-            UiDriver.Drive(() => result = Password.Ask(0), type("10"), UiDriver.Press("OK"));
+            UiDriver.Drive(() => result = Password.Ask(0), TypePassword("10"), UiDriver.Press("OK"));
             Assert.True(result);
             Assert.Equal(0, Security.CurrentUser);
             // The log-in is the operator log's entry.
@@ -153,7 +157,7 @@ namespace Tests
             System.Windows.Forms.Control find(System.Windows.Forms.Form form, string name) => form.Controls.Find(name, true)[0];
             using (MainMenu menu = new MainMenu())
                 UiDriver.Drive(() => UiDriver.Click(System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<System.Windows.Forms.Button>(menu.Controls), b => b.Text == "E-MAIL")),
-                    form => System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<KeyTextButton>(form.Controls))[1].Text = "10",
+                    TypePassword("10"),
                     UiDriver.Press("OK"),
                     form => ((KeyTextButton)find(form, "textPort")).NumValue = 2525,
                     form => ((System.Windows.Forms.Button)find(form, "comSave")).PerformClick());

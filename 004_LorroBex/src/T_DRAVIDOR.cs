@@ -183,14 +183,13 @@ namespace LorroBex
 		{
 			// The recorder's trend file of the channel; slot and channel numbers count from 0, as in
 			// ESource (ARCHIVE's conversion of the old SLOT_n folders keeps n as SNo).
-			string Lpath = "";
 			string FName = TRecorder.FileName(ReadPath, new ESource(TSourceType.srcAIN, SlotNo, Ind), DT_Sec);
 			bool DosyaVar;
-			DosyaVar = File.Exists(Lpath + FName);
+			DosyaVar = File.Exists(FName);
 			if (DosyaVar)
 			{
 				int T1 = Environment.TickCount;
-				FileStream fs = new FileStream(Lpath + FName, FileMode.Open, FileAccess.Read); //open the database file
+				FileStream fs = new FileStream(FName, FileMode.Open, FileAccess.Read); //open the database file
 				BinaryReader br = new BinaryReader(fs);
 				try
 				{
@@ -264,15 +263,14 @@ namespace LorroBex
 		private static void ReadDigitalDosya(int SlotNo, DateTime DT_Sec)
 		{
 			// The recorder keeps one trend file for a slot's digital inputs, the group's bits.
-			string Lpath = "";
 			string FName = TRecorder.FileName(ReadPath, new ESource(TSourceType.srcDIN, SlotNo, 0), DT_Sec);
 
 			bool DosyaVar;
-			DosyaVar = File.Exists(Lpath + FName);
+			DosyaVar = File.Exists(FName);
 			if (DosyaVar)
 			{
 				int T1 = Environment.TickCount;
-				FileStream fs = new FileStream(Lpath + FName, FileMode.Open, FileAccess.Read); //open the database file
+				FileStream fs = new FileStream(FName, FileMode.Open, FileAccess.Read); //open the database file
 				BinaryReader br = new BinaryReader(fs);
 				try
 				{
