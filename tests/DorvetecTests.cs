@@ -73,7 +73,9 @@ namespace Tests
             }
             finally
             {
+                TestArchive.EndReceiveLoop(search.socket);
                 search.Close();
+                TestArchive.EndReceiveLoop(recorder.socket);
                 recorder.socket.Close();
             }
         }

@@ -28,6 +28,8 @@ namespace Tests
                     reply[32 + i] = reply[40 + i] = (byte)(seconds >> (24 - 8 * i));
                 server.Send(reply, reply.Length, from);
             });
+            // A server left waiting for a request that never came must not keep the test host alive.
+            t.IsBackground = true;
             t.Start();
             return t;
         }

@@ -21,6 +21,18 @@ namespace Tests
             return dir;
         }
 
+        /// <summary>
+        /// Ends the receive loop of a UDP socket of the code under test with an empty datagram,
+        /// before the test closes that socket. Mono retries a receive that a close interrupts on
+        /// the same descriptor number, which a later socket of the test run may have taken by then.
+        /// </summary>
+        public static void EndReceiveLoop(System.Net.Sockets.UdpClient socket)
+        {
+            using (System.Net.Sockets.UdpClient sender = new System.Net.Sockets.UdpClient())
+                sender.Send(new byte[0], 0, (System.Net.IPEndPoint)socket.Client.LocalEndPoint);
+            WaitFor(() => !socket.Client.Poll(0, System.Net.Sockets.SelectMode.SelectRead));
+        }
+
         public static void WaitFor(Func<bool> done, int milliseconds = 20000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);

@@ -150,6 +150,7 @@ namespace Tests
                 }
                 Assert.Equal("PR200-TEST", Encoding.Unicode.GetString(reply));
             }
+            TestArchive.EndReceiveLoop(responder.socket);
             responder.socket.Close();
         }
     }
