@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -85,6 +86,15 @@ namespace Tests
         public void ClockIsSynchronisedWithTheTimeServer()
         {
             TestArchive.WaitFor(() => device.Log<TILog>("ILOG").Any(l => l.Def.StartsWith("NTP Time sync was completed")), Minute);
+        }
+
+        [Fact]
+        public void AnErrorRaisedAtStartReachesTheErrorLogAtOnce()
+        {
+            DateTime logged = device.InitErrorLogged.Result;
+            Match entry = Regex.Match(device.ErrorLog(), @"Date:(\S+ \S+)\s+Source:TDevMan\.Init");
+            DateTime raised = DateTime.ParseExact(entry.Groups[1].Value, "dd/MM/yy HH:mm:ss", CultureInfo.InvariantCulture);
+            Assert.InRange((logged - raised).TotalSeconds, 0, 5);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 using System.Xml.Serialization;
 using LorroBex;
 using ZalroVik;
@@ -18,6 +19,8 @@ namespace Tests
         public readonly string Work, Archive, Backup;
         readonly List<Process> processes = new List<Process>();
         public const int FieldValue = 1234, TcpValue = 4321;
+        /// <summary>When the error log first held the entry of TDevMan.Init's start-up refusal.</summary>
+        public Task<DateTime> InitErrorLogged;
 
         internal static string Stubs()
         {
@@ -91,6 +94,18 @@ namespace Tests
             Start("python3", Path.Combine(Stubs(), "sntp_standin.py") + " 127.0.0.1");
             System.Threading.Thread.Sleep(500);
             Start("mono", Path.Combine(bin, "LorroBex.exe"));
+            InitErrorLogged = Task.Run(() =>
+            {
+                TestArchive.WaitFor(() => ErrorLog().Contains("Source:TDevMan.Init"), 120000);
+                return DateTime.Now;
+            });
+        }
+
+        /// <summary>The device's error log (ErrorLogs/error.txt).</summary>
+        public string ErrorLog()
+        {
+            string log = Path.Combine(Work, "ErrorLogs", "error.txt");
+            return File.Exists(log) ? File.ReadAllText(log) : "";
         }
 
         public const float TrendValue = 42.5f, TrendBits = 5;

@@ -929,6 +929,7 @@ namespace LorroBex
                 {
                 Thread.Sleep(1000);
                 }
+                Thread.Sleep(10); // a thread waiting for the lock takes it between holds
             }
         }
 
