@@ -56,10 +56,10 @@ namespace DORVETEC
                         int p;
                         if (!LastFirst)
                         {
-                            // Oldest-first: the oldest slot is the one after the newest, so record
-                            // No sits No slots past Index+1, wrapped. With 1000 slots, Index 1005
-                            // and No 0 gives slot 6.
-                            p = (Index + 1 + No) % MAX_RECORD_COUNT;
+                            // Oldest-first: the oldest slot is Count slots back from the one after
+                            // the newest, so record No sits No slots past Index+1-Count, wrapped.
+                            // With 1000 slots, Index 1005 and No 0 gives slot 6.
+                            p = (Index + 1 - Count + No + MAX_RECORD_COUNT) % MAX_RECORD_COUNT;
                         }
                         else
                         {
@@ -307,7 +307,7 @@ namespace DORVETEC
                             int p;
                             if (!LastFirst)
                             {
-                                p = (Index + 1 + Start + i) % MAX_RECORD_COUNT;
+                                p = (Index + 1 - Count + Start + i + MAX_RECORD_COUNT) % MAX_RECORD_COUNT;
                             }
                             else
                             {
