@@ -356,11 +356,12 @@ namespace EASendMail
             {
                 MailAddress addr = this[i] as MailAddress;
 
-                // The entry at endIndex - 1 falls inside this check's range but is never appended.
-                // Entries before it are joined with a fold and no comma.
+                sb.Append(addr.ToString());
+
+                // Puts a comma and a fold between entries but none after the last.
                 if (i < endIndex - 1)
                 {
-                    sb.Append(addr.ToString());
+                    sb.Append(",");
                     sb.Append(EASendMail.MimeEncodingHelper.FoldSeparator);
                 }
             }
