@@ -249,9 +249,10 @@ namespace EASendMail
             System.IO.FileStream stream = bOverwrite
                 ? new System.IO.FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.Write)
                 : new System.IO.FileStream(fileName, System.IO.FileMode.CreateNew, System.IO.FileAccess.Write);
-            // Writes the unencoded bytes as they stand; this does not trigger the lazy decode in
-            // UnencodeContent.
-            stream.Write(m_unEncodedContent, 0, m_unEncodedContent.Length);
+            // Writes the unencoded bytes, going through UnencodeContent so that a part holding
+            // only encoded bytes is decoded first.
+            byte[] content = UnencodeContent;
+            stream.Write(content, 0, content.Length);
             stream.Close();
         }
 
