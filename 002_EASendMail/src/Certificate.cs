@@ -224,7 +224,9 @@ namespace EASendMail
 				// issuers. If several have a key, the last one found wins.
 				if (HasCertPrivateKey(hPrevCert))
 				{
-					m_hCertContext = hPrevCert;
+					if (m_hCertContext != IntPtr.Zero)
+						CryptoNative.CertFreeCertificateContext(m_hCertContext);
+					m_hCertContext = CryptoNative.CertDuplicateCertificateContext(hPrevCert);
 				}
 				else
 				{
