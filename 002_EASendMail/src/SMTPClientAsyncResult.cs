@@ -99,12 +99,16 @@ namespace EASendMail
 			}
 			catch (Exception ep)
 			{
-				// On failure the exception is kept in m_ep, the connection is closed and waiters
-				// are released; the callback is not called on this path.
+				// On failure the exception is kept in m_ep, the connection is closed, waiters
+				// are released and then the callback is called.
 				m_ep = ep;
 				m_smtp.Close();
                 m_completed = true;
                 m_waitHandle.Set();
+				if (m_callback != null)
+				{
+					m_callback(this);
+				}
 							
 			}
 		}
