@@ -55,8 +55,8 @@ namespace EASendMail
 
         public static readonly UInt32 NoFlags = 0u;
         public static readonly UInt32 StatusContinueNeeded = 590610u;
-        public static readonly UInt32 StatusCompleteNeeded = 590612u;
-        public static readonly UInt32 StatusCompleteAndContinue = 590611u;
+        public static readonly UInt32 StatusCompleteNeeded = 590611u;
+        public static readonly UInt32 StatusCompleteAndContinue = 590612u;
         public static readonly UInt32 StatusUnsupportedFunction = 2148074264u;
         public static readonly UInt32 StatusIncompleteCredentials = 590624u;
 
