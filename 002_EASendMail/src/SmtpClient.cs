@@ -1765,7 +1765,7 @@ namespace EASendMail
 
                 pos = headers.SearchKey("Content-Length");
 
-                if (pos > 0)
+                if (pos >= 0)
                 {
                     int nContentLen = 0;
                     try
@@ -2093,7 +2093,7 @@ namespace EASendMail
             else if (response[3] == 4)
             {
                 //IPv6
-                sSize = 7;
+                sSize = 17;
             }
             else
             {
