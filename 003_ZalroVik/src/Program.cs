@@ -90,7 +90,7 @@ namespace ZalroVik
             SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Kanal Adı", "Channel Name")) + "</FONT></th>");
             SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Ölçüm", "Value")) + "</FONT></th>");
             SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Birim", "Unit")) + "</FONT></th>");
-            SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Toplayıcı", "Totalizer") + "</FONT></th>"));
+            SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Toplayıcı", "Totalizer")) + "</FONT></th>");
             SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Birim", "Unit")) + "</FONT></th>");
             SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Alarm 1", "Alarm 1")) + "</FONT></th>");
             SB.AppendLine("<th width=\"100\"; bgcolor=\"#BDB76B\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(TUtils.Lang("Alarm 2", "Alarm 2")) + "</FONT></th>");
@@ -102,7 +102,7 @@ namespace ZalroVik
                 var AS = (TAnalogSource)S;
                 SB.AppendLine("<tr>");
                 SB.AppendLine("<th style=\"text-align:center;\" ; bgcolor=\"white\"><FONT COLOR=\"black\" SIZE=\"2\">" + (i + 1).ToString() + "</FONT></th>");
-                SB.AppendLine("<th style=\"text-align:left;\" ; bgcolor=\"white\"><FONT COLOR=\"black\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(S.Name + "</FONT></th>"));
+                SB.AppendLine("<th style=\"text-align:left;\" ; bgcolor=\"white\"><FONT COLOR=\"black\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(S.Name) + "</FONT></th>");
 
                 if (S.IsFault())
                     SB.AppendLine("<th style=\"text-align:left;\" ; bgcolor=\"Red\"><FONT COLOR=\"white\" SIZE=\"2\">" + TUtils.HTMLEncodeSpecialChars(S.GetPVString()) + "</FONT></th>");
@@ -738,7 +738,7 @@ namespace ZalroVik
 
         public static TSource SourceEx(ref TSourceGroup[,] SG, ESource S)
         {
-            if (IsReachable(S))
+            if (IsReachable(ref SG, S))
                 return SG[(int)S.Type, S.SNo].Sources[S.CNo];
             else
                 return null;
@@ -756,9 +756,9 @@ namespace ZalroVik
                 var E = G.Sources[i];
                 var F = (UInt32)E.ErrorPV();
                 // Each channel takes a 4-bit field, so eight channels fill the 32 bits. The shift
-                // uses the absolute index i and not i - Offset, so an Offset of 8 or more shifts
-                // past bit 31.
-                Result += (F << (i * 4));
+                // uses the index i - Offset, so each block of eight channels fills the same 32
+                // bits.
+                Result += (F << ((i - Offset) * 4));
             }
             return Result;
         }
@@ -774,10 +774,10 @@ namespace ZalroVik
 
                 var E = G.Sources[i];
                 var F = (UInt32)E.ErrorPV();
-                // Dividing by 2^(i*4) moves channel i's nibble into the low bits. The bits mean:
+                // Dividing by 2^((i - Offset)*4) moves channel i's nibble into the low bits. The bits mean:
                 // bit 0 clear means a communication fault (Com is false), bit 1 is Fault, bit 2 is
                 // overflow and bit 3 is underflow.
-                Result = Value / (UInt32)(1 << (i * 4));
+                Result = Value / (UInt32)(1 << ((i - Offset) * 4));
                 E.Com = ((Result & 1) == 0);
                 E.Fault = ((Result & 2) != 0);
                 E.Ofl = ((Result & 4) != 0);
