@@ -35,9 +35,9 @@ namespace ZalroVik
 			this.button1 = new Button();
 			this.comCancel = new Button();
 			base.SuspendLayout();
-			this.button9.BackColor = Color.White;
+			this.button9.BackColor = Color.Cyan;
 			this.button9.Font = new Font("Tahoma", 14f, FontStyle.Bold);
-			this.button9.ForeColor = Color.White;
+			this.button9.ForeColor = Color.Cyan;
 			this.button9.Location = new Point(4, 278);
 			this.button9.Name = "button9";
 			this.button9.Size = new Size(184, 49);
