@@ -162,20 +162,20 @@ namespace ZalroVik
             TSource PWMSrc = TSourceManager.Source(PWMSource);
             if (PWMSrc != null)
             {
-                short Period = 0;
+                double Period = 0;
                 if (PWMSource.Type == TSourceType.srcPID)
                 {
                     TPIDSource s = (TPIDSource)PWMSrc;
-                    // The period is cut to whole seconds before scaling, so a period of 2.5 s
-                    // counts as 2.
-                    Period = (short)s.CycleTime;
+                    // The period keeps its fractional part, so a period of 2.5 s
+                    // counts as 2.5.
+                    Period = s.CycleTime;
                 }
                 else
                 {
-                    Period = (short)PWMPeriod;
+                    Period = PWMPeriod;
                 }
 
-                // PV is taken as a percentage, so PV times whole seconds gives hundredths of a
+                // PV is taken as a percentage, so PV times seconds gives hundredths of a
                 // second. Example: 40% of 2 s gives 80.
                 short PVDuty = (short)(PWMSrc.PV * Period);
                 // Pulses shorter than 5 hundredths are dropped, and gaps shorter than 5 hundredths
