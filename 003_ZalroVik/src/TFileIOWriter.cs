@@ -36,7 +36,7 @@ namespace ZalroVik
     	  while(i < retry_count) {
     		  try {
                   FileName = FN;
-                  if(!Directory.Exists(Path.GetDirectoryName(FN))) {
+                  if(!string.IsNullOrEmpty(Path.GetDirectoryName(FN)) && !Directory.Exists(Path.GetDirectoryName(FN))) {
                       // FileStream does not create folders, so the directory is made first.
                       Directory.CreateDirectory(Path.GetDirectoryName(FN));
                   }
