@@ -379,7 +379,9 @@ namespace ZalroVik
                     lock (bufferlocker)
                     {
                         // Only the snapshotted records are removed from the front. Records added
-                        // after the snapshot stay in ABuffer for the next pass.
+                        // after the snapshot stay in ABuffer for the next pass. Entries replaced by
+                        // Update since the snapshot are taken again before they are removed.
+                        for (int i = 0; i < Math.Min(WBuffer.Count, ABuffer.Count); i++) WBuffer[i] = ABuffer[i];
                         ABuffer.RemoveRange(0, Math.Min(WBuffer.Count, ABuffer.Count));
                     }
                     T[] W = new T[WBuffer.Count];
