@@ -39,10 +39,13 @@ namespace ZalroVik
                                 for (int j = positive; j < ScreenConstants.PIXEL_COUNT; j++)
                                         Pixels[j - positive].Assign(Pixels[j]);
 
-                                // Vacated columns are only flagged isNULL; their events are not
-                                // cleared here, unlike Clear.
+                                // Vacated columns are flagged isNULL and their events cleared,
+                                // as in Clear.
                                 for (int k = ScreenConstants.PIXEL_COUNT - positive; k < ScreenConstants.PIXEL_COUNT; k++)
+                                {
                                         Pixels[k].isNULL = true;
+                                        Pixels[k].Events.Clear();
+                                }
                         }
                         else
                         {
@@ -51,7 +54,10 @@ namespace ZalroVik
                                         Pixels[j].Assign(Pixels[j - positive]);
 
                                 for (int k = positive - 1; k >= 0; k--)
+                                {
                                         Pixels[k].isNULL = true;
+                                        Pixels[k].Events.Clear();
+                                }
                         }
                 }
                 /// <summary>
