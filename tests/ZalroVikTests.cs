@@ -114,7 +114,10 @@ namespace Tests
                 Assert.Equal(1, bus.Diag.TotalOK);
                 input.TakeData(M);
                 Assert.Equal(30.0, input.PV, 3);
+                // Closing the bus sends nothing more.
                 bus.Close();
+                Thread.Sleep(100);
+                Assert.Equal(0, device.BytesToRead);
             }
         }
 

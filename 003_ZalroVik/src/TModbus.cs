@@ -93,8 +93,8 @@ namespace ZalroVik
 
         public void Close()
         {
-            // Stop is set before go is signalled, so the woken worker finishes its current pass
-            // and the loop ends.
+            // Stop is set before go is signalled, so the woken worker leaves the loop without
+            // sending.
             Stop = true;
             if (Started)
             {
@@ -203,6 +203,7 @@ namespace ZalroVik
             {
                 ready.Set();
                 go.WaitOne();
+                if (Stop) break;
                 int TryCount = Task.TRY_COUNT;
                 bool OK = false;
                 // Modbus RTU sends the CRC low byte first and the high byte after it.
