@@ -544,7 +544,7 @@ namespace ZalroVik
                                     String BackupArchivePath = BackupPath + "/Archive/";
                                     if (!Directory.Exists(Path.GetDirectoryName(BackupArchivePath)))
                                         Directory.CreateDirectory(Path.GetDirectoryName(BackupArchivePath));
-                                    Directory.Move(fa[min_index], BackupArchivePath);
+                                    Directory.Move(fa[min_index], BackupArchivePath + fa[min_index].Substring(archive_path.Length));
                                     bDone = true;
                                 }
                             }
@@ -1191,8 +1191,8 @@ namespace ZalroVik
                 Count = MC;
 
 
-            if (Count > (1440 - SM))
-                Count = 1440 - SM;
+            if (Count > (1440 - StartRead))
+                Count = 1440 - StartRead;
 
             String FileName = TRecorder.FileName(TUtils.ArchivePath(), S, D);
             DateTime FileDateTime;
