@@ -114,7 +114,7 @@ namespace ZalroVik
             {
                 // Only whole blocks up to LastSet count, e.g. LastSet 250 with Interval 60 gives
                 // 4; a negative LastSet gives zero or negative length and no output.
-                Length = LastSet / Interval;
+                Length = (LastSet + 1) / Interval;
             }
             else
             {
