@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Globalization;
 
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
@@ -499,7 +500,7 @@ namespace ZalroVik
         }
 
         /// <summary>
-        /// Parses with the current culture. A missing or unparsable file returns false and leaves D
+        /// Parses the dd.MM.yyyy HH:mm:ss stamp. A missing or unparsable file returns false and leaves D
         /// unchanged.
         /// </summary>
         public static bool ReadSyncDate(string Directory, ref DateTime D)
@@ -512,7 +513,7 @@ namespace ZalroVik
                 try
                 {
                     string Line = sr.ReadLine();
-                    D = DateTime.Parse(Line);
+                    D = DateTime.ParseExact(Line, "dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                     return true;
                 }
                 catch (Exception)
@@ -655,7 +656,7 @@ namespace ZalroVik
                 FW.Close();
                 if (Backup)
                 {
-                    FW.Open(BackupFileName(FileName));
+                    FW.Open(BackupFileNameEx(FileName));
                     FW.Write(Buffer, Buffer.Length);
                     FW.WriteInt(CRC);
                     FW.Close();
