@@ -238,7 +238,7 @@ namespace LorroBex
 							MaxBlockLength= MaxBlockSize / RecordLength;
 						}
 						byte[] b = br.ReadBytes(MaxBlockSize);
-						for (i2=0; i2 < MaxBlockLength; i2++) // BLOCK LENGTH = Max Record COUNT
+						for (i2=0; i2 < MaxBlockLength && (i2 + 1) * RecordLength <= b.Length; i2++) // BLOCK LENGTH = Max Record COUNT
 						{	
 							int Lslot = BitConverter.ToInt32(b,i2* RecordLength +0);
 							for (int s=0; s <SampleCount; s++)
@@ -309,7 +309,7 @@ namespace LorroBex
 							MaxBlockLength= MaxBlockSize / RecordLength;
 						}
 						byte[] b = br.ReadBytes(MaxBlockSize);
-						for (i2=0; i2 < MaxBlockLength; i2++) // BLOCK LENGTH = Max Record COUNT
+						for (i2=0; i2 < MaxBlockLength && (i2 + 1) * RecordLength <= b.Length; i2++) // BLOCK LENGTH = Max Record COUNT
 						{	
 							int Lslot = BitConverter.ToInt32(b,i2 * RecordLength + 0);
 							for (int s=0; s <SampleCount; s++)
