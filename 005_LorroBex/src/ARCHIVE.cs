@@ -597,6 +597,7 @@ namespace LorroBex
                         {
                             this.label2.Text = TUtils.Lang("Hedef klasör oluşturulamadı", "Target Directory could not be created");
                             this.label2.ForeColor = Color.Red;
+                            this.OnError("");
                             return;
                         }
                     }
@@ -975,12 +976,13 @@ namespace LorroBex
 
         private void ReadCustomTable(string FName)
         {
+            StreamReader reader = null;
             try
             {
                 string tstr = Path.GetFileNameWithoutExtension(FName);
                 int index = Convert.ToInt32(tstr.Substring(tstr.Length - 1)) - 1;
                 CustomTable item = TDevMan.Param.CustomTables.Tables[index];
-                StreamReader reader = File.OpenText(FName);
+                reader = File.OpenText(FName);
                 tstr = reader.ReadLine();
                 string[] strArray = tstr.Split(new char[] { ';' });
                 item.TableName = strArray[0];
@@ -998,6 +1000,13 @@ namespace LorroBex
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
         }
 
@@ -1226,6 +1235,10 @@ namespace LorroBex
                 this.ConverterThread = new Thread(new ThreadStart(this.DataConverter));
                 this.ConverterThread.IsBackground = true;
                 this.ConverterThread.Start();
+            }
+            else
+            {
+                this.OnError("");
             }
         }
 
