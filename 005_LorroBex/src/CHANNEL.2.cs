@@ -304,7 +304,7 @@ namespace LorroBex
 			// 
 			this.lblAINCJType.Location = new System.Drawing.Point(17, 282);
 			this.lblAINCJType.Size = new System.Drawing.Size(89, 20);
-			this.lblAINCJType.Text = "Range High";
+			this.lblAINCJType.Text = "CJ Type";
 			// 
 			// textAINCJTemp
 			// 
@@ -322,7 +322,7 @@ namespace LorroBex
 			// 
 			this.lblAINCJTemp.Location = new System.Drawing.Point(241, 282);
 			this.lblAINCJTemp.Size = new System.Drawing.Size(72, 20);
-			this.lblAINCJTemp.Text = "Range Low";
+			this.lblAINCJTemp.Text = "CJ Temp";
 			// 
 			// textAINCJSource
 			// 
