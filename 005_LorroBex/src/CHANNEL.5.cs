@@ -235,7 +235,7 @@ namespace LorroBex
             // 
             lblMDBFunction.Location = new System.Drawing.Point(16, 172);
             lblMDBFunction.Size = new System.Drawing.Size(105, 20);
-            lblMDBFunction.Text = "Reg. Start Adr.";
+            lblMDBFunction.Text = "Function";
             // 
             // textMDBDP
             // 
