@@ -304,16 +304,16 @@ namespace LorroBex
                     textMATHAEquation.KType = 6;
                     textMATHADP.KType = 3;
                     textMATHAFaultValue.KType = 0;
-                    // The fault value decimals, and DPPow below, are taken from textAINDP, the
-                    // same field the AIN case reads.
-                    textMATHAFaultValue.DP = ((int)(textAINDP.NumValue));
+                    // The fault value decimals, and DPPow below, are taken from textMATHADP, this
+                    // slot's own decimal field.
+                    textMATHAFaultValue.DP = ((int)(textMATHADP.NumValue));
                     textMATHAFaultValue.MinValue = -32768;
                     textMATHAFaultValue.MaxValue = 32768;
                     textMATHAUnit.KType = 1;
                     textMATHAUnit.MaxLen = 10;
                     // These are assignments, not declarations, because DPPow and Mul already exist
                     // in the switch's shared scope from the Modbus case.
-                    DPPow = textAINDP.Value;
+                    DPPow = textMATHADP.Value;
                     Mul = ((float)(Math.Pow(10, DPPow)));
                     textAINALR1Name.KType = 1;
                     textAINALR1Name.MaxLen = 12;
