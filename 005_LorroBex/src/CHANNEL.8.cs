@@ -509,10 +509,10 @@ namespace LorroBex
                 // C = 16, so its Tag is 16 and its caption is "17". Tag keeps the zero-based
                 // number and Text the one-based one.
                 int C = this.PageNo*16 + i;
-                // Visibility compares only the button position i with the channel count, never C,
-                // so each page shows the same number of buttons. A relay slot (count 6) shows
+                // Visibility compares the channel number C with the channel count, so only
+                // channels that exist on the slot are shown. A relay slot (count 6) shows
                 // buttons 0 to 5.
-                if (i < cnt) 
+                if (C < cnt) 
                 {
                     this.Channels[i].Visible = true;                    
                 }
