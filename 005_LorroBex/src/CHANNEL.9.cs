@@ -163,6 +163,8 @@ namespace LorroBex
             // An empty slot has no channel 0 to load; -1 marks that no channel is selected.
             if (Sum > 0) { LoadChannel(0); }
             else { Channel = -1; }
+
+            tabAIN.SelectedIndexChanged += new System.EventHandler(this.tabAIN_SelectedIndexChanged);
         }
 
         private void LoadChannel(int i)
