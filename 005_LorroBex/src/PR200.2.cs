@@ -227,7 +227,7 @@ namespace LorroBex
         {
             if (i < 100)
                 return RegisterE(i, ref RegNo, Float);
-            else if (i < MAX_ADRESS)
+            else if (i <= MAX_ADRESS)
                 return RegisterN(i, ref RegNo, Float);
 
             if (i >= 400 && i <= 2000)
