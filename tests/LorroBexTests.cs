@@ -213,5 +213,32 @@ namespace Tests
                 }
             }
         }
+
+        [Fact]
+        public void ModbusTcpInputGivesUpOnADeviceThatNeverAnswers()
+        {
+            // The device takes the connection and the request, and sends nothing back.
+            TcpListener device = new TcpListener(IPAddress.Parse("127.0.0.5"), 502);
+            device.Start();
+            try
+            {
+                TModbusAnalog input = new TModbusAnalog
+                {
+                    DeviceAddress = 1, RegAddress = 100, RegCount = 1, IP = "127.0.0.5", Timeout = 300,
+                    RegType = TRegisterType.regInteger, ModConType = TModbusConnectionType.modbusTCP
+                };
+                TModbusMessage M = new TModbusMessage();
+                input.FindMessage(M);
+                bool answered = true;
+                Thread poll = new Thread(() => answered = new TTCPModbusMaster().SendMessage(ref M)) { IsBackground = true };
+                poll.Start();
+                Assert.True(poll.Join(10000), "the poll still waits for the reply");
+                Assert.False(answered);
+            }
+            finally
+            {
+                device.Stop();
+            }
+        }
     }
 }

@@ -193,13 +193,11 @@ namespace LorroBex
                         sent.Reset();
                         ByteRead = 0;
                         tcpSynCl.BeginSend(M.Sent.ToArray(), 0, M.Sent.Count, SocketFlags.None, new AsyncCallback(OnSend), tcpSynCl);
-                        sent.WaitOne();
-                        if (DataSent)
+                        if (sent.WaitOne(_timeout, false) && DataSent)
                         {
                             recieved.Reset();
                             tcpSynCl.BeginReceive(tcpSynClBuffer, 0, tcpSynClBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceive), tcpSynCl);
-                            recieved.WaitOne();
-                            if (DataRecieved)
+                            if (recieved.WaitOne(_timeout, false) && DataRecieved)
                             {
                                 // Modbus TCP replies start with a 7-byte MBAP header, then the
                                 // function code and a byte count, so a register read for W
