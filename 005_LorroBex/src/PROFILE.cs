@@ -361,6 +361,7 @@ namespace LorroBex
 					TBatchMan.StopBatch(TScreen.Group, batch.No, ref batch);
 				}
 			}
+			TDevMan.Param.WriteToFile();
 			this.Close();
 		}
 
