@@ -218,13 +218,13 @@ namespace LorroBex
 			textBias.NumValue = (-1) * tz.bias / 60.0;
 			textDLSBias.NumValue = (-1) * tz.daylightBias / 60.0;
 			keyStdMonth.Value = tz.standardDate.wMonth;
-			keyStdOccurance.Value = tz.standardDate.wDay;
-			keyStdWeekDay.Value = tz.standardDate.wDayOfWeek;
+			keyStdOccurance.Value = Math.Max(0, tz.standardDate.wDay - 1);
+			keyStdWeekDay.Value = tz.standardDate.wDayOfWeek + 1;
 			keyStdHour.NumValue = tz.standardDate.wHour;
 			keyStdMinute.NumValue = tz.standardDate.wMinute;
 			keyDLSMonth.Value = tz.daylightDate.wMonth;
-			keyDLSOccurance.Value = tz.daylightDate.wDay;
-			keyDLSWeekDay.Value = tz.daylightDate.wDayOfWeek;
+			keyDLSOccurance.Value = Math.Max(0, tz.daylightDate.wDay - 1);
+			keyDLSWeekDay.Value = tz.daylightDate.wDayOfWeek + 1;
 			keyDLSHour.NumValue = tz.daylightDate.wHour;
 			keyDLSMinute.NumValue = tz.daylightDate.wMinute;
 		}
@@ -299,16 +299,16 @@ namespace LorroBex
 			tz.daylightBias = (int)((-1) * textDLSBias.NumValue * 60);
 			
 			tz.standardDate.wMonth = (short)keyStdMonth.Value;
-			tz.standardDate.wDay = (short)keyStdOccurance.Value;
-			tz.standardDate.wDayOfWeek = (short)keyStdWeekDay.Value;
+			tz.standardDate.wDay = (short)(keyStdOccurance.Value + 1);
+			tz.standardDate.wDayOfWeek = (short)Math.Max(0, keyStdWeekDay.Value - 1);
 			tz.standardDate.wHour = (short)keyStdHour.NumValue;
 			tz.standardDate.wMinute = (short)keyStdMinute.NumValue;
 			tz.standardDate.wSecond = 0;
 			tz.standardDate.wMilliseconds = 0;
 			
 			tz.daylightDate.wMonth = (short)keyDLSMonth.Value;
-			tz.daylightDate.wDay = (short)keyDLSOccurance.Value;
-			tz.daylightDate.wDayOfWeek = (short)keyDLSWeekDay.Value;
+			tz.daylightDate.wDay = (short)(keyDLSOccurance.Value + 1);
+			tz.daylightDate.wDayOfWeek = (short)Math.Max(0, keyDLSWeekDay.Value - 1);
 			tz.daylightDate.wHour = (short)keyDLSHour.NumValue;
 			tz.daylightDate.wMinute = (short)keyDLSMinute.NumValue;
 			tz.daylightDate.wSecond = 0;
