@@ -165,7 +165,11 @@ namespace LorroBex
 		/// </summary>
 		public void Configure(int PortNumber, int Baud, NParity Parity, int DataBits, NStopBits StopBits, int Address)
 		{
+			Stop = true;
 			ClosePort();
+			if (Com != null && Com.IsAlive && Com != System.Threading.Thread.CurrentThread)
+				Com.Join();
+			Started = false;
 			
 			port = PortNumber;
 			baudRate = Baud;
