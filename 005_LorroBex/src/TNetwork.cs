@@ -121,6 +121,15 @@ namespace LorroBex
             }
         }
 
+        private static string ReadFirstString(string keyname, string valueName)
+        {
+            object value = Registry.GetValue(keyname, valueName, "");
+            string[] values = value as string[];
+            if (values != null)
+                return values.Length > 0 ? values[0] : "";
+            return Convert.ToString(value);
+        }
+
         public void GetWifiValues()
         {
             string hkey = "HKEY_LOCAL_MACHINE";
@@ -142,9 +151,9 @@ namespace LorroBex
 
                 if (WifiIPType == TIPType.ipDHPC)
                 {
-                    WifiIPAddress = Convert.ToString(Registry.GetValue(keyname, "IPAddress", ""));
-                    WifiSubnetMask = Convert.ToString(Registry.GetValue(keyname, "Subnetmask", ""));
-                    WifiDefaultGateway = Convert.ToString(Registry.GetValue(keyname, "DHCPDefaultGateway", ""));
+                    WifiIPAddress = ReadFirstString(keyname, "DHCPIPAddress");
+                    WifiSubnetMask = ReadFirstString(keyname, "DHCPSubnetmask");
+                    WifiDefaultGateway = ReadFirstString(keyname, "DHCPDefaultGateway");
                 }
                 else
                 {
