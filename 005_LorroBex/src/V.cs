@@ -759,6 +759,7 @@ namespace LorroBex
 			// Reloads the form from the newly selected channel. Unsaved edits made to the previous
 			// channel are overwritten.
 			LoadData();	
+			LoadKeyboards();
 		}
 
 	}
