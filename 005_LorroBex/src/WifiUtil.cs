@@ -85,7 +85,7 @@ namespace LorroBex
 
         /// <summary>
         /// Times each status call from the go signal. If done is not set within 10 s, Wi-Fi is
-        /// re-enabled and Worker is aborted.
+        /// re-enabled and Worker is aborted and replaced by a new one.
         /// </summary>
         public static void WatchWifi()
         {
@@ -97,6 +97,10 @@ namespace LorroBex
                 {
                     EnableWifi(1);
                     Worker.Abort();
+                    Worker = new Thread(new ThreadStart(UpdateStatus));
+                    Worker.IsBackground = true;
+                    Worker.Priority = ThreadPriority.BelowNormal;
+                    Worker.Start();
                 }
             }
         }
@@ -116,7 +120,7 @@ namespace LorroBex
 
             if (GetStatus(ref Interface, SSID, ref Connected, ref RSSI))
             {
-                SSIDString = ASCIIEncoding.ASCII.GetString(SSID, 0, 100).Trim();
+                SSIDString = ASCIIEncoding.ASCII.GetString(SSID, 0, 100).TrimEnd('\0').Trim();
             }
         }
 
