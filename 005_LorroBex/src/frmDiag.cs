@@ -176,6 +176,11 @@ namespace LorroBex
 				{
 					components.Dispose();
 				}
+				if (timer1 != null)
+				{
+					timer1.Enabled = false;
+					timer1.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
