@@ -121,9 +121,8 @@ namespace LorroBex
             this.lblPassword.Text = TUtils.Lang("Şifre", "Password");
             this.textPassword.KType = KeyTextButton.TKeyType.KeyAlpha;
             this.textPassword.PasswordChar = '*';
-            // The password is limited to 15 characters, while the server, user and recipient
-            // fields allow 50.
-            this.textPassword.MaxLen = 15;
+            // The password allows 50 characters, like the server, user and recipient fields.
+            this.textPassword.MaxLen = 50;
             this.tabRecipients.Text = TUtils.Lang("Alıcılar", "Recipients");
             this.lblRecipient1.Text = TUtils.Lang("Alıcı 1", "Recipient 1");
             this.textRecipient1.KType = KeyTextButton.TKeyType.KeyAlpha;
