@@ -135,6 +135,7 @@ namespace LorroBex
                         name = "<" + name + ">";
                     }
                     lvi.Text = name;
+                    lvi.Tag = item.Name;
                     lvi.ImageIndex = FindRSSIEx(item.SignalStrength.Decibels);
                     listNetworks.Items.Add(lvi);
                 }
@@ -171,7 +172,7 @@ namespace LorroBex
         private void comWifiConnect_Click(object sender, EventArgs e)
         {
             if (listNetworks.SelectedIndices.Count > 0) {
-                string strSSID = listNetworks.Items [listNetworks.SelectedIndices [0]].Text;
+                string strSSID = (string)listNetworks.Items [listNetworks.SelectedIndices [0]].Tag;
                 INw.ConnectToPreferredNetwork(strSSID);
             }
         }
@@ -179,7 +180,7 @@ namespace LorroBex
         private void comWifiDeleteNetwork_Click(object sender, EventArgs e)
         {
             if (listNetworks.SelectedIndices.Count > 0) {
-                INw.RemovePreferredNetwork(listNetworks.Items [listNetworks.SelectedIndices [0]].Text);
+                INw.RemovePreferredNetwork((string)listNetworks.Items [listNetworks.SelectedIndices [0]].Tag);
             }
         }
 
