@@ -24,7 +24,7 @@ namespace ZalroVik
         {
             // The backup opens only after the main file opens; && skips it when the main open
             // fails.
-            return Main.Open(FN) && Backup.Open(TUtils.BackupFileName(FN));
+            return Main.Open(FN) && Backup.Open(TUtils.BackupFileNameEx(FN));
         }
 
         public bool Close(string FN)

@@ -18,7 +18,7 @@ namespace LorroBex {
 		public bool Open(string  FN) {
 			// The && means the backup is opened only after the main file opens, and a false result
 			// does not say which file failed.
-			return Main.Open(FN) && Backup.Open(TUtils.BackupFileName(FN));
+			return Main.Open(FN) && Backup.Open(TUtils.BackupFileNameEx(FN));
 		}
 
 		public bool Close(string FN) {

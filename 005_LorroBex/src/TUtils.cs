@@ -574,7 +574,7 @@ namespace LorroBex
                 Writer.Close();
                 if (Backup)
                 {
-                    Writer.Open(BackupFileName(FileName));
+                    Writer.Open(BackupFileNameEx(FileName));
                     Writer.Write(Buffer, Buffer.Length);
                     Writer.WriteInt(C);
                     Writer.Close();    
