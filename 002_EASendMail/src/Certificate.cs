@@ -115,7 +115,7 @@ namespace EASendMail
                 // Reads the CERT_CONTEXT, then the CERT_INFO it points to, then re-encodes its
                 // public key info as DER and returns it as Base64.
                 CryptoNative.NativeCertContext cert = (CryptoNative.NativeCertContext)Marshal.PtrToStructure(m_hCertContext, typeof(CryptoNative.NativeCertContext));
-                IntPtr pInfo = cert.StoreHandle;
+                IntPtr pInfo = cert.CertInfo;
                 CryptoNative.NativeCertInfo certinfo =(CryptoNative.NativeCertInfo)Marshal.PtrToStructure(pInfo, typeof(CryptoNative.NativeCertInfo));
 				IntPtr pPublicKeyInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(CryptoNative.NativeSubjectInfo)));
 				Marshal.StructureToPtr(certinfo.PublicKeyInfo, pPublicKeyInfo, false);				

@@ -48,10 +48,10 @@ namespace EASendMail
         public struct NativeCertContext
         {
             public uint EncodingType;
-            public IntPtr CertHandle;
-            public uint CertFlags;
+            public IntPtr EncodedCert;
+            public uint EncodedCertLength;
+            public IntPtr CertInfo;
             public IntPtr StoreHandle;
-            public IntPtr ParentHandle;
         }
 
         /// <summary>
