@@ -47,10 +47,7 @@ namespace LorroBex
             go = new AutoResetEvent(false);
             done = new AutoResetEvent(false);
             
-            Worker = new Thread(new ThreadStart(UpdateStatus));
-            Worker.IsBackground = true;
-            Worker.Priority = ThreadPriority.BelowNormal;
-            Worker.Start();
+            StartWorker();
             
             Watcher = new Thread(new ThreadStart(WatchWifi));
             Watcher.IsBackground = true;
@@ -97,12 +94,17 @@ namespace LorroBex
                 {
                     EnableWifi(1);
                     Worker.Abort();
-                    Worker = new Thread(new ThreadStart(UpdateStatus));
-                    Worker.IsBackground = true;
-                    Worker.Priority = ThreadPriority.BelowNormal;
-                    Worker.Start();
+                    StartWorker();
                 }
             }
+        }
+
+        private static void StartWorker()
+        {
+            Worker = new Thread(new ThreadStart(UpdateStatus));
+            Worker.IsBackground = true;
+            Worker.Priority = ThreadPriority.BelowNormal;
+            Worker.Start();
         }
 
 
