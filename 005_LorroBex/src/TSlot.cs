@@ -865,28 +865,17 @@ namespace LorroBex
                         {
                             if (M.Result == ZalroVik.TModbusResult.mrOK)
                             {
-                                // Only Version 1 replies are decoded for the fault word. A
-                                // Version 0 reply carries no fault word, so it restores Com and
-                                // clears the fault. Any other successful reply leaves AOUT fault
-                                // and Com state as they were.
-                                if (Version == 1)
+                                // Only Version 1 replies carry the fault word. A Version 0 reply
+                                // has none, so its fault bits read clear. Any other successful
+                                // reply leaves AOUT fault and Com state as they were.
+                                if (Version == 1 || Version == 0)
                                 {
-                                    Int16 Data = M.TakeShort(3, 0);
+                                    Int16 Data = Version == 1 ? M.TakeShort(3, 0) : (Int16)0;
                                     for (int i = 0; i < 4; i++)
                                     {
                                         bool B = (Data & (1 << i)) > 0;
                                         AOUTFault[i].SetFaultPVWithErrorMessage(Convert.ToInt32(B));
                                         AOUT[i].Fault = B;
-                                        AOUT[i].ComSyc = 0;
-                                        AOUT[i].Com = true;
-                                    }
-                                }
-                                else if (Version == 0)
-                                {
-                                    for (int i = 0; i < 4; i++)
-                                    {
-                                        AOUTFault[i].SetFaultPVWithErrorMessage(0);
-                                        AOUT[i].Fault = false;
                                         AOUT[i].ComSyc = 0;
                                         AOUT[i].Com = true;
                                     }
