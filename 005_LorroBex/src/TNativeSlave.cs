@@ -167,7 +167,7 @@ namespace LorroBex
 		{
 			Stop = true;
 			ClosePort();
-			if (Com != null && Com.IsAlive && Com != System.Threading.Thread.CurrentThread)
+			if (Com != null && Com.IsAlive)
 				Com.Join();
 			Started = false;
 			
