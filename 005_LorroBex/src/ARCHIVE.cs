@@ -996,7 +996,6 @@ namespace LorroBex
                     item.X[j] = Convert.ToDouble(strArray[0]);
                     item.Y[j] = Convert.ToDouble(strArray[1]);
                 }
-                reader.Close();
             }
             catch (Exception)
             {
