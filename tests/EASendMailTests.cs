@@ -66,6 +66,14 @@ namespace Tests
         }
 
         [Fact]
+        public void QEncodedNameKeepsItsUnderscores()
+        {
+            // Q-encoding writes spaces as '_', so a literal '_' must go as =5F.
+            Assert.Equal("\"=?utf-8?Q?Hat=5F1_=C3=A7al?=\" <rec@example.test>",
+                new MailAddress("Hat_1 çal <rec@example.test>").ToEncodedString(HeaderEncodingType.EncodingQuotedPrintable, "utf-8"));
+        }
+
+        [Fact]
         public void LicenceCheckRefusesPlaceholderCode()
         {
             Assert.ThrowsAny<Exception>(() => new SmtpMail("YOUR-EASENDMAIL-LICENSE-CODE"));

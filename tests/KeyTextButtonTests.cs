@@ -34,6 +34,13 @@ namespace Tests
             field.NumValue = 5;
             string sep = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             bool stayedOpen = false;
+            int handled = 0;
+            field.TextChanged += (s, e) => handled++;
+            field.MouseDown += (s, e) => handled++;
+            field.MouseUp += (s, e) => handled++;
+            foreach (string press in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(press, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(field, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
             ClickAndDrive(field,
                 Press("CLEAR", "1", "5", "0", "OK"),
                 form => stayedOpen = form.Visible,
@@ -41,6 +48,7 @@ namespace Tests
             Assert.True(stayedOpen);
             Assert.Equal(12.3, field.NumValue, 6);
             Assert.Equal((12.3).ToString("0.0"), field.Text);
+            Assert.Equal(3, handled);
         }
 
         [Fact]

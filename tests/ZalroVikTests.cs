@@ -140,19 +140,34 @@ namespace Tests
         {
             TUDPClient responder = new TUDPClient { Tag = "PR200-TEST" };
             responder.SetIP("127.0.0.1", true);
-            using (UdpClient pc = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            Func<string, string> askAt = address =>
             {
-                pc.Client.ReceiveTimeout = 2000;
-                byte[] ask = Encoding.Unicode.GetBytes("WHOYOUARE");
-                IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
-                byte[] reply = null;
-                for (int i = 0; i < 10 && reply == null; i++)
+                using (UdpClient pc = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
                 {
-                    pc.Send(ask, ask.Length, new IPEndPoint(IPAddress.Loopback, 502));
-                    try { reply = pc.Receive(ref from); } catch (SocketException) { }
+                    pc.Client.ReceiveTimeout = 2000;
+                    byte[] ask = Encoding.Unicode.GetBytes("WHOYOUARE");
+                    IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                    byte[] reply = null;
+                    for (int i = 0; i < 10 && reply == null; i++)
+                    {
+                        pc.Send(ask, ask.Length, new IPEndPoint(IPAddress.Parse(address), 502));
+                        try { reply = pc.Receive(ref from); } catch (SocketException) { }
+                    }
+                    return reply == null ? null : Encoding.Unicode.GetString(reply);
                 }
-                Assert.Equal("PR200-TEST", Encoding.Unicode.GetString(reply));
-            }
+            };
+            Assert.Equal("PR200-TEST", askAt("127.0.0.1"));
+
+            // An address that is not this machine's cannot be bound.
+            TUDPClient second = new TUDPClient();
+            second.SetIP("192.0.2.1", true);
+            TestArchive.WaitFor(() => !second.ConnectionSuccess);
+
+            // A new address moves the responder there, and the old worker leaves it listening.
+            responder.SetIP("127.0.0.7", false);
+            Thread.Sleep(500);
+            Assert.Equal("PR200-TEST", askAt("127.0.0.7"));
+            Assert.True(responder.ConnectionSuccess);
             TestArchive.EndReceiveLoop(responder.socket);
             responder.socket.Close();
         }

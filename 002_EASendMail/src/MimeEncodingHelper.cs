@@ -761,7 +761,7 @@ namespace EASendMail
                 }
                 else
                 {
-                    short t = Convert.ToInt16(ch);
+                    ushort t = Convert.ToUInt16(ch);
                     output.Append(t.ToString("x4"));
                 }
             }
@@ -1205,14 +1205,9 @@ namespace EASendMail
             }
             else
             {
-                for (int i = 0; i < bytes.Length; i++)
-                {
-                    if (bytes[i] == (byte)' ')
-                        bytes[i] = (byte)'_';
-                }
-
+                // Spaces become '_' after the encoding, which writes a literal '_' as =5F.
                 string sTemp =
-                    MimeEncodingHelper.EncodeQuotedPrintable(bytes, MimeEncodingHelper.LineLength, MimeEncodingHelper.FoldSeparator, QuotedPrintableEncodingType.EncodingHeader);
+                    MimeEncodingHelper.EncodeQuotedPrintable(bytes, MimeEncodingHelper.LineLength, MimeEncodingHelper.FoldSeparator, QuotedPrintableEncodingType.EncodingHeader).Replace(' ', '_');
 
                 sTemp = sTemp.Trim("\r\n\t ".ToCharArray());
 
@@ -2091,6 +2086,7 @@ namespace EASendMail
                 byte curByte = data[posFrom];
 
                 if ((curByte == '=') ||
+                    (curByte == '_' && encodingType == QuotedPrintableEncodingType.EncodingHeader) ||
                     (curByte > 126) ||
                     (posFrom == totalLen - 1) && curByte == '.' ||
                     (curByte < 32 && curByte != '\r' && curByte != '\n' && curByte != '\t' && curByte != ' '))

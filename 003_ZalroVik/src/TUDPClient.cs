@@ -28,11 +28,14 @@ namespace ZalroVik
                 ConnectionSuccess = true;
                 if (UDPIP != IP || Close)
                 {
-                    if (socket != null) socket.Close();
+                    // The field is cleared before the previous socket is closed, so that worker, whose
+                    // Receive then fails, exits without touching the state of the worker started here.
+                    UdpClient Old = socket;
+                    socket = null;
+                    if (Old != null) Old.Close();
                     UDPIP = IP;
 
-                    // Each call starts a new thread; the previous socket is closed first so its
-                    // Receive fails and that worker exits.
+                    // Each call starts a new thread.
                     Worker = new Thread(Start);
                     Worker.Priority = System.Threading.ThreadPriority.Lowest;
                     Worker.IsBackground = true;
@@ -50,9 +53,10 @@ namespace ZalroVik
         {
             try
             {
-                // Binds to the given local address on port 502; a bad address string ends the
-                // worker silently.
-                socket = new System.Net.Sockets.UdpClient(new IPEndPoint(IPAddress.Parse(UDPIP), 502));
+                // Binds to the given local address on port 502; a bad address string or a failed
+                // bind clears ConnectionSuccess and ends the worker. The worker keeps its own socket,
+                // as SetIP may hand the shared field to a newer worker.
+                UdpClient Own = socket = new System.Net.Sockets.UdpClient(new IPEndPoint(IPAddress.Parse(UDPIP), 502));
 
                 
                 IPEndPoint remoteIPEndPoint = new IPEndPoint(IPAddress.Any, 502);
@@ -61,7 +65,7 @@ namespace ZalroVik
                 {
                     try
                     {
-                        Byte[] receiveBytes = socket.Receive(ref remoteIPEndPoint);
+                        Byte[] receiveBytes = Own.Receive(ref remoteIPEndPoint);
                         if (receiveBytes == null || receiveBytes.Length == 0) break;
 
                         // Requests are UTF-16 text and must equal "WHOYOUARE" exactly, with no
@@ -71,20 +75,20 @@ namespace ZalroVik
                         {
                             string SS = Tag;
                             Byte[] outBuffer = Encoding.Unicode.GetBytes(Tag);
-                            socket.Send(outBuffer, outBuffer.Length, remoteIPEndPoint);
+                            Own.Send(outBuffer, outBuffer.Length, remoteIPEndPoint);
                         }
                     } catch (Exception ex)
                     {
-                        // Any receive or send failure clears ConnectionSuccess and stops listening
-                        // until SetIP is called again.
-                        ConnectionSuccess = false;
-                        if (socket != null) socket.Close();
+                        // Any receive or send failure stops listening until SetIP is called again;
+                        // it clears ConnectionSuccess unless a newer worker has taken over.
+                        if (socket == Own) ConnectionSuccess = false;
+                        Own.Close();
                         break;
                     }
                 }
             } catch (Exception ex)
             {
-                
+                ConnectionSuccess = false;
             }
                 
         }

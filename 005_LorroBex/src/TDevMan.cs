@@ -455,10 +455,10 @@ namespace LorroBex
             var buf = new byte[ModbusTable.Table.Length];
             TSourceManager.WriteToBuffer(buf);
 
+            param.Init();
+
             //Assign the new parameters to the global definitions
             Param = param;
-
-            Param.Init();
 
             Form1.SetGroup(TScreen.Group, true);
 
@@ -978,13 +978,14 @@ namespace LorroBex
         private static void ExtTCPBusSender()
         {
             int Number = System.Convert.ToInt32(System.Threading.Thread.CurrentThread.Name);
-            ZalroVik.TModbusAnalog MA = Param.ModbusAnalog[Number];
+            ZalroVik.TModbusAnalog MA;
             TTCPModbusMaster TCPModbusMaster = new TTCPModbusMaster();
             ZalroVik.TModbusMessage M = new ZalroVik.TModbusMessage();
 
             while (true)
             {
                 Thread.Sleep(100);
+                MA = Param.ModbusAnalog[Number];
 
                 try
                 {

@@ -100,6 +100,7 @@ namespace ClickableTextBox
         }
         protected override void OnTextChanged(EventArgs e)
         {
+            base.OnTextChanged(e);
             Invalidate();
         }
         /// <summary>
@@ -110,11 +111,13 @@ namespace ClickableTextBox
         {
             bPushed = true;
             Invalidate();
+            base.OnMouseDown(e);
         }
         protected override void OnMouseUp(MouseEventArgs e)
         {
             bPushed = false;
             Invalidate();
+            base.OnMouseUp(e);
         }
 
 
